@@ -1,0 +1,49 @@
+using System.Data;
+using DAL;
+namespace BLL
+{
+    /// <summary>
+    /// The field is named dalForum but holds a GroupBuyerDAL.
+    /// </summary>
+    public class GroupBuyerBLL
+    {
+        GroupBuyerDAL dalForum = new GroupBuyerDAL();
+        public DataTable GetGroupBuyerByExhid(string num) { 
+            return dalForum.GetGroupBuyerByExhid(num);
+        }
+        public DataTable GetGroupBuyerByGbClafiy(string num, string gbClafiy) { 
+            return dalForum.GetGroupBuyerByGbClafiy(num,gbClafiy);
+        }
+        public DataTable GetGroupBuyerNotTop1(string num, string gbClafiy)
+        {
+            return dalForum.GetGroupBuyerNotTop1(num, gbClafiy);
+        }
+        public DataTable GetGroupBuyerByid(string Gbid)
+        {
+            return dalForum.GetGroupBuyerByid(Gbid);
+        }
+        public DataTable GetGroup(int pageIndex, int pageSize, string gbComName, string gbContent)
+        {
+            return dalForum.GetGroup(pageIndex, pageSize, gbComName, gbContent);
+        }
+        public int GetGroupCount(string gbComName, string gbContent)
+        {
+            // The count arrives boxed from the data layer.
+            object obj = dalForum.GetGroupCount(gbComName, gbContent);
+            // Null maps to 0; a DBNull value makes the int cast throw.
+            if (obj != null)
+            {
+                return (int)obj;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        // 根据codrank查询获取首页团购
+        public DataTable GetGroupBuyerIndex(string num)
+        {
+            return dalForum.GetGroupBuyerIndex(num);
+        }
+    }
+}

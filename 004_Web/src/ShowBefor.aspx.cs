@@ -1,0 +1,86 @@
+using System;
+using System.Text;
+using Common;
+using System.Data;
+using System.Web;
+
+namespace Web
+{
+    public partial class ShowBefor : System.Web.UI.Page
+    {
+        BLL.ExhiBLL bllList = new BLL.ExhiBLL();
+        BLL.ListBLL blllist = new BLL.ListBLL();
+        protected string txt = null;
+        protected string page = null;
+        protected string url = "";
+        protected string title = "";
+        protected string keyword = "";
+        protected string description = "";
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+               
+                    ShowTxt();
+                
+                
+            }
+        }
+
+        /// <summary>
+        /// 显示内容
+        /// </summary>
+        public void ShowTxt()
+        {
+            SeForCommon sc = new SeForCommon();
+            string showid = sc.ShowUrlExhid();
+            int pageIndex = Request["pageIndex"] == null ? 1 : int.Parse(Request["pageIndex"]);
+            int showNum = Request["pageSize"] == null ? 15 : int.Parse(Request["pageSize"]);
+            string listtopid = "0";
+            string listid = Request["listid"];
+            DataTable listlistid= blllist.GetListByListid(listid);
+            if (listlistid != null && listlistid.Rows.Count>0)
+            {
+                listtopid = listlistid.Rows[0]["listtopid"].ToString();
+                title = listlistid.Rows[0]["listtitle"].ToString() == "" ? listlistid.Rows[0]["listname"].ToString() : listlistid.Rows[0]["listtitle"].ToString();
+                keyword = listlistid.Rows[0]["listkeyword"].ToString() == "" ? listlistid.Rows[0]["listname"].ToString() : listlistid.Rows[0]["listkeyword"].ToString();
+                description = listlistid.Rows[0]["listdescription"].ToString() == "" ? listlistid.Rows[0]["listname"].ToString() : listlistid.Rows[0]["listdescription"].ToString();
+            }
+
+            DataTable dtEP = bllList.GetPathExhi(pageIndex, showNum); //展会的altid
+
+
+            StringBuilder sb = new StringBuilder();
+            string listidAttr = HttpUtility.HtmlEncode(listid);
+            int i = 0;
+            for (; i < dtEP.Rows.Count; i++)
+            {
+                if (!string.IsNullOrEmpty(dtEP.Rows[i]["exhurl"].ToString()))
+                {
+                    url = dtEP.Rows[i]["exhurl"].ToString();
+                    sb.AppendFormat(@"<tr><td height='32' align='center'>{0}</td><td align='center'>{1}</td>
+                                        <td align='center'>{2}</td><td align='center'><a href='ExEdite{3}_{4}{6}.html'>查看</a></td>
+                                        <td align='center'><a href='{5}'>点击进入&nbsp;&nbsp;>></a></td></tr>", dtEP.Rows[i]["exhname"].ToString(),
+                            (Convert.ToDateTime(dtEP.Rows[i]["exhbgtime"]).ToString("yyyy.MM.dd")) +
+                            "-" + (Convert.ToDateTime(dtEP.Rows[i]["exhendtime"]).ToString("MM.dd")),
+                            Common.Common.GetLength(dtEP.Rows[i]["exhadress"].ToString(),16), dtEP.Rows[i]["exhid"].ToString(), listidAttr, url,showid);
+                }
+                else
+                {
+                    sb.AppendFormat(@"<tr><td height='32' align='center'>{0}</td><td align='center'>{1}</td>
+                                        <td align='center'>{2}</td><td align='center'><a href='ExEdite{3}_{4}{5}.html'>查看</a></td>
+                                        <td align='center'>点击进入&nbsp;&nbsp;>></td></tr>", dtEP.Rows[i]["exhname"].ToString(),
+                          (Convert.ToDateTime(dtEP.Rows[i]["exhbgtime"]).ToString("yyyy.MM.dd")) +
+                          "-" + (Convert.ToDateTime(dtEP.Rows[i]["exhendtime"]).ToString("MM.dd")),
+                          Common.Common.GetLength(dtEP.Rows[i]["exhadress"].ToString(),16), dtEP.Rows[i]["exhid"].ToString(), listidAttr,showid);
+                }
+            }
+
+            txt = sb.ToString();
+
+            int countpage = bllList.GetEhxiCount();
+            page = Common.Common.ShowPageNavigate("", showNum, pageIndex, countpage, listtopid, listid,showid);
+        }
+    }
+}
