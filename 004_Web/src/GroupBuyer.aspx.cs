@@ -59,7 +59,6 @@ namespace Web
             }
             #endregion
 
-            BLL.ListBLL blllist = new BLL.ListBLL();
             BLL.InfoBLL bllInfo = new BLL.InfoBLL();
             DataTable dt = blllist.GetListByListid(listid);
             string topid = dt.Rows[0]["infoid"].ToString();

@@ -134,12 +134,12 @@ namespace Web
             }
 
             //微博微信
-            DataTable dt1 = bllList.GetListByListName("微博微信二维码");
-            if (dt1.Rows.Count > 0)
+            DataTable dtQrList = bllList.GetListByListName("微博微信二维码");
+            if (dtQrList.Rows.Count > 0)
             {
                 // Every returned link becomes one table cell. The first cell is aligned right and
                 // every later cell aligned left, so two images sit side by side around the centre.
-                DataTable dtLink = bllLink.GetLinkByListid(dt1.Rows[0]["listid"].ToString(), "2");
+                DataTable dtLink = bllLink.GetLinkByListid(dtQrList.Rows[0]["listid"].ToString(), "2");
                 if (dtLink.Rows.Count > 0)
                 {
                     StringBuilder sb = new StringBuilder();
