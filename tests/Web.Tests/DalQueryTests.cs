@@ -1,0 +1,69 @@
+using System.Data;
+using System.Linq;
+using BLL;
+using DAL;
+using Xunit;
+
+namespace Web.Tests
+{
+    // 各页面依赖的几类查询，经 stubs/SqlClient 在 SQLite 上按 SQL Server 的结果返回
+    [Collection("Dal")]
+    public class DalQueryTests
+    {
+        private static string[] Col(DataTable dt, string name)
+        {
+            return dt.Rows.Cast<DataRow>().Select(r => r[name].ToString()).ToArray();
+        }
+
+        [Fact]
+        public void NewsPageTwoComesInOrder()
+        {
+            DataTable dt = new NewsBLL().GetNewsIdByListId("3700", 2, 2);
+            Assert.Equal(new[] { "新闻3003", "新闻3002" }, Col(dt, "newstitle"));
+            Assert.Equal(5, new NewsBLL().GetNewsIdCountByListId("3700"));
+        }
+
+        [Fact]
+        public void ActorSearchByNameAndCategoryPagesAndCounts()
+        {
+            ActorBLL bll = new ActorBLL();
+            Assert.Equal(new[] { "3002", "3001" }, Col(bll.GetSelectedActor(1, 10, "ZETA", "", "3100", "2", ""), "AtrId"));
+            Assert.Equal(new[] { "3001" }, Col(bll.GetSelectedActor(2, 1, "zeta", "", "3100", "2", ""), "AtrId"));
+            Assert.Equal(2, bll.GetSelectActorCount("zeta", "", "3100", "2", ""));
+        }
+
+        [Fact]
+        public void ExhiBussListFillsStarredAndNewestTables()
+        {
+            DataSet ds = new ActorBLL().GetExhiBussList("3500");
+            Assert.Equal(new[] { "3001" }, Col(ds.Tables["Table"], "atrid"));
+            Assert.Equal("logo3001.jpg", ds.Tables["Table"].Rows[0]["FilPath"]);
+            Assert.Equal(new[] { "3002" }, Col(ds.Tables["Table1"], "atrid"));
+        }
+
+        [Fact]
+        public void PhotoGalleryPageAndLinkCount()
+        {
+            Assert.Equal(new[] { "图3003", "图3002" }, Col(new Link_ListBLL().GetLLByListid(2, 2, "3600"), "imgtitle"));
+            Assert.Equal(5, new LinkBLL().GetLinkCountByListId("3600"));
+        }
+
+        [Fact]
+        public void PastExhibitionsEndBeforeNow()
+        {
+            ExhiBLL bll = new ExhiBLL();
+            string[] ids = Col(bll.GetPathExhi(1, 1000), "exhid");
+            Assert.Contains("3001", ids);
+            Assert.DoesNotContain("3002", ids);
+            Assert.DoesNotContain("1", ids);
+            Assert.True(bll.GetEhxiCount() >= 1);
+        }
+
+        [Fact]
+        public void CrmExhidLookup()
+        {
+            Assert.Equal("101", Common.Common.GetCrmExhidByExhid("1"));
+            Assert.Equal("", Common.Common.GetCrmExhidByExhid(null));
+        }
+    }
+}
