@@ -53,7 +53,7 @@ namespace System.Data.SqlClient
         {
             if (WholeNumber.IsMatch(text))
             {
-                return text;
+                return " " + text + " ";
             }
             DateTime d;
             if (DateLike.IsMatch(text) && DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out d))
