@@ -157,7 +157,7 @@ namespace Web
                                 //如果url中包含com或者cn则url新窗口打开
                                 if (dtType.Rows[j]["listfile"] != null && (dtType.Rows[j]["listfile"].ToString().Contains("com") || dtType.Rows[j]["listfile"].ToString().Contains("cn")))
                                 {
-                                    sb.AppendFormat("<li><a href='{0}' class='mobanwang' target='blank'>{3}</a><ul class='third-menu' ></ul><>", dtType.Rows[j]["listfile"].ToString(), topId, dtType.Rows[j]["listid"].ToString(), dtType.Rows[j]["listname"].ToString(), exhid);
+                                    sb.AppendFormat("<li><a href='{0}' class='mobanwang' target='blank'>{3}</a><ul class='third-menu' ></ul></li>", dtType.Rows[j]["listfile"].ToString(), topId, dtType.Rows[j]["listid"].ToString(), dtType.Rows[j]["listname"].ToString(), exhid);
                                 }
                                 else if (dtType.Rows[j]["listfile"].ToString().EndsWith(".html"))
                                 {
@@ -187,7 +187,7 @@ namespace Web
                                 }
                                 else
                                 {
-                                    sb.AppendFormat("<li><a href='{0}{2}.html' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>", dtType.Rows[j]["listfile"].ToString(), topId, dtType.Rows[j]["listid"].ToString(), dtType.Rows[j]["listname"].ToString(), exhid);
+                                    sb.AppendFormat("<li><a href='{0}{2}{4}.html' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>", dtType.Rows[j]["listfile"].ToString(), topId, dtType.Rows[j]["listid"].ToString(), dtType.Rows[j]["listname"].ToString(), exhid);
                                 }
                             }
                         }

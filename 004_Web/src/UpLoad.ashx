@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="UpLoad.ashx.cs" Class="Web.UpLoad" %>
