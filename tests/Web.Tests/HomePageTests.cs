@@ -1,0 +1,61 @@
+using Xunit;
+
+namespace Web.Tests
+{
+    // 首页（Index.aspx = IndexModel 框架页）、UpLoad.ashx、通用 .html 重写（数据：tests/data/04_site.sql）
+    [Collection("Site")]
+    public class HomePageTests
+    {
+        readonly SiteHost site;
+
+        public HomePageTests(SiteHost site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void HomePageShowsFrameFromDataAndFramesTheChosenTemplate()
+        {
+            SiteHost.Reply home = site.Get("/Index.aspx");
+            Assert.Equal(200, home.Status);
+            Assert.Contains("<a href='Index7.html' target='_self'>网站首页7</a>", home.Body);
+            Assert.Contains("<a href='ShowInfo4002.html' class='mobanwang' target='_self'>展会概况4002</a>", home.Body);
+            Assert.Contains("<a href='ShowInfo4003.html' target='_black'>联系方式4003</a>", home.Body);
+            Assert.Contains("<a href='http://friend4001.example/' target='_black'>友链甲4001</a>", home.Body);
+            Assert.Contains("<a href='http://pic4003.example/'  target='_blank'  ><img style='height:40px;width:75px' src='/upload/pic4003.jpg' />", home.Body);
+            Assert.Contains("<img src=\"/upload/logo4001.png\"", home.Body);
+            Assert.Contains("<script>var tongji4001;</script>", home.Body);
+            Assert.Contains("src=\"IndexModel2.aspx\"", home.Body);
+            try
+            {
+                site.Sql("update ef_homepage set indexmodel=null where exhid=1;");
+                Assert.Contains("src=\"IndexModel1.aspx\"", site.Get("/Index.aspx").Body);
+            }
+            finally
+            {
+                site.Sql("update ef_homepage set indexmodel=2 where exhid=1;");
+            }
+        }
+
+        [Fact]
+        public void UpLoadRedirectsToFileOrHome()
+        {
+            SiteHost.Reply file = site.Get("/UpLoad.ashx?fileid=4001");
+            Assert.Equal(302, file.Status);
+            Assert.Equal("/upload/files/guide4001.pdf", file.Location);
+            SiteHost.Reply none = site.Get("/UpLoad.ashx?fileid=4999&Ct=x");
+            Assert.Equal(302, none.Status);
+            Assert.Equal("/Index.aspx?&Ct=x", none.Location);
+        }
+
+        [Fact]
+        public void ListfileLinksReachTheirPageAndCarryCt()
+        {
+            Assert.Contains("<a href='Index7.html' target='_self'>网站首页7</a>", site.Get("/index7.html").Body);
+            string ct = site.Get("/Index7&Ct=x.html").Body;
+            Assert.Contains("<a href='Index7&Ct=x.html' target='_self'>网站首页7</a>", ct);
+            Assert.Contains("href='ShowInfo4002&Ct=x.html'", ct);
+            Assert.Contains("src=\"IndexModel2.aspx?&Ct=x\"", ct);
+        }
+    }
+}
