@@ -91,7 +91,7 @@ namespace Web
             txt = sb.ToString();
 
             int countpage = bllFE.GetFECount("采购活动");
-            page = Common.Common.ShowPageNavigate("Procument", showNum, pageIndex, countpage, listid, listid,showid);
+            page = Common.Common.ShowPageNavigate("Procurement", showNum, pageIndex, countpage, listid, listid,showid);
         }
 
         private string GetForumTime(string btime, string etime)

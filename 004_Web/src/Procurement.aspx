@@ -1,0 +1,10 @@
+<%@ Page Language="C#" MasterPageFile="~/MainShow.Master" AutoEventWireup="true" CodeBehind="Procurement.aspx.cs" Inherits="Web.Procurement" %>
+<asp:Content ContentPlaceHolderID="head" runat="server">
+<title><%=title%></title>
+<meta name="keywords" content="<%=keyword%>" />
+<meta name="description" content="<%=description%>" />
+</asp:Content>
+<asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+<ul><%=txt%></ul>
+<ul><%=page%></ul>
+</asp:Content>
