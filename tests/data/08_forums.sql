@@ -23,14 +23,14 @@ INSERT INTO ef_forum_exh (feid, forumid, exhid, fesort, fetop, feindex) SELECT f
 -- 专家 8001-8005，esort 最小，排在最前；每页 4 人，第 5 人在第 2 页；8001 是论坛 8101 的嘉宾
 WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 5)
 INSERT INTO ef_expert (expid, exhid, expname, exppic, expcompany, exptitle, expsynopsis, exppost, expforumtype, forumid)
-SELECT 8000 + i, 1, '八号专家' || i, 'upload/exp' || i || '.jpg', '专家单位' || i, '演讲题目' || i, '简介' || i, '教授', 1, '8101' FROM n;
+SELECT 8000 + i, 1, '八号专家' || i, 'exp' || i || '.jpg', '专家单位' || i, '演讲题目' || i, '简介' || i, '教授', 1, '8101' FROM n;
 INSERT INTO ef_expert_exh (eid, expid, exhid, esort, eindex) SELECT expid, expid, 1, expid - 9000, 0 FROM ef_expert WHERE expid BETWEEN 8001 AND 8005;
 INSERT INTO ef_forum_expert (feid, forumid, expid, fetype, sort) VALUES (8001, 8101, 8001, 1, 1);
 
 -- 论坛图片链接（8014）与相册（8013）
 INSERT INTO ef_link (imgid, listid, imgtitle, imgpath, imgcontent, imgalone, imgsort) VALUES
- (8014, 8014, '八号图片', 'upload/f8014.jpg', 'http://example.com/f8014', '是', 1),
- (8013, 8013, '八号相片', 'upload/p8013.jpg', '', '否', 1);
+ (8014, 8014, '八号图片', 'f8014.jpg', 'http://example.com/f8014', '是', 1),
+ (8013, 8013, '八号相片', 'p8013.jpg', '', '否', 1);
 INSERT INTO ef_link_list (llid, listid, imgid, sort, ifindex) VALUES (8013, 8013, 8013, 1, 0);
 
 -- 买家 8001、8002
