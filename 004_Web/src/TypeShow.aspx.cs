@@ -38,7 +38,7 @@ namespace Web
             }
             loadTxt = sb.ToString();
             int rowcount = bllFile.GetFileCountByListId(listid);
-            page = Common.Common.ShowPageNavigate("", pageSize, pageIndex, rowcount, listid, "", ShowUrlExhid);
+            page = Common.Common.ShowPageNavigate("TypeShow", pageSize, pageIndex, rowcount, listid, "", ShowUrlExhid);
         }
     }
 }

@@ -1,0 +1,14 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="TypeShow.aspx.cs" Inherits="Web.TypeShow" %>
+<!DOCTYPE html>
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+<title></title>
+</head>
+<body>
+<form id="form1" runat="server">
+<ul><%=loadTxt%></ul>
+<ul><%=page%></ul>
+</form>
+</body>
+</html>
