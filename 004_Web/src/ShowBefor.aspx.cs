@@ -80,7 +80,7 @@ namespace Web
             txt = sb.ToString();
 
             int countpage = bllList.GetEhxiCount();
-            page = Common.Common.ShowPageNavigate("", showNum, pageIndex, countpage, listtopid, listid,showid);
+            page = Common.Common.ShowPageNavigate("ShowBefor", showNum, pageIndex, countpage, listid, listid,showid);
         }
     }
 }
