@@ -160,6 +160,8 @@ namespace Web
 
         public void ShowTxt(string idex)
         {
+            SeForCommon sf = new SeForCommon();
+            showId = sf.ShowUrlExhid();
             string showSelectBuss = ConfigurationSettings.AppSettings["SelectBuss"];
             DataTable dtSelectBuss = bllList.GetListByListName(showSelectBuss);
             string listId, topId;
@@ -184,8 +186,6 @@ namespace Web
             string strActName = "";
             string strPdtKey = "";
             string strTypeID = "";
-            SeForCommon sf = new SeForCommon();
-            showId = sf.ShowUrlExhid();
 
 
             strActName = Common.Common.PreventSql(TxtAtrName.Text.Trim());

@@ -123,6 +123,8 @@ namespace Web
         /// <param name="idex"></param>
         public void ShowTxt(string idex)
         {
+            var commonUrl = new SeForCommon();
+            showId = commonUrl.ShowUrlExhid();
             string listName = System.Configuration.ConfigurationSettings.AppSettings["SelectBuss"];
             DataTable dtT = bllList.GetListByListName(listName);
             string listid;
@@ -166,8 +168,6 @@ namespace Web
             Session["typ1"] = typ1;
             Session["typ2"] = typ2;
             Session["typid"] = typeId;
-            var commonUrl = new SeForCommon();
-            showId = commonUrl.ShowUrlExhid();
             string listId = Request["listId"];
             string loginType = "";
             DataTable dtParent = bllList.GetListByListid(listId);//父类
