@@ -103,9 +103,12 @@ namespace Web.Tests
         [Fact]
         public void ForumPhotoImgShowsTheGallery()
         {
-            string page = Open("/ForumPhotoImg.aspx?id=8101&listid=8013");
-            Assert.Contains("href='/upload/p8013.jpg'", page);
-            Assert.Contains("<p>八号相片</p>", page);
+            // 分页链接是当前页上的查询串，第 2 页仍须带论坛 id（母版按 id 取论坛）
+            string one = Open("/ForumPhotoImg.aspx?id=8101&listid=8013&pageSize=1");
+            Assert.Contains("href='/upload/p8015.jpg'", one);
+            Assert.Contains("<p>八号相片二</p>", one);
+            string two = Open("/ForumPhotoImg.aspx" + Regex.Match(one, "href='([^']+)'>2</a>").Groups[1].Value);
+            Assert.Contains("<p>八号相片</p>", two);
         }
 
         [Fact]

@@ -30,8 +30,9 @@ INSERT INTO ef_forum_expert (feid, forumid, expid, fetype, sort) VALUES (8001, 8
 -- 论坛图片链接（8014）与相册（8013）
 INSERT INTO ef_link (imgid, listid, imgtitle, imgpath, imgcontent, imgalone, imgsort) VALUES
  (8014, 8014, '八号图片', 'f8014.jpg', 'http://example.com/f8014', '是', 1),
- (8013, 8013, '八号相片', 'p8013.jpg', '', '否', 1);
-INSERT INTO ef_link_list (llid, listid, imgid, sort, ifindex) VALUES (8013, 8013, 8013, 1, 0);
+ (8013, 8013, '八号相片', 'p8013.jpg', '', '否', 1),
+ (8015, 8013, '八号相片二', 'p8015.jpg', '', '否', 2);
+INSERT INTO ef_link_list (llid, listid, imgid, sort, ifindex) VALUES (8013, 8013, 8013, 1, 0), (8015, 8013, 8015, 2, 0);
 
 -- 买家 8001、8002
 INSERT INTO ef_groupbuyer (gbid, exhid, GbComName, GbComUrl, GbLogo, GbContent, GbPurMsg, GbClafiy, GbOtherCla, gbifcom, GbIfShow, GbSort) VALUES
