@@ -631,7 +631,7 @@ namespace Web
             {
                 string infoId = threeApi.Rows[0]["infoid"].ToString();
                 DataTable threeData = bllinfo.GetInfoByInfoId(infoId);
-                liuliangTxt = threeSb.ToString();
+                liuliangTxt = threeData.Rows[0]["infocontent"].ToString();
             }
             //微博统计
             DataTable weiboApi = bllList.GetListByListName("新浪微博");

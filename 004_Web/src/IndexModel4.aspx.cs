@@ -470,7 +470,7 @@ namespace Web
                     
                   String infoid=  dtLiuliang.Rows[0]["infoid"].ToString();
                 DataTable dtllInfo=  bllinfo.GetInfoByInfoId(infoid);
-                    liuliangTxt = sbLiuliang.ToString();
+                    liuliangTxt = dtllInfo.Rows[0]["infocontent"].ToString();
                 }
 
                 
