@@ -30,7 +30,7 @@
 </div>
 <div class='zjfc'><table><tr><td><%=expertTxt%></td></tr></table></div>
 <div><ul><%=exReportsTxt%></ul></div>
-<div class="photo"><a href="<%=shiUrl%>">更多</a>
+<div><a href="<%=shiUrl%>">更多</a>
 <div class='slide'><div class='htnrr'><ul><%=flashBackTxt%></ul></div></div>
 </div>
 <table><tr><td><%=themeTxt%></td></tr></table>
