@@ -4,6 +4,7 @@
 <head>
 <meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
 <title>首页</title>
+<script type="text/javascript" src="js/site.js"></script>
 </head>
 <body>
 <div>
