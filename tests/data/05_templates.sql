@@ -69,7 +69,7 @@ INSERT INTO ef_groupbuyer (gbid, exhid, GbComName, gbsimname, GbLogo, GbPurMsg, 
 INSERT INTO ef_groupbuyer_exh (geid, gbid, exhid, GeSort, GeIfIndex) VALUES (5001, 5001, 1, 1, 1), (5002, 5002, 1, 2, 1), (5003, 5003, 1, 3, 1);
 -- 展商（CRM 展会号 101）、明星展商、明星展品
 INSERT INTO actor (atrid, comid, exhid, atrname, bthcode) VALUES (5001, 5001, 101, '展商甲5001', 'A5001');
-INSERT INTO booth (bthid, atrid, srmid, exhid, bthcode, btharea) VALUES (5001, 5001, NULL, 101, 'A5001', 500);
+INSERT INTO booth (bthid, atrid, srmid, exhid, bthcode, btharea) VALUES (5001, 5001, NULL, 101, 'A5001', 5);
 INSERT INTO staractor (atrid, efexhid, atrsort, stratrsort, strifshow) VALUES (5001, 1, 1, 1, 1);
 INSERT INTO typeinfo (typid, typname, typtype, exhid) VALUES (5001, '展品类5001', '展品', 101);
 INSERT INTO product (id, comid, exhid, typid, pdtname) VALUES (5001, 5001, 101, 5001, '展品甲5001');
