@@ -54,9 +54,9 @@ INSERT INTO ef_link (imgid, listid, imgtitle, imgpath, imgcontent, imgalone, img
 INSERT INTO ef_link_list (llid, listid, imgid, sort, ifindex) VALUES (5053, 5053, 5053, 1, 1);
 INSERT INTO ef_bookmarks (bmid, exhid, bmname, bmsort, bmifshow) VALUES (5001, 1, '主题展区', 1, 1), (5002, 1, '集团买家', 2, 1);
 -- 论坛（论坛、采购活动）与专家
-INSERT INTO ef_forum (forumid, exhid, forclass, forsort, forumtitle, forurl, foralone, forContent, forimg) VALUES
- (5001, 1, '论坛', 1, '论坛甲5001', 'http://forum5001.example/', 1, '', ''),
- (5002, 1, '采购活动', 1, '采购活动5002', 'Act5002.aspx?a=1', 0, '活动介绍5002', 'act5002.jpg');
+INSERT INTO ef_forum (forumid, exhid, forclass, forsort, forumtitle, forurl, foralone, fortime, forendtime, forContent, forimg) VALUES
+ (5001, 1, '论坛', 1, '论坛甲5001', 'http://forum5001.example/', 1, '2026-06-01 09:00:00', '2026-06-01 17:00:00', '', ''),
+ (5002, 1, '采购活动', 1, '采购活动5002', 'Act5002.aspx?a=1', 0, '2026-06-01 09:00:00', '2026-06-01 17:00:00', '活动介绍5002', 'act5002.jpg');
 INSERT INTO ef_forum_exh (feid, forumid, exhid, fesort, fetop, feindex) VALUES (5001, 5001, 1, 1, 1, 1), (5002, 5002, 1, 1, 1, 1);
 INSERT INTO ef_expert (expid, exhid, forumid, expname, exppic, expcompany, exptitle, expsynopsis, exppost) VALUES
  (5001, 1, '5001', '专家甲5001', 'e5001.jpg', '公司5001', '题目5001', '简介5001', '教授');
