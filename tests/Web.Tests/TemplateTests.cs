@@ -22,7 +22,7 @@ namespace Web.Tests
 
         const string Slide = "href='Slide5006.aspx?a=1'><img style='width:665px;height:240px' src='/upload/slide5006.jpg'";
         const string Slide4 = "<li><a  href='http://slide5010.example/'>";
-        const string Buss = "<a href='ShowBuss5001_5009.html' target='_blank'>展商甲5001</a>";
+        const string Buss = "<a href='ShowBuss5001_7000.html' target='_blank'>展商甲5001</a>";
         const string Star = "href='ShowBuss5001_5011.html'";
         const string Forum = "<a href='http://forum5001.example/' target='_blank'";
 
@@ -42,7 +42,7 @@ namespace Web.Tests
 
         const string Gb1 = "<a href='ShowGroupBuyer5001_5020.html' target='_blank'>国内买家5001</a>";
         static readonly string[] Model2 = { Slide, Buss, Star, "href='news5001.html'>头条新闻5001</a>", "href='news5003.html'", "焦点新闻5003</a>",
-            "href='news5004.html' target='_blank'>普通新闻5004</a>", "href=\"ShowInfo5001.html\"", "ForumMgr5061.html", "论坛甲5001</a>", "<b>专家甲5001</b>",
+            "href='news5004.html' target='_blank'>普通新闻5004</a>", "href=\"ShowInfo5001.html\"", "ForumMgr5061.html", "SelectBussMgr7001.html", "论坛甲5001</a>", "<b>专家甲5001</b>",
             "Expert.aspx?listid=0&listChiId=5060", "<a href='infozp5031.html'", ">主题馆5031</a>", Gb1,
             "<a href='ShowGroupBuyer5002_5020.html' target='_blank'>海外买家5002</a>", "<a href='ShowGroupBuyer5003_5020.html'", ">采购5003：求购5003</a>",
             "<a href='Act5002.aspx?a=1'", ">采购活动5002</a>", "GroupBuyer.aspx?listid=5020&listChiId=5021", "<p>主题展馆5045</p>", "<p>论坛活动5046</p>" };
@@ -81,7 +81,7 @@ namespace Web.Tests
         [Fact]
         public void IndexThiShowsTemplate3BlocksWithDirectLinks()
         {
-            Shows("/IndexThi.aspx", Slide, Slide4, "<a href='ShowBuss.aspx?atrid=5001&listId=5009' target='_blank'>展商甲5001</a>", "href='ShowBuss.aspx?atrid=5001&listId=5011'",
+            Shows("/IndexThi.aspx", Slide, Slide4, "<a href='ShowBuss.aspx?atrid=5001&listId=7000' target='_blank'>展商甲5001</a>", "href='ShowBuss.aspx?atrid=5001&listId=5011'",
                 Forum, "href='ShowNews.aspx?newsid=5001'>头条新闻5001</a>", "href=\"ShowInfo5001.html?\"", ">专家甲5001&nbsp&nbsp教授<",
                 "<a href='ShowGroupBuyer.aspx?gbid=5001&listId=5020' target='_blank'>国内买家5001</a>", "setTab('taba',2,2)\">集团买家</li>", "<p>视觉盛宴5047</p>");
         }
@@ -96,7 +96,7 @@ namespace Web.Tests
             Shows("/IndexModel4.aspx", Model4);
             // 流量统计栏目的 infocontent（issue 4 的数据）
             Shows("/IndexModel4.aspx", "<div><script>var tongji4001;</script></div>");
-            Shows("/IndexModel4.aspx?Ct=x", "ShowBuss5001_5009&Ct=x.html", "news5001&Ct=x.html", "infozp5031&Ct=x.html");
+            Shows("/IndexModel4.aspx?Ct=x", "ShowBuss5001_7000&Ct=x.html", "news5001&Ct=x.html", "infozp5031&Ct=x.html");
         }
 
         [Fact]

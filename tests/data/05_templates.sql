@@ -1,12 +1,11 @@
 -- issue 5：首页模板（IndexModel1-4、Index1、IndexSec、IndexThi、IndexThr、IndexFor）读的栏目、新闻、轮播图、展商、论坛、专家、买家（id 5000-5999）
--- 栏目名取自 Web.config（新闻中心、展会观察、展商精选、明星展商、展品精选、主题展区、专家视点、同期论坛、观众服务）和代码里写死的名字
+-- 栏目名取自 Web.config（新闻中心、展会观察、明星展商、展品精选、主题展区、专家视点、同期论坛、观众服务）和代码里写死的名字；展商精选（7001，上级 7000）是 issue 7 的
 INSERT INTO ef_list (listid, listtopid, listgrandparentid, exhid, listname, listfile, listtype, infoid, newsid, listorder, listifshow, ifbottom) VALUES
  (5000, 0, 0, 1, '展会资讯5000', 'ShowInfo', 2, NULL, NULL, 50, 3, 0),
  (5001, 5000, 0, 1, '新闻中心', 'ShowInfo', 2, NULL, '5001', 1, 1, 0),
  (5002, 5000, 0, 1, '展会观察', 'ShowInfo', 2, NULL, '5004', 2, 1, 0),
  (5003, 5000, 0, 1, '专家报道', 'ShowInfo', 2, NULL, NULL, 3, 1, 0),
  (5009, 0, 0, 1, '展商服务5009', 'ShowInfo', 2, NULL, NULL, 51, 3, 0),
- (5010, 5009, 0, 1, '展商精选', 'SelectBussMgr', 2, NULL, NULL, 1, 1, 0),
  (5011, 5009, 0, 1, '明星展商', 'StarExhiMgr', 2, NULL, NULL, 2, 1, 0),
  (5012, 5009, 0, 1, '展品精选', 'SelectExhiBitMgr', 2, NULL, NULL, 3, 1, 0),
  (5020, 0, 0, 1, '观众服务', 'ShowInfo', 2, NULL, NULL, 52, 3, 0),
