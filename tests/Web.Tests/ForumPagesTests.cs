@@ -16,20 +16,13 @@ namespace Web.Tests
             this.site = site;
         }
 
-        string Open(string url)
-        {
-            SiteHost.Reply r = site.Get(url);
-            Assert.Equal(200, r.Status);
-            return r.Body;
-        }
-
         // 第 1 页有 first，没有 last；跟第 1 页印出的“2”链接到第 2 页，有 last
         string[] TwoPages(string url, string first, string last)
         {
-            string one = Open(url);
+            string one = site.Open(url);
             Assert.Contains(first, one);
             Assert.DoesNotContain(last, one);
-            string two = Open("/" + Regex.Match(one, "href='([^']+)'>2</a>").Groups[1].Value);
+            string two = site.Open("/" + SiteHost.Page2Link(one));
             Assert.Contains(last, two);
             return new[] { one, two };
         }
@@ -67,7 +60,7 @@ namespace Web.Tests
             SiteHost.Reply r = site.Get("/ForumShow8101.html");
             Assert.Equal(302, r.Status);
             Assert.Equal("/ForumShow.aspx?id=8101&listid=8011", r.Location);
-            string page = Open(r.Location);
+            string page = site.Open(r.Location);
             Assert.Contains("八号论坛01 > 论坛介绍", page);
             Assert.Contains("src=\"TypeText.aspx?infoid=8011\"", page);
             Assert.Contains("<a href='ForumExpert.aspx?id=8101&listid=8012'>论坛嘉宾</a>", page);
@@ -76,16 +69,16 @@ namespace Web.Tests
         [Fact]
         public void ForumListShowsColumnsAndTheChosenColumn()
         {
-            string page = Open("/ForumList8101_8011.html");
+            string page = site.Open("/ForumList8101_8011.html");
             Assert.Contains("src=\"TypeText.aspx?infoid=8011\"", page);
             Assert.Contains("<a href='ForumList8101_8014.html'>论坛图片</a>", page);
-            Assert.Contains("src=\"TypeImg.aspx?listid=8014\"", Open("/ForumList8101_8014.html"));
+            Assert.Contains("src=\"TypeImg.aspx?listid=8014\"", site.Open("/ForumList8101_8014.html"));
         }
 
         [Fact]
         public void ForumExpertShowsTheForumsExperts()
         {
-            string page = Open("/ForumExpert.aspx?id=8101&listid=8012");
+            string page = site.Open("/ForumExpert.aspx?id=8101&listid=8012");
             Assert.Contains("八号论坛01 > 论坛嘉宾", page);
             Assert.Contains("<div class='jt8'>八号专家1</div><p class='jt10p'>专家单位1</p>", page);
             Assert.DoesNotContain("八号专家2", page);
@@ -94,9 +87,9 @@ namespace Web.Tests
         [Fact]
         public void ForumImgShowsThePictureLinksOfItsColumn()
         {
-            string frame = Regex.Match(Open("/ForumShow.aspx?id=8101&listid=8014"), "src=\"(ForumImg[^\"]+)\"").Groups[1].Value;
+            string frame = Regex.Match(site.Open("/ForumShow.aspx?id=8101&listid=8014"), "src=\"(ForumImg[^\"]+)\"").Groups[1].Value;
             Assert.Equal("ForumImg.aspx?listid=8014", frame);
-            string page = Open("/" + frame);
+            string page = site.Open("/" + frame);
             Assert.Contains("<img src='/upload/f8014.jpg' http://example.com/f8014 /></a><p>八号图片</p>", page);
         }
 
@@ -104,17 +97,17 @@ namespace Web.Tests
         public void ForumPhotoImgShowsTheGallery()
         {
             // 分页链接是当前页上的查询串，第 2 页仍须带论坛 id（母版按 id 取论坛）
-            string one = Open("/ForumPhotoImg.aspx?id=8101&listid=8013&pageSize=1");
+            string one = site.Open("/ForumPhotoImg.aspx?id=8101&listid=8013&pageSize=1");
             Assert.Contains("href='/upload/p8015.jpg'", one);
             Assert.Contains("<p>八号相片二</p>", one);
-            string two = Open("/ForumPhotoImg.aspx" + Regex.Match(one, "href='([^']+)'>2</a>").Groups[1].Value);
+            string two = site.Open("/ForumPhotoImg.aspx" + SiteHost.Page2Link(one));
             Assert.Contains("<p>八号相片</p>", two);
         }
 
         [Fact]
         public void GroupBuyerListsBuyersAndSearchesByCompany()
         {
-            string page = Open("/GroupBuyer8004.html");
+            string page = site.Open("/GroupBuyer8004.html");
             Assert.Contains("<a href='ShowGroupBuyer8001_8000.html'><p >八号甲公司</p><p>采购电容器</p>", page);
             Assert.Contains("<p >八号乙公司</p><p>采购连接器</p><p style='text-align:center;'>欧洲买家</p>", page);
             string action = "/" + HttpUtility.HtmlDecode(Regex.Match(page, "action=\"([^\"]+)\"").Groups[1].Value);
@@ -137,7 +130,7 @@ namespace Web.Tests
         [Fact]
         public void ShowGroupBuyerShowsOneBuyer()
         {
-            string page = Open("/ShowGroupBuyer8001_8000.html");
+            string page = site.Open("/ShowGroupBuyer8001_8000.html");
             Assert.Contains("<span>八号甲公司</span>", page);
             Assert.Contains("href='http://www.example.com'", page);
             Assert.Contains(">甲公司简介</div>", page);

@@ -14,35 +14,23 @@ namespace Web.Tests
             this.site = site;
         }
 
-        string Page(string url)
-        {
-            SiteHost.Reply r = site.Get(url);
-            Assert.Equal(200, r.Status);
-            return r.Body;
-        }
-
         // 访客打开 ShowInfo{listid}.html，再打开它框入的页面
         string Framed(string showInfo)
         {
-            return Page("/" + Regex.Match(Page(showInfo), "<iframe[^>]* src=\"([^\"]*)\"").Groups[1].Value);
-        }
-
-        static string PageTwo(string html)
-        {
-            return Regex.Match(html, "href='([^']*)'>2<").Groups[1].Value;
+            return site.Open("/" + Regex.Match(site.Open(showInfo), "<iframe[^>]* src=\"([^\"]*)\"").Groups[1].Value);
         }
 
         [Fact]
         public void ShowInfoFramesTheTypePageItsListTypePicks()
         {
-            string top = Page("/ShowInfo6500.html");
+            string top = site.Open("/ShowInfo6500.html");
             Assert.Contains("<title>栏目6500|电子展|dralelor</title>", top);
             Assert.Contains("src=\"TypeText.aspx?infoid=6500\"", top);
-            Assert.Contains("src=\"TypeText.aspx?infoid=6500&lid=6580&Ct=t6b\"", Page("/ShowInfo6580&Ct=t6b.html"));
-            Assert.Contains("src=\"TypeUpLoad.aspx?listid=6510\"", Page("/showinfo6510.html"));
-            Assert.Contains("src=\"TypeShow.aspx?listid=6520\"", Page("/ShowInfo6520.html"));
-            Assert.Contains("src=\"TypeImg.aspx?listid=6530\"", Page("/ShowInfo6530.html"));
-            Assert.Contains("src=\"TypeBook.aspx?chilid=6540\"", Page("/ShowInfo6540.html"));
+            Assert.Contains("src=\"TypeText.aspx?infoid=6500&lid=6580&Ct=t6b\"", site.Open("/ShowInfo6580&Ct=t6b.html"));
+            Assert.Contains("src=\"TypeUpLoad.aspx?listid=6510\"", site.Open("/showinfo6510.html"));
+            Assert.Contains("src=\"TypeShow.aspx?listid=6520\"", site.Open("/ShowInfo6520.html"));
+            Assert.Contains("src=\"TypeImg.aspx?listid=6530\"", site.Open("/ShowInfo6530.html"));
+            Assert.Contains("src=\"TypeBook.aspx?chilid=6540\"", site.Open("/ShowInfo6540.html"));
         }
 
         [Fact]
@@ -63,8 +51,8 @@ namespace Web.Tests
             SiteHost.Reply file = site.Get("/UpLoad.ashx?fileid=6520");
             Assert.Equal(302, file.Status);
             Assert.Equal("/upload/up/d6520.pdf", file.Location);
-            Assert.Equal("TypeUpLoad2_20_6510.html", PageTwo(first));
-            string second = Page("/" + PageTwo(first));
+            Assert.Equal("TypeUpLoad2_20_6510.html", SiteHost.Page2Link(first));
+            string second = site.Open("/" + SiteHost.Page2Link(first));
             Assert.Contains("<li><a href='UpLoad.ashx?fileid=6500' target='_blank'>下载文件6500</a>", second);
             Assert.DoesNotContain("下载文件6520", second);
         }
@@ -75,8 +63,8 @@ namespace Web.Tests
             string first = Framed("/ShowInfo6520.html");
             Assert.Contains("<li><a href='up/s6550.pdf' target='_blank'>直链文件6550</a>", first);
             Assert.DoesNotContain("直链文件6530", first);
-            Assert.Equal("TypeShow2_20_6520.html", PageTwo(first));
-            string second = Page("/" + PageTwo(first));
+            Assert.Equal("TypeShow2_20_6520.html", SiteHost.Page2Link(first));
+            string second = site.Open("/" + SiteHost.Page2Link(first));
             Assert.Contains("<li><a href='up/s6530.pdf' target='_blank'>直链文件6530</a>", second);
             Assert.DoesNotContain("直链文件6550", second);
         }
@@ -87,7 +75,7 @@ namespace Web.Tests
             string first = Framed("/ShowInfo6530.html");
             Assert.Contains("<li><a href='http://link6500.example/'  class='preview'  target='_blank'  ><img src='/upload/img/6500.jpg' /></a><p>图6500</p></li>", first);
             Assert.DoesNotContain("图6512", first);
-            string second = Page("/TypeImg.aspx" + PageTwo(first));
+            string second = site.Open("/TypeImg.aspx" + SiteHost.Page2Link(first));
             Assert.Contains("<img src='/upload/img/6512.jpg' /></a><p>图6512</p>", second);
             Assert.DoesNotContain("图6500", second);
         }
@@ -104,7 +92,7 @@ namespace Web.Tests
         [Fact]
         public void VisualFeastShowsTabsOfListChiId()
         {
-            string feast = Page("/VisualFeast6550.html");
+            string feast = site.Open("/VisualFeast6550.html");
             Assert.Contains("<li class='hover1' id=taba1 onMouseOver=\"setTab('taba',1,2)\">相片6551</li>", feast);
             Assert.Contains("<li><a rel='example_group' href='/upload/img/v6530.jpg' title=''><img alt=''  src='/upload/img/v6530.jpg' /></a><p>视觉图6530</p></li>", feast);
             Assert.Contains("<li><a href='UpLoad.ashx?fileid=6561' target='_blank'>资料文件6561</a>", feast);
@@ -114,12 +102,12 @@ namespace Web.Tests
         [Fact]
         public void PhotoShowShowsPicturesAndPages()
         {
-            string first = Page("/PhotoShow6560.html");
+            string first = site.Open("/PhotoShow6560.html");
             Assert.Contains("<title>相册标题6560</title>", first);
             Assert.Contains("rel='example_group' href='/upload/img/6512.jpg' title=''><img alt=''  src='/upload/img/6512.jpg' /></a><p>图6512</p>", first);
             Assert.DoesNotContain("图6500", first);
-            Assert.Equal("PhotoShow2_12_6560.html", PageTwo(first));
-            string second = Page("/" + PageTwo(first));
+            Assert.Equal("PhotoShow2_12_6560.html", SiteHost.Page2Link(first));
+            string second = site.Open("/" + SiteHost.Page2Link(first));
             Assert.Contains("href='/upload/img/6500.jpg' title=''><img alt=''  src='/upload/img/6500.jpg' /></a><p>图6500</p>", second);
             Assert.DoesNotContain("图6512", second);
         }
@@ -127,7 +115,7 @@ namespace Web.Tests
         [Fact]
         public void TogMediaShowsPictureLinksPerChild()
         {
-            string media = Page("/TogMedia6570.html");
+            string media = site.Open("/TogMedia6570.html");
             Assert.Contains("<title>合作媒体标题6570</title>", media);
             Assert.Contains("<h5><div>媒体组6571</div></h5><ul class='con_taba_ulb'><li><a href='http://media6520.example/'  target='_blank'  ><img style='height:80px;width:130px' src='/upload/img/m6520.jpg'></a></li>", media);
         }
@@ -135,8 +123,8 @@ namespace Web.Tests
         [Fact]
         public void PhoneMeShowsTheContactOfCt()
         {
-            Assert.Contains("<a href=\"PhoneMe.aspx?&Ct=t6b\">", Page("/ShowInfo6500&Ct=t6b.html"));
-            Assert.Contains("<div><p>联系电话6590</p></div>", Page("/PhoneMe.aspx?&Ct=t6b"));
+            Assert.Contains("<a href=\"PhoneMe.aspx?&Ct=t6b\">", site.Open("/ShowInfo6500&Ct=t6b.html"));
+            Assert.Contains("<div><p>联系电话6590</p></div>", site.Open("/PhoneMe.aspx?&Ct=t6b"));
         }
     }
 }

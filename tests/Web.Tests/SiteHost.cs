@@ -71,6 +71,20 @@ namespace Web.Tests
             return Send(pathAndQuery, null);
         }
 
+        // GET，须是 200，返回页面
+        public string Open(string pathAndQuery)
+        {
+            Reply r = Get(pathAndQuery);
+            Assert.True(200 == r.Status, pathAndQuery + " " + r.Status + r.Body);
+            return r.Body;
+        }
+
+        // 分页条印出的第 2 页链接
+        public static string Page2Link(string html)
+        {
+            return Regex.Match(html, "href='([^']*)'>2</a>").Groups[1].Value;
+        }
+
         // 回发页面的表单：页面里的隐藏字段（__VIEWSTATE、__EVENTVALIDATION…）加上 fields；eventTarget 为 AutoPostBack 的控件名
         public Reply PostBack(string path, string pageHtml, IDictionary<string, string> fields, string eventTarget = null)
         {
