@@ -27,8 +27,8 @@
 <ul><%=newsTxt%></ul>
 </div>
 <div><%=sortTxt%></div>
-<div><%=bussTxt%> <a href="<%=newsExh%>">更多</a></div>
-<div><%=imgBZTxt%> <a href="<%=disMap%>">更多</a></div>
+<div><%=bussTxt%> <a href="<%=newsExh%>" target='_parent'>更多</a></div>
+<div><%=imgBZTxt%> <a href="<%=disMap%>" target='_parent'>更多</a></div>
 <div><%=weiboTxt%></div>
 <iframe src="PhoneMe.aspx<%=phoneId%>" frameborder="0"></iframe>
 </body>

@@ -22,7 +22,7 @@
 <a href="<%=imgRightFirUrl%>" <%=imgRightFirAlone%>><img src="<%=imgRightFir%>" alt="" /></a>
 <a href="<%=imgRightSecUrl%>" <%=imgRightSecAlone%>><img src="<%=imgRightSec%>" alt="" /></a>
 </div>
-<div><a href="<%=selectBussBtnUrl%>">更多</a>
+<div><a href="<%=selectBussBtnUrl%>" target='_parent'>更多</a>
 <ul><%=bussTxt%></ul>
 </div>
 <div><table><tr><td><%=starBussTxt%></td></tr></table>

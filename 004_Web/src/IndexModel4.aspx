@@ -22,16 +22,16 @@
 <a href="<%=imgRightFirUrl%>" <%=imgRightFirAlone%>><img src="<%=imgRightFir%>" alt="" /></a>
 <a href="<%=imgRightSecUrl%>" <%=imgRightSecAlone%>><img src="<%=imgRightSec%>" alt="" /></a>
 </div>
-<div><a href="<%=selectBussBtnUrl%>">更多</a>
+<div><a href="<%=selectBussBtnUrl%>" target='_parent'>更多</a>
 <ul><%=bussTxt%></ul>
 </div>
 <div><table><tr><td><%=starBussTxt%></td></tr></table>
 <table><tr><td><%=starExhiTxt%></td></tr></table></div>
-<div><a href="<%=newsUrl%>">更多</a>
+<div><a href="<%=newsUrl%>" target='_parent'>更多</a>
 <div><%=firstNewsTxt%></div>
 <div><%=secNewsTxt%></div>
 </div>
-<div><a href="<%=eVUrl%>">更多</a>
+<div><a href="<%=eVUrl%>" target='_parent'>更多</a>
 <ul><%=exViewTxt%></ul>
 </div>
 <div><ul><%=exReportsTxt%></ul></div>

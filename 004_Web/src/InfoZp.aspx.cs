@@ -38,7 +38,7 @@ namespace Web
         protected string zhuTxt = "";//主题色
 
 
-        private string imgRoot = "";
+        private string imgRoot = ConfigurationSettings.AppSettings["ImgRoot"];
         protected string iRoot = ConfigurationSettings.AppSettings["ImgRoot"];
 
         protected string reportTitle;
@@ -289,8 +289,6 @@ namespace Web
                 sbLinkTopTxt.Append("<ul class='con_taba_ul'> ");
                 for (int i = 0; i < dtLinkTop.Rows.Count; i++)
                 {
-                    // imgRoot on this page is "", not the configured iRoot, so imgpath is used
-                    // exactly as stored.
                     sbLinkTopTxt.AppendFormat("<li><a href='{0}' target='_blank'><img style='height:70px;width:92px'  src='{1}' /></a><p>{2}</p></li>", dtLinkTop.Rows[i]["imgcontent"].ToString(), imgRoot + dtLinkTop.Rows[i]["imgpath"].ToString(), Common.Common.GetLength(dtLinkTop.Rows[i]["imgtitle"].ToString(), 7));
                 }
                 sbLinkTopTxt.Append("</ul>");

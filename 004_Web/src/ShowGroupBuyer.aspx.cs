@@ -22,7 +22,7 @@ namespace Web
 
         protected string txt = "";
 
-        private string imgRoot = "";
+        private string imgRoot = System.Configuration.ConfigurationSettings.AppSettings["ImgRoot"];
         protected string iRoot = System.Configuration.ConfigurationSettings.AppSettings["ImgRoot"];
 
         protected string text;//栏目名称

@@ -223,7 +223,7 @@ namespace Web
 
         protected string content;
         protected string title;
-        private string imgRoot = "";
+        private string imgRoot = System.Configuration.ConfigurationSettings.AppSettings["ImgRoot"];
 
         protected string iRoot = System.Configuration.ConfigurationSettings.AppSettings["ImgRoot"];
         StringBuilder sbContent = new StringBuilder();

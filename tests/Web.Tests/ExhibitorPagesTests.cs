@@ -92,6 +92,7 @@ namespace Web.Tests
             Assert.Contains("<div id='con_taba_1' style='display: none'  class=''><div class='pdiv'><p>概览内容7020</p>", body);
             Assert.Contains("<li id='taba4' onmouseover=\"setTab('taba',4,8)\">展区介绍7021</li>", body);
             Assert.Contains("<div id='con_taba_4' style='display: none'  class=''><div class='pdiv'><p>介绍内容7021</p>", body);
+            Assert.Contains("<li><a href='http://z7022.example/' target='_blank'><img style='height:70px;width:92px'  src='/upload/img/z7022.jpg' />", body);
         }
     }
 }

@@ -132,6 +132,7 @@ namespace Web.Tests
         {
             string page = site.Open("/ShowGroupBuyer8001_8000.html");
             Assert.Contains("<span>八号甲公司</span>", page);
+            Assert.Contains("src='/upload/gb8001.jpg'", page);
             Assert.Contains("href='http://www.example.com'", page);
             Assert.Contains(">甲公司简介</div>", page);
             Assert.Contains(">采购电容器</div>", page);

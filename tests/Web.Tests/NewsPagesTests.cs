@@ -111,6 +111,7 @@ namespace Web.Tests
             string body = site.Open("/ExhiMgr6004.html");
             Assert.Contains("<title>展品分类一览</title>", body);
             Assert.Contains("<li><a href='infozp6005.html'><img src='images/images01.jpg' /></a></li><li><a href='infozp6006.html'><img src='images/images04.jpg' /></a></li>", body);
+            Assert.Equal(200, site.Get("/images/images01.jpg").Status);
         }
     }
 }

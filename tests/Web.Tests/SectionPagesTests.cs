@@ -84,8 +84,9 @@ namespace Web.Tests
         public void TypeBookShowsATabAndPanelPerChild()
         {
             string book = Framed("/ShowInfo6540.html");
-            Assert.Contains("<li class='hover1' id=taba1 onMouseOver=\"setTab('taba',1,2)\">正文页6541</li><li  id=taba2 onMouseOver=\"setTab('taba',2,2)\">下载页6542</li>", book);
+            Assert.Contains("<li class='hover1' id=taba1 onMouseOver=\"setTab('taba',1,3)\">正文页6541</li><li  id=taba2 onMouseOver=\"setTab('taba',2,3)\">下载页6542</li>", book);
             Assert.Contains("<div id='con_taba_1'  class=''><div class='pdiv'><p>分栏正文6541</p></div></div>", book);
+            Assert.Contains("<li><a href='/upload/img/b6543.jpg' onclick='javascript:return false;'  class='preview' target='_blank'><img  src='/upload/img/b6543.jpg'  /></a><p>分栏图6543</p></li>", book);
             Assert.Contains("<div id='con_taba_2' style='display:none' class=''>    <div class='newsList'><ul class='mian-ul' ><li><a href='UpLoad.ashx?fileid=6560' target='_blank'>手册文件6560</a>", book);
         }
 

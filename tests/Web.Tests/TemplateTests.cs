@@ -30,7 +30,8 @@ namespace Web.Tests
         public void IndexModel1ShowsNewsBannersAndInfo()
         {
             Shows("/IndexModel1.aspx", Slide, "<a href='news5001.html' target='_blank'> 头条新闻5001</a>", "href=\"ShowInfo5001.html\"",
-                "<p>展览类别5041</p>", "<p>招展展商5042</p>", "<img src='/upload/map5050.jpg' />", "Map5043.aspx?a=1", "Exh5044.aspx?a=1", "<p>微博5040</p>");
+                "<p>展览类别5041</p>", "<p>招展展商5042</p>", "<img src='/upload/map5050.jpg' />", "<p>微博5040</p>",
+                "<a href=\"Exh5044.aspx?a=1\" target='_parent'>更多</a>", "<a href=\"Map5043.aspx?a=1\" target='_parent'>更多</a>");
         }
 
         [Fact]
@@ -64,11 +65,14 @@ namespace Web.Tests
             "href='news5005.html' target='_blank'>专家报道5005</a>", "专家甲5001", "href=\"ShowInfo5053.html\"", "<li><img src='/upload/photo5053.jpg' /></li>",
             "href='Theme5030.aspx?a=1'", "ShowGroupBuyer5001_5020.html' target='_blank'>国内买家5001</a>" };
 
+        // 框架内的"更多"在整页打开
+        const string MoreBuss = "<a href=\"SelectBussMgr7001.html\" target='_parent'>更多</a>";
+
         [Fact]
         public void IndexModel3ShowsExhibitorsNewsExpertsPhotosThemesAndBuyers()
         {
             Shows("/IndexModel3.aspx", Model3);
-            Shows("/IndexModel3.aspx", "<a target='_parent' href='News.aspx?newsid=5001'>头条新闻5001</a>");
+            Shows("/IndexModel3.aspx", "<a target='_parent' href='News.aspx?newsid=5001'>头条新闻5001</a>", MoreBuss);
         }
 
         [Fact]
@@ -95,7 +99,8 @@ namespace Web.Tests
         {
             Shows("/IndexModel4.aspx", Model4);
             // 流量统计栏目的 infocontent（issue 4 的数据）
-            Shows("/IndexModel4.aspx", "<div><script>var tongji4001;</script></div>");
+            Shows("/IndexModel4.aspx", "<div><script>var tongji4001;</script></div>", MoreBuss,
+                "<a href=\"ShowInfo5001.html\" target='_parent'>更多</a>", "<a href=\"ShowInfo5002.html\" target='_parent'>更多</a>");
             Shows("/IndexModel4.aspx?Ct=x", "ShowBuss5001_7000&Ct=x.html", "news5001&Ct=x.html", "infozp5031&Ct=x.html");
         }
 

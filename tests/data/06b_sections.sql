@@ -8,6 +8,7 @@ INSERT INTO ef_list (listid, listtopid, listgrandparentid, exhid, listname, list
  (6540, 6500, 0, 1, '分栏6540', '', '', '', 'ShowInfo', 1, 0, 4, 1, 0),
  (6541, 6540, 6500, 1, '正文页6541', '', '', '', '', 1, 6541, 1, 1, 0),
  (6542, 6540, 6500, 1, '下载页6542', '', '', '', '', 3, 0, 2, 1, 0),
+ (6543, 6540, 6500, 1, '图片页6543', '', '', '', '', 4, 0, 3, 1, 0),
  (6550, 6500, 0, 1, '视觉6550', '', '', '', 'VisualFeast', 0, 0, 5, 1, 0),
  (6551, 6550, 6500, 1, '相片6551', '', '', '', '', 4, 0, 1, 1, 0),
  (6552, 6550, 6500, 1, '资料6552', '', '', '', '', 3, 0, 2, 1, 0),
@@ -32,4 +33,5 @@ WITH RECURSIVE n(i) AS (SELECT 0 UNION ALL SELECT i + 1 FROM n WHERE i < 12)
 INSERT INTO ef_link_list (llid, listid, imgid, sort, ifindex) SELECT 6500 + i, 6560, 6500 + i, i, 0 FROM n;
 INSERT INTO ef_link (imgid, listid, imgtitle, imgpath, imgcontent, imgalone, imgsort, imgtime, imgifindex) VALUES
  (6520, 6571, '媒体6520', 'img/m6520.jpg', 'http://media6520.example/', '是', 1, '2020-01-01 00:00:00', 0),
- (6530, 6551, '视觉图6530', 'img/v6530.jpg', 'http://v6530.example/', '是', 1, '2020-01-01 00:00:00', 0);
+ (6530, 6551, '视觉图6530', 'img/v6530.jpg', 'http://v6530.example/', '是', 1, '2020-01-01 00:00:00', 0),
+ (6543, 6543, '分栏图6543', 'img/b6543.jpg', 'http://b6543.example/', '是', 1, '2020-01-01 00:00:00', 0);

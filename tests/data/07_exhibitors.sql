@@ -7,7 +7,10 @@ INSERT INTO ef_list (listid, listtopid, listgrandparentid, exhid, listname, list
  (7004, 7000, 0, 1, '展区7004', '', 'InfoZp', 1, NULL, 4, 1, 0),
  (7010, 7003, 7000, 1, '照明类7010', '', 'StarExhiMgr', 1, NULL, 1, 1, 0),
  (7020, 7004, 7000, 1, '展区概览', '', 'InfoZp', 1, 7020, 1, 1, 0),
- (7021, 7004, 7000, 1, '展区介绍7021', '', 'InfoZp', 1, 7021, 2, 1, 0);
+ (7021, 7004, 7000, 1, '展区介绍7021', '', 'InfoZp', 1, 7021, 2, 1, 0),
+ (7022, 7004, 7000, 1, '展区图片7022', '', 'InfoZp', 4, NULL, 3, 1, 0);
+INSERT INTO ef_link (imgid, listid, imgtitle, imgpath, imgcontent, imgalone, imgsort, imgtime, imgifindex) VALUES
+ (7022, 7022, '展区图7022', 'img/z7022.jpg', 'http://z7022.example/', '是', 1, '2020-01-01 00:00:00', 0);
 INSERT INTO ef_info (infoid, infocontent) VALUES (7020, '<p>概览内容7020</p>'), (7021, '<p>介绍内容7021</p>');
 INSERT INTO typeinfo (typid, typname, typparentid, typtype, exhid) VALUES
  (7000, '照明7000', '', '展品', 101), (7001, 'LED7001', '7000', '展品', 101);

@@ -36,6 +36,6 @@ INSERT INTO ef_link_list (llid, listid, imgid, sort, ifindex) VALUES (8013, 8013
 
 -- 买家 8001、8002
 INSERT INTO ef_groupbuyer (gbid, exhid, GbComName, GbComUrl, GbLogo, GbContent, GbPurMsg, GbClafiy, GbOtherCla, gbifcom, GbIfShow, GbSort) VALUES
- (8001, 1, '八号甲公司', 'www.example.com', '', '甲公司简介', '采购电容器', '国内买家', '', '买家信息', 1, -1),
+ (8001, 1, '八号甲公司', 'www.example.com', 'gb8001.jpg', '甲公司简介', '采购电容器', '国内买家', '', '买家信息', 1, -1),
  (8002, 1, '八号乙公司', '', '', '', '采购连接器', '海外买家', '欧洲买家', '买家信息', 1, -1);
 INSERT INTO ef_groupbuyer_exh (geid, gbid, exhid, GeSort, GeIfIndex) VALUES (8001, 8001, 1, -1, 0), (8002, 8002, 1, -1, 0);
