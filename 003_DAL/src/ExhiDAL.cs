@@ -19,8 +19,8 @@ namespace DAL
         /// <returns></returns>
         public DataTable GetPathExhi(int start, int end)
         {
-            string sql = @"select * from (select *,row_number() over(order by  exhbgtime desc) as e from dbo.ef_exh where exhid!={2} and exhclass='{4}'  and exhendtime<'{3}' ) as a
-                                   where a.e between {0} and {1}  and ifeng=0  order by  exhbgtime desc ";
+            string sql = @"select * from (select *,row_number() over(order by  exhbgtime desc) as e from dbo.ef_exh where exhid!={2} and exhclass='{4}'  and exhendtime<'{3}' and ifeng=0 ) as a
+                                   where a.e between {0} and {1}  order by  exhbgtime desc ";
             sql = string.Format(sql, start, end, exhId, DateTime.Now, exhClass);
             return DBHelper.SelectCommand(sql);
         }
@@ -31,7 +31,7 @@ namespace DAL
         /// <returns></returns>
         public int GetEhxiCount()
         {
-            string sql = string.Format("select count(*) from dbo.ef_exh where exhid!={0} and exhendtime<'{1}' and exhclass='{2}' ", exhId, DateTime.Now, exhClass);
+            string sql = string.Format("select count(*) from dbo.ef_exh where exhid!={0} and exhendtime<'{1}' and exhclass='{2}' and ifeng=0 ", exhId, DateTime.Now, exhClass);
             return (int)DBHelper.ExecuteScalar(sql);
         }
 

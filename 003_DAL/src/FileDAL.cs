@@ -22,7 +22,7 @@ namespace DAL
         public DataTable GetFileByListId(string listid, int pageIndex, int pageSize)
         {
             string sql = string.Format(@"select top {0} * from dbo.ef_file where fileid 
-                not in (select top {1} fileid from ef_file where listid=@listid order by filetime desc  )
+                not in (select top {1} fileid from ef_file where listid=@listid order by filesort asc, filetime desc  )
                        and listid=@listid order by filesort asc, filetime desc  ", pageSize, (pageIndex - 1) * pageSize);
             return DBHelper.SelectCommand(sql, new SqlParameter("@listid", (object)listid ?? DBNull.Value));
         }

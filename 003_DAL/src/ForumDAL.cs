@@ -29,7 +29,7 @@ namespace DAL
 
         public object GetForumCount()
         {
-            string sql = string.Format(@"select count(*) from dbo.ef_forum where exhid='{0}' and fortype='1'", exhid);
+            string sql = string.Format(@"select count(*) from dbo.ef_forum where exhid='{0}' and forclass='论坛'", exhid);
             return DBHelper.ExecuteScalar(sql);
         }
 

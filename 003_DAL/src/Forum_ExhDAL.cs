@@ -24,7 +24,7 @@ namespace DAL
         public DataTable GetFEByExhid(int pageIndex, int pageSize, string forclass)
         {
             string sql = string.Format(@"select top {0} * from ef_forum_exh as fe left join  dbo.ef_forum as f on fe.forumid=f.forumid  where fe.exhid='{1}' and forclass='{3}' and forumtitle is not null and feid not in
-                           (select top {2}  feid from  ef_forum_exh as fe left join  dbo.ef_forum as f on fe.forumid=f.forumid where fe.exhid='{1}' and forclass='{3}' and forumtitle is not null  order by fortime) order by fortime,fesort ", pageSize, exhid, (pageIndex - 1) * pageSize, Common.Common.PreventSql(forclass));
+                           (select top {2}  feid from  ef_forum_exh as fe left join  dbo.ef_forum as f on fe.forumid=f.forumid where fe.exhid='{1}' and forclass='{3}' and forumtitle is not null  order by fortime,fesort) order by fortime,fesort ", pageSize, exhid, (pageIndex - 1) * pageSize, Common.Common.PreventSql(forclass));
 
             return DBHelper.SelectCommand(sql);
         }
