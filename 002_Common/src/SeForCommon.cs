@@ -361,7 +361,7 @@ namespace Common
         public static bool CheckAgent()
         {
             bool iscontain = false;
-            string ua = System.Web.HttpContext.Current.Request.UserAgent;
+            string ua = System.Web.HttpContext.Current.Request.UserAgent ?? "";
             string[] keywords = { "Android", "iPhone", "iPod", "iPad", "Windows Phone", "UCBrowser" };
 
             //排除 Windows 桌面系统 
