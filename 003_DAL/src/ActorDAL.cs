@@ -109,7 +109,7 @@ namespace DAL
         public string GetCompanyShowByAtrId(string atrId)
         {
             string sql = string.Format("select ClgIntro from  actor a left join [catalog] c on c.exhid=a.exhid and c.comid=a.comid where a.exhid in ({0}) and  a.bthcode!='' and a.atrid='{1}'", exhid,Common.Common.PreventSql(atrId));
-            return SqLHelper.ExecuteScalar(sql).ToString();
+            return Convert.ToString(SqLHelper.ExecuteScalar(sql));
         }
 
         /// <summary>
@@ -158,8 +158,8 @@ namespace DAL
         {
             string sql = string.Format(@"select * from Catalog as c
                                       left join actor as a
-                                     on c.comid=a.comid and c.exhid=a.exhid where atrid={0} and   a.exhid in ({1})", Common.Common.PreventSql(atrid), exhid);
-            return SqLHelper.SelectCommand(sql);
+                                     on c.comid=a.comid and c.exhid=a.exhid where atrid=@atrid and   a.exhid in ({0})", exhid);
+            return SqLHelper.SelectCommand(sql, new SqlParameter("@atrid", (object)atrid ?? DBNull.Value));
         }
 
         public DataTable GetPdtShowByAtrId(string atrid,string ifEng)
@@ -233,16 +233,16 @@ namespace DAL
             sb.AppendFormat(@" a.exhid in ({0}) and    b.bthcode!=''    ", exhid);//展商表,展位表中的展位代码不是空的
             if (!string.IsNullOrEmpty(atrname))
             {
-                sb.AppendFormat(" and atrname like '%{0}%' ", Common.Common.PreventSql(atrname));
+                sb.Append(" and atrname like '%'+@atrname+'%' ");
 
             }
             if (!string.IsNullOrEmpty(ehcid))
             {
-                sb.AppendFormat(" and s.SrmID={0} ", Common.Common.PreventSql(ehcid));
+                sb.Append(" and s.SrmID=@ehcid ");
             }
             if (!string.IsNullOrEmpty(pdtkey))
             {
-                sb.AppendFormat(" and comid in( select comid from catalog where ClgPdtKey like '%{0}%' )", Common.Common.PreventSql(pdtkey));
+                sb.Append(" and comid in( select comid from catalog where ClgPdtKey like '%'+@pdtkey+'%' )");
             }
             if (!string.IsNullOrEmpty(typid))
             {
@@ -279,13 +279,13 @@ namespace DAL
                         }
                         sb.AppendFormat(" and comid in( select comid from catalog where  ','+ClgPdttype+',' like '%{0}%' or {1}   )", Common.Common.PreventSql(typid), sbs.ToString());
                     }
-                    else { sb.Append("  and 1=2 "); }
+                    else { sb.AppendFormat(" and comid in( select comid from catalog where ','+ClgPdttype+',' like '%,{0},%' )", Common.Common.PreventSql(typid)); }
 
 
                 }
 
             }
-            return (int)SqLHelper.ExecuteScalar(sb.ToString());
+            return (int)SqLHelper.ExecuteScalar(sb.ToString(), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value), new SqlParameter("@ehcid", (object)ehcid ?? DBNull.Value));
         }
         /// <summary>
         /// 根据选择的条件进行筛选
@@ -301,15 +301,15 @@ namespace DAL
             sb.AppendFormat(@" select * from (select a.AtrName,a.AtrId,b.BthCode,btharea,comid,row_number() over(order by btharea desc,atrname ) as a from actor as a left join  Booth as b on a.AtrID=b.AtrID left join ShowRoom as s on b.SrmID=s.SrmID left join ExhibitionCenter as ec on s.EhcID=ec.EhcID  where  a.exhid in ({0}) and b.bthcode!=''  ", exhid);//展商表,展位表中的展位代码不是空的
             if (!string.IsNullOrEmpty(atrname))
             {
-                sb.AppendFormat(" and atrname like '%{0}%'", Common.Common.PreventSql(atrname));
+                sb.Append(" and atrname like '%'+@atrname+'%'");
             }
             if (!string.IsNullOrEmpty(pdtkey))
             {
-                sb.AppendFormat(" and comid in( select comid from catalog where ClgPdtKey like '%{0}%')", Common.Common.PreventSql(pdtkey));
+                sb.Append(" and comid in( select comid from catalog where ClgPdtKey like '%'+@pdtkey+'%')");
             }
             if (!string.IsNullOrEmpty(ehcid))
             {
-                sb.AppendFormat(" and  s.SrmID={0}  ", Common.Common.PreventSql(ehcid));
+                sb.Append(" and  s.SrmID=@ehcid  ");
             }
             if (!string.IsNullOrEmpty(typid))
             {
@@ -354,7 +354,7 @@ namespace DAL
             }
 
             sb.AppendFormat(" ) as t where t.a between {0} and {1}  order by btharea  desc,atrname", (pageIndex - 1) * pageSize + 1, pageIndex * pageSize);
-            return SqLHelper.SelectCommand(sb.ToString());
+            return SqLHelper.SelectCommand(sb.ToString(), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value), new SqlParameter("@ehcid", (object)ehcid ?? DBNull.Value));
         }
 
         /// <summary>

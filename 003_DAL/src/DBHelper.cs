@@ -85,6 +85,23 @@ namespace DAL
             }
         }
         /// <summary>
+        /// 执行选择语句 返回结果集的第一行第一列-----调用需要参数的方法
+        /// </summary>
+        /// <param name="sql">SQL语句</param>
+        /// <param name="pars">参数集</param>
+        /// <returns>返回结果集的第一行第一列</returns>
+        public static object ExecuteScalar(string sql, params SqlParameter[] pars)
+        {
+            using (SqlConnection conn = new SqlConnection(connstr))
+            {
+                SqlCommand cmd = new SqlCommand(sql, conn);
+                cmd.Parameters.AddRange(pars);
+                conn.Open();
+                object obj = cmd.ExecuteScalar();
+                return obj;
+            }
+        }
+        /// <summary>
         /// 执行SQL语句并返回一个DataSet
         /// </summary>
         /// <param name="sql">要执行的SQL查询语句</param>

@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using System.Data;
 using System.Configuration;
+using System.Data.SqlClient;
 namespace DAL
 {
     public class ExpertDAL
@@ -81,8 +83,8 @@ namespace DAL
         /// <returns></returns>
         public DataTable GetNewPageExpert(int pageIndex, int pageSize, string forumid)
         {
-            string sql = string.Format(@"select top {0} * from ef_expert as ex left join ef_forum_expert as fe on ex.expid=fe.expid where feid not in (select top {1} feid from ef_expert as ex left join ef_forum_expert as fe on ex.expid=fe.expid where  fe.forumid={2} and fetype=1 order by sort,fe.expid) and fe.forumid={2} and fetype=1 order by sort,fe.expid ", pageSize, (pageIndex - 1) * pageSize, Common.Common.PreventSql(forumid));
-            return DBHelper.SelectCommand(sql);
+            string sql = string.Format(@"select top {0} * from ef_expert as ex left join ef_forum_expert as fe on ex.expid=fe.expid where feid not in (select top {1} feid from ef_expert as ex left join ef_forum_expert as fe on ex.expid=fe.expid where  fe.forumid=@forumid and fetype=1 order by sort,fe.expid) and fe.forumid=@forumid and fetype=1 order by sort,fe.expid ", pageSize, (pageIndex - 1) * pageSize);
+            return DBHelper.SelectCommand(sql, new SqlParameter("@forumid", (object)forumid ?? DBNull.Value));
         }
         /// <summary>
         /// 专家的总的条数新
@@ -90,8 +92,8 @@ namespace DAL
         /// <returns></returns>
         public int GetNewExpertCount(string forumid)
         {
-            string sql = string.Format("select count(*) from ef_expert as ex left join ef_forum_expert as fe on ex.expid=fe.expid where  fe.forumid={0} and fetype=1",Common.Common.PreventSql(forumid));
-            return (int)DBHelper.ExecuteScalar(sql);
+            string sql = "select count(*) from ef_expert as ex left join ef_forum_expert as fe on ex.expid=fe.expid where  fe.forumid=@forumid and fetype=1";
+            return (int)DBHelper.ExecuteScalar(sql, new SqlParameter("@forumid", (object)forumid ?? DBNull.Value));
         }
     }
 }

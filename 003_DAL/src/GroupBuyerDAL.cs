@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using System.Text;
 using System.Data;
+using System.Data.SqlClient;
 using System.Configuration;
 using System.Globalization;
 using Common;
@@ -73,28 +75,28 @@ namespace DAL
             //判断两个条件是否为空
             if (!string.IsNullOrEmpty(gbComName))
             {
-                sb.AppendFormat("  and gbcomName like '%{0}%' ", Common.Common.PreventSql(gbComName));
+                sb.Append("  and gbcomName like '%'+@gbComName+'%' ");
             }
             if (!string.IsNullOrEmpty(gbContent))
             {
 
-                sb.AppendFormat(" and gbpurmsg like '%{0}%' ", Common.Common.PreventSql(gbContent));
+                sb.Append(" and gbpurmsg like '%'+@gbContent+'%' ");
             }
 
             sb.Append("order by gbsort,gbcomname,gbclafiy) ");
             if (!string.IsNullOrEmpty(gbComName))
             {
 
-                sb.AppendFormat("  and gbcomName like '%{0}%' ", Common.Common.PreventSql(gbComName));
+                sb.Append("  and gbcomName like '%'+@gbComName+'%' ");
             }
             if (!string.IsNullOrEmpty(gbContent))
             {
 
-                sb.AppendFormat(" and gbpurmsg like '%{0}%' ",Common.Common.PreventSql( gbContent));
+                sb.Append(" and gbpurmsg like '%'+@gbContent+'%' ");
             }
             sb.AppendFormat("and exhid='{0}' order by gbsort,gbcomname,gbclafiy ", exhid);
 
-            return DBHelper.SelectCommand(sb.ToString());
+            return DBHelper.SelectCommand(sb.ToString(), new SqlParameter("@gbComName", (object)gbComName ?? DBNull.Value), new SqlParameter("@gbContent", (object)gbContent ?? DBNull.Value));
         }
 
         /// <summary>
@@ -110,14 +112,14 @@ namespace DAL
             if (!string.IsNullOrEmpty(gbComName))
             {
 
-                sb.AppendFormat("  and gbcomName like '%{0}%' ", Common.Common.PreventSql(gbComName));
+                sb.Append("  and gbcomName like '%'+@gbComName+'%' ");
             }
             if (!string.IsNullOrEmpty(gbContent))
             {
 
-                sb.AppendFormat(" and gbpurmsg like '%{0}%' ",Common.Common.PreventSql( gbContent));
+                sb.Append(" and gbpurmsg like '%'+@gbContent+'%' ");
             }
-            return DBHelper.ExecuteScalar(sb.ToString());
+            return DBHelper.ExecuteScalar(sb.ToString(), new SqlParameter("@gbComName", (object)gbComName ?? DBNull.Value), new SqlParameter("@gbContent", (object)gbContent ?? DBNull.Value));
         }
 
         /// <param name="num">条数</param>

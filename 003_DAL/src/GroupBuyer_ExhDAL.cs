@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using System.Text;
 using System.Data;
+using System.Data.SqlClient;
 using System.Configuration;
 namespace DAL
 {
@@ -19,13 +21,13 @@ namespace DAL
             sb.AppendFormat(@"select top {0} * from ef_groupbuyer_exh as ge left join ef_groupbuyer as g on ge.gbid=g.gbid where geid not in (select top {1} geid from ef_groupbuyer_exh as ge left join ef_groupbuyer as g on ge.gbid=g.gbid where  ge.exhid='{2}' and gbcomName is not null ", pageSize, (pageIndex - 1) * pageSize, this.exhid);
             if (!string.IsNullOrEmpty(gbComName))
             {
-                sb.AppendFormat(@"  and gbcomName like '%{0}%' ",Common.Common.PreventSql( gbComName));
+                sb.Append(@"  and gbcomName like '%'+@gbComName+'%' ");
             }
             if (!string.IsNullOrEmpty(gbContent))
             {
-                sb.AppendFormat(" and gbpurmsg like '%{0}%' ", Common.Common.PreventSql(gbContent));
+                sb.Append(" and gbpurmsg like '%'+@gbContent+'%' ");
             }
-            sb.Append("order by gbsort,gbcomname,gbclafiy) ");
+            sb.Append("order by gesort,gbcomname,gbclafiy) ");
 		
 	
 	
@@ -33,16 +35,16 @@ namespace DAL
 	
             if (!string.IsNullOrEmpty(gbComName))
             {
-                sb.AppendFormat(@"  and gbcomName like '%{0}%' ", Common.Common.PreventSql(gbComName));
+                sb.Append(@"  and gbcomName like '%'+@gbComName+'%' ");
             }
             if (!string.IsNullOrEmpty(gbContent))
             {
-                sb.AppendFormat(" and gbpurmsg like '%{0}%' ", Common.Common.PreventSql(gbContent));
+                sb.Append(" and gbpurmsg like '%'+@gbContent+'%' ");
             }
             sb.AppendFormat("and ge.exhid='{0}' and gbcomName is not null order by gesort,gbcomname,gbclafiy ", this.exhid);
 
 
-            return DBHelper.SelectCommand(sb.ToString());
+            return DBHelper.SelectCommand(sb.ToString(), new SqlParameter("@gbComName", (object)gbComName ?? DBNull.Value), new SqlParameter("@gbContent", (object)gbContent ?? DBNull.Value));
         }
 
         /// <summary>
@@ -55,13 +57,13 @@ namespace DAL
             sb.AppendFormat(@" select count(*) from  ef_groupbuyer_exh as ge left join ef_groupbuyer as g on ge.gbid=g.gbid where ge.exhid='{0}' and gbcomName is not null  ", this.exhid);
             if (!string.IsNullOrEmpty(gbComName))
             {
-                sb.AppendFormat(@"  and gbcomName like '%{0}%' ", Common.Common.PreventSql(gbComName));
+                sb.Append(@"  and gbcomName like '%'+@gbComName+'%' ");
             }
             if (!string.IsNullOrEmpty(gbContent))
             {
-                sb.AppendFormat(" and gbpurmsg like '%{0}%' ", Common.Common.PreventSql(gbContent));
+                sb.Append(" and gbpurmsg like '%'+@gbContent+'%' ");
             }
-            return DBHelper.ExecuteScalar(sb.ToString());
+            return DBHelper.ExecuteScalar(sb.ToString(), new SqlParameter("@gbComName", (object)gbComName ?? DBNull.Value), new SqlParameter("@gbContent", (object)gbContent ?? DBNull.Value));
         }
         /// <summary>
         /// 根据exhid和数量得到信息

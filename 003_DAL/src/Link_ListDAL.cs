@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using System.Data;
 using System.Configuration;
+using System.Data.SqlClient;
 namespace DAL
 {
     public class Link_ListDAL
@@ -26,14 +28,14 @@ namespace DAL
         /// <returns></returns>
         public int GetLLCount(string listId)
         {
-            string sql = string.Format(" select count(*) from ef_link_list where listid={0} ",Common.Common.PreventSql(listId));
-            return (int)DBHelper.ExecuteScalar(sql);
+            string sql = " select count(*) from ef_link_list where listid=@listid ";
+            return (int)DBHelper.ExecuteScalar(sql, new SqlParameter("@listid", (object)listId ?? DBNull.Value));
         }
 
         public DataTable GetLL(string ifIndex, string listname)
         {
-            string sql = string.Format(" select * from ef_link_list as ll left join ef_link as l on ll.imgid=l.imgid left join ef_list as lt on ll.listid=lt.listid where ifindex={0} and listname='{1}' and lt.exhid={2} order by sort ", Common.Common.PreventSql(ifIndex), Common.Common.PreventSql(listname), this.exhid);
-            return DBHelper.SelectCommand(sql);
+            string sql = string.Format(" select * from ef_link_list as ll left join ef_link as l on ll.imgid=l.imgid left join ef_list as lt on ll.listid=lt.listid where ifindex=@ifindex and listname='{0}' and lt.exhid={1} order by sort ", Common.Common.PreventSql(listname), this.exhid);
+            return DBHelper.SelectCommand(sql, new SqlParameter("@ifindex", (object)ifIndex ?? DBNull.Value));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Data;
+using System.Data.SqlClient;
 using System.Globalization;
 using Common;
 
@@ -88,8 +89,8 @@ namespace DAL
         public DataTable GetNewsLikeNewsTitle(string title,int pageIndex,int pageSize)
         {
             string sql = string.Format(@"select  top {0} * from ef_news where newsid not in 
-                     (select top {1} newsid from ef_news where newstitle like '%{2}%' order by newstime desc) and newstitle like '%{2}%' order by newstime desc", pageSize, (pageIndex - 1) * pageSize, Common.Common.PreventSql(title));
-            return DBHelper.SelectCommand(sql);
+                     (select top {1} newsid from ef_news where newstitle like '%'+@title+'%' order by newstime desc) and newstitle like '%'+@title+'%' order by newstime desc", pageSize, (pageIndex - 1) * pageSize);
+            return DBHelper.SelectCommand(sql, new SqlParameter("@title", title ?? ""));
 
         }
 
@@ -100,8 +101,8 @@ namespace DAL
         /// <returns></returns>
         public object GetNewsCountLikeNewsTitle(string title)
         {
-            string sql = string.Format(@"select count(*) from ef_news where newstitle like '%{0}%'",Common.Common.PreventSql(title));
-            return DBHelper.ExecuteScalar(sql);
+            string sql = @"select count(*) from ef_news where newstitle like '%'+@title+'%'";
+            return DBHelper.ExecuteScalar(sql, new SqlParameter("@title", title ?? ""));
         }
 
         /// <summary>

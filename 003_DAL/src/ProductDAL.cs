@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text;
 using System.Data;
@@ -113,16 +114,16 @@ namespace DAL
             //判断产品名称是否为空
             if (!string.IsNullOrEmpty(pdtname))
             {
-                sb.AppendFormat("and pdtname like '%{0}%'", Common.Common.PreventSql(pdtname));
+                sb.Append("and pdtname like '%'+@pdtname+'%'");
             }
             //判断
             if (!string.IsNullOrEmpty(atrname))
             {
-                sb.AppendFormat("and comid in (select comid from actor where atrname like '%{0}%' )", Common.Common.PreventSql(atrname));
+                sb.Append("and comid in (select comid from actor where atrname like '%'+@atrname+'%' )");
             }
             if (!string.IsNullOrEmpty(pdtkey))
             {
-                sb.AppendFormat("and comid in (select comid from catalog where ClgPdtKey like '%{0}%' )", Common.Common.PreventSql(pdtkey));
+                sb.Append("and comid in (select comid from catalog where ClgPdtKey like '%'+@pdtkey+'%' )");
             }
             if (!string.IsNullOrEmpty(typid))
             {
@@ -135,7 +136,7 @@ namespace DAL
                     sb.AppendFormat("and typid in ( select typid from typeinfo where typparentid= {0} or  typid={0} )", NumberList(typid));
                 }
             }
-            return (int)SqLHelper.ExecuteScalar(sb.ToString());
+            return (int)SqLHelper.ExecuteScalar(sb.ToString(), new SqlParameter("@pdtname", (object)pdtname ?? DBNull.Value), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value));
 
         }
 
@@ -161,16 +162,16 @@ namespace DAL
 
             if (!string.IsNullOrEmpty(pdtname))
             {
-                sb.AppendFormat("and pdtname like '%{0}%'", Common.Common.PreventSql(pdtname));
+                sb.Append("and pdtname like '%'+@pdtname+'%'");
             }
             //判断
             if (!string.IsNullOrEmpty(atrname))
             {
-                sb.AppendFormat("and comid in (select comid from actor where atrname like '%{0}%' )", Common.Common.PreventSql(atrname));
+                sb.Append("and comid in (select comid from actor where atrname like '%'+@atrname+'%' )");
             }
             if (!string.IsNullOrEmpty(pdtkey))
             {
-                sb.AppendFormat("and comid in (select comid from catalog where ClgPdtKey like '%{0}%' )", Common.Common.PreventSql(pdtkey));
+                sb.Append("and comid in (select comid from catalog where ClgPdtKey like '%'+@pdtkey+'%' )");
             }
             if (!string.IsNullOrEmpty(typid))
             {
@@ -185,7 +186,7 @@ namespace DAL
             }
             sb.AppendFormat(" ) as t where t.a between {0} and {1}", (pageindex - 1) * pagesize + 1, pageindex * pagesize);
 
-            return SqLHelper.SelectCommand(sb.ToString());
+            return SqLHelper.SelectCommand(sb.ToString(), new SqlParameter("@pdtname", (object)pdtname ?? DBNull.Value), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value));
         }
 
         /// <summary>

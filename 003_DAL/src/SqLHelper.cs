@@ -93,6 +93,23 @@ namespace DAL
         }
 
         /// <summary>
+        /// 带参数的返回第一行第一列
+        /// </summary>
+        /// <param name="sql"></param>
+        /// <param name="pars"></param>
+        /// <returns></returns>
+        public static object ExecuteScalar(string sql, params SqlParameter[] pars)
+        {
+            using (SqlConnection con = new SqlConnection(connstr))
+            {
+                SqlCommand cmd = new SqlCommand(sql, con);
+                cmd.Parameters.AddRange(pars);
+                con.Open();
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        /// <summary>
         /// 获取数据集
         /// </summary>
         /// <param name="sql"></param>

@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using System.Data;
 using System.Configuration;
+using System.Data.SqlClient;
 namespace DAL
 {
     public class TypeInfoDAL
@@ -56,8 +58,8 @@ namespace DAL
         /// <returns></returns>
         public DataTable GetTypeByParentId(string typid)
         {
-            string sql = string.Format(" select * from typeinfo where typparentid ={0}",Common.Common.PreventSql(typid));
-            return SqLHelper.SelectCommand(sql);
+            string sql = " select * from typeinfo where typparentid =@typid";
+            return SqLHelper.SelectCommand(sql, new SqlParameter("@typid", (object)typid ?? DBNull.Value));
         }
 
 
@@ -78,8 +80,8 @@ namespace DAL
 
         public int IfHaveParent(string typid)
         {
-            string sql = string.Format("select count(*) from typeinfo where typid={0} and typparentid=''",Common.Common.PreventSql( typid));
-            return (int)SqLHelper.ExecuteScalar(sql);
+            string sql = "select count(*) from typeinfo where typid=@typid and typparentid=''";
+            return (int)SqLHelper.ExecuteScalar(sql, new SqlParameter("@typid", (object)typid ?? DBNull.Value));
 
         }
 
@@ -91,7 +93,7 @@ namespace DAL
         public string GetTypNameByTypid(string typId)
         {
             string sql = "select typname from typeinfo where typid = '" + Common.Common.PreventSql(typId) + "'";
-            return SqLHelper.ExecuteScalar(sql).ToString();
+            return Convert.ToString(SqLHelper.ExecuteScalar(sql));
         }
     }
 }

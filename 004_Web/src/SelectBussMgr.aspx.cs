@@ -188,8 +188,8 @@ namespace Web
             string strTypeID = "";
 
 
-            strActName = Common.Common.PreventSql(TxtAtrName.Text.Trim());
-            strPdtKey = Common.Common.PreventSql(TxtPdtKey.Text.Trim());
+            strActName = TxtAtrName.Text.Trim();
+            strPdtKey = TxtPdtKey.Text.Trim();
             string ehcid = DDCenter.SelectedValue;
             if (string.IsNullOrEmpty(DropDownList2.SelectedValue))
             {

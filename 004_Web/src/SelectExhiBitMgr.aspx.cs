@@ -149,9 +149,9 @@ namespace Web
             string typeId = "";
             string typ1 = "";
             string typ2 = "";
-            exhName = Common.Common.PreventSql(TxtExhiName.Text.Trim()); //展品名称
-            atrName = Common.Common.PreventSql(TxtBussName.Text.Trim());//厂商名称
-            wd = Common.Common.PreventSql(TxtWord.Text.Trim());//关键字
+            exhName = TxtExhiName.Text.Trim(); //展品名称
+            atrName = TxtBussName.Text.Trim();//厂商名称
+            wd = TxtWord.Text.Trim();//关键字
             if (string.IsNullOrEmpty(this.DropDownList2.SelectedValue))  //类型
             {
                 typeId = DropDownList1.SelectedValue;

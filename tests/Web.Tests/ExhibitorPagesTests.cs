@@ -56,6 +56,15 @@ namespace Web.Tests
             Assert.Contains("href=\"SelectBussMgr7001&Ct=abc.html\"", ct);
         }
 
+        // 查询词按输入原样查找（数据：tests/data/15_review.sql）
+        [Theory]
+        [InlineData("/SelectBussMgr7001.html", "TxtAtrName", "Light and Sound")]
+        [InlineData("/SelectExhiBitMgr7002.html", "TxtExhiName", "Lamp or Bulb")]
+        public void SearchWordIsTakenAsTyped(string url, string box, string word)
+        {
+            Assert.Contains(word + " 15001", Post(url, site.Get(url).Body, box, word));
+        }
+
         [Fact]
         public void ShowBussShowsExhibitorOrRedirects()
         {
