@@ -324,9 +324,12 @@ namespace Web
             {
                 string infoid = dtSort.Rows[0]["infoid"].ToString();
                 DataTable dtInfo = bllinfo.GetInfoByInfoId(infoid);
-                // Only the list is checked for rows. If the infoid has no info row, Rows[0]
-                // throws, and the same holds for every info lookup below.
-                sortTxt = dtInfo.Rows[0]["infocontent"].ToString();
+                // An infoid with no info row leaves the text empty, here and in every info
+                // lookup below.
+                if (dtInfo.Rows.Count > 0)
+                {
+                    sortTxt = dtInfo.Rows[0]["infocontent"].ToString();
+                }
             }
             DataTable dtBus = bllList.GetListByListName("招展展商");
             StringBuilder sbBus = new StringBuilder();
@@ -334,7 +337,10 @@ namespace Web
             {
                 string infoid = dtBus.Rows[0]["infoid"].ToString();
                 DataTable dtInfo = bllinfo.GetInfoByInfoId(infoid);
-                bussTxt = dtInfo.Rows[0]["infocontent"].ToString();
+                if (dtInfo.Rows.Count > 0)
+                {
+                    bussTxt = dtInfo.Rows[0]["infocontent"].ToString();
+                }
             }
 
             DataTable dtImgBZ = bllList.GetListByListName("布展分析图");
@@ -382,7 +388,10 @@ namespace Web
             {
                 string infoidWB = dtWB.Rows[0]["infoid"].ToString();
                 DataTable dtInfoWB = bllinfo.GetInfoByInfoId(infoidWB);
-                weiboTxt = dtInfoWB.Rows[0]["infocontent"].ToString();
+                if (dtInfoWB.Rows.Count > 0)
+                {
+                    weiboTxt = dtInfoWB.Rows[0]["infocontent"].ToString();
+                }
             }
             DataTable dtBZMap = bllList.GetListByListName("布展分析图更多");
             StringBuilder sbBZMap = new StringBuilder();
@@ -390,7 +399,10 @@ namespace Web
             {
                 string infoid = dtBZMap.Rows[0]["infoid"].ToString();
                 DataTable dtInfo = bllinfo.GetInfoByInfoId(infoid);
-                disMap=dtInfo.Rows[0]["infocontent"].ToString();
+                if (dtInfo.Rows.Count > 0)
+                {
+                    disMap=dtInfo.Rows[0]["infocontent"].ToString();
+                }
             }
             DataTable dtNewsEx = bllList.GetListByListName("报展展商更多");
             StringBuilder sbNewsEx = new StringBuilder();
@@ -398,7 +410,10 @@ namespace Web
             {
                 string infoid = dtNewsEx.Rows[0]["infoid"].ToString();
                 DataTable dtInfo = bllinfo.GetInfoByInfoId(infoid);
-                newsExh = dtInfo.Rows[0]["infocontent"].ToString();
+                if (dtInfo.Rows.Count > 0)
+                {
+                    newsExh = dtInfo.Rows[0]["infocontent"].ToString();
+                }
             }
         }
 

@@ -631,7 +631,10 @@ namespace Web
             {
                 string infoId = threeApi.Rows[0]["infoid"].ToString();
                 DataTable threeData = bllinfo.GetInfoByInfoId(infoId);
-                liuliangTxt = threeData.Rows[0]["infocontent"].ToString();
+                if (threeData.Rows.Count > 0)
+                {
+                    liuliangTxt = threeData.Rows[0]["infocontent"].ToString();
+                }
             }
             //微博统计
             DataTable weiboApi = bllList.GetListByListName("新浪微博");
@@ -640,7 +643,10 @@ namespace Web
             {
                 string infoId = weiboApi.Rows[0]["infoid"].ToString();
                 DataTable weiboData = bllinfo.GetInfoByInfoId(infoId);
-                weiboTxt = weiboData.Rows[0]["infocontent"].ToString();
+                if (weiboData.Rows.Count > 0)
+                {
+                    weiboTxt = weiboData.Rows[0]["infocontent"].ToString();
+                }
             }
         }
     }

@@ -710,9 +710,9 @@ namespace Web
             String Exhid10 = "10";
             DataTable dtGB = bllGBExh.GetGBExhByExhid(Exhid10);
             // dtlist is the PersonServe list. Its first listid goes into every ShowGroupBuyer link
-            // in this region.
+            // in this region; without that list the buyer blocks stay empty.
             DataTable dtlist = bllList.GetListByListName(ConfigurationSettings.AppSettings["PersonServe"]);
-            if (dtGB.Rows.Count > 0)
+            if (dtGB.Rows.Count > 0 && dtlist.Rows.Count > 0)
             {
                 StringBuilder gb1 = new StringBuilder();
                
@@ -781,7 +781,7 @@ namespace Web
             // GetGbExhByGbClafiy is called with "1" for the domestic top entry and "10" for the
             // overseas list. GetGBExhNotTop1 supplies the remaining domestic buyers.
             DataTable dtg1 = bllGBExh.GetGbExhByGbClafiy(exhclafiy1, "国内买家");
-            if (dtg1.Rows.Count > 0)
+            if (dtg1.Rows.Count > 0 && dtlist.Rows.Count > 0)
             {
                 StringBuilder g1 = new StringBuilder();
                 for (int i = 0; i < dtg1.Rows.Count; i++)
@@ -794,7 +794,7 @@ namespace Web
 
             String exhclafiy2 = "10";
             DataTable dtg2 = bllGBExh.GetGBExhNotTop1(exhclafiy2, "国内买家");
-            if (dtg2.Rows.Count > 0)
+            if (dtg2.Rows.Count > 0 && dtlist.Rows.Count > 0)
             {
                 StringBuilder g2 = new StringBuilder();
                 for (int i = 0; i < dtg2.Rows.Count; i++)
@@ -806,7 +806,7 @@ namespace Web
 
             String exhclafiy3 = "10";
             DataTable dtg3 = bllGBExh.GetGbExhByGbClafiy(exhclafiy3, "海外买家");
-            if (dtg3.Rows.Count > 0)
+            if (dtg3.Rows.Count > 0 && dtlist.Rows.Count > 0)
             {
                 StringBuilder g3 = new StringBuilder();
                 for (int i = 0; i < dtg3.Rows.Count; i++)

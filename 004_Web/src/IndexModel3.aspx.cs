@@ -586,10 +586,9 @@ namespace Web
                   <div><p><img style='height:110px;width:105px' src='{0}'/></p></div><div class='zj11'><p style='float:left; width:39px; text-align:left; '>{1}</p><p style='float:right;'>{2}</p></div>
                   </div>", imgRoot + dtExpert.Rows[i]["exppic"].ToString(), HttpUtility.HtmlEncode(dtExpert.Rows[i]["expname"].ToString()),
                         HttpUtility.HtmlEncode(Common.Common.GetLength(dtExpert.Rows[i]["exppost"].ToString(), 6)));
-                    // There is no last-item check here, so when the expert count is a multiple of
-                    // 5 the output ends with an open empty row, for example after items 5 and 10
-                    // when 10 are returned.
-                    if ((i + 1) % 5 == 0)
+                    // Five experts per row; no row is opened after the last expert, so 10 experts
+                    // give two rows.
+                    if ((i + 1) % 5 == 0 && i != dtExpert.Rows.Count - 1)
                     {
                         sbExpert.Append(" </td> </tr><tr><td>");
                     }
@@ -656,13 +655,12 @@ namespace Web
                     {
                         target = " target='_parent' ";
                     }
-                    // The link target is the raw imgcontent with showId appended directly, so
-                    // imgcontent must already end with "?" or "&" for the suffix to read as a
-                    // parameter.
+                    // The link target is the raw imgcontent, with showId appended only when it
+                    // already has a query string.
                     sbTheme.AppendFormat(
                         "<div class='picc'><div class='picc1'><div><p><a style='height:63px' href='{0}{4}' {3} ><img onload=javascript:DrawImage(this,100,70) src='{1}'  /></a></div></p></div><div class='picc2' style='width:118px'><a href='{0}{4}' {3}  >{2}</a></div></div>",
                         dtTheme1.Rows[i]["imgcontent"], imgRoot + dtTheme1.Rows[i]["imgpath"].ToString(),
-                        HttpUtility.HtmlEncode(Common.Common.GetLength(dtTheme1.Rows[i]["imgtitle"].ToString(), 16)),target,showId);
+                        HttpUtility.HtmlEncode(Common.Common.GetLength(dtTheme1.Rows[i]["imgtitle"].ToString(), 16)),target, dtTheme1.Rows[i]["imgcontent"].ToString().Contains("?") ? showId : "");
                     // Five theme links per table row, with no trailing empty row after the final
                     // item.
                     if ((i + 1) % 5 == 0 && i != dtTheme1.Rows.Count - 1)
@@ -680,19 +678,21 @@ namespace Web
                 string listId = dtInfoList.Rows[0]["infoid"].ToString();
                 DataTable dtWeibo = bllInfo.GetInfoByInfoId(listId);
 
-                // Rows[0] is read without a count check, so an info id with no matching record
-                // throws at this point.
-                weiboTxt = dtWeibo.Rows[0]["infocontent"].ToString();
+                // An info id with no matching record leaves the text empty.
+                if (dtWeibo.Rows.Count > 0)
+                {
+                    weiboTxt = dtWeibo.Rows[0]["infocontent"].ToString();
+                }
             }
             //团购(非文字，在此做修改，因模板文件中没有相关替换内容
             {
-                // dtUrl is read as Rows[0] inside the loop, so the PersonServe list must exist
-                // whenever group buyers are returned.
+                // dtUrl is read as Rows[0] inside the loop, so without the PersonServe list the
+                // group buyers are left out.
                 DataTable dtUrl = bllList.GetListByListName(ConfigurationSettings.AppSettings["PersonServe"]);
 
                 //此处加入团购链接
                 DataTable dtGBExh = bllGBExh.GetGBExhIndex("27");
-                if (dtGBExh.Rows.Count > 0)
+                if (dtGBExh.Rows.Count > 0 && dtUrl.Rows.Count > 0)
                 {
                     StringBuilder sbGBExh = new StringBuilder();
                     for (int i = 0; i < dtGBExh.Rows.Count; i++)

@@ -470,7 +470,10 @@ namespace Web
                     
                   String infoid=  dtLiuliang.Rows[0]["infoid"].ToString();
                 DataTable dtllInfo=  bllinfo.GetInfoByInfoId(infoid);
-                    liuliangTxt = dtllInfo.Rows[0]["infocontent"].ToString();
+                    if (dtllInfo.Rows.Count > 0)
+                    {
+                        liuliangTxt = dtllInfo.Rows[0]["infocontent"].ToString();
+                    }
                 }
 
                 
@@ -480,7 +483,10 @@ namespace Web
                {
                    String infoid = dtWeibo.Rows[0]["infoid"].ToString();
                    DataTable dtllInfo = bllinfo.GetInfoByInfoId(infoid);
-                   weiboTxt = dtllInfo.Rows[0]["infocontent"].ToString();
+                   if (dtllInfo.Rows.Count > 0)
+                   {
+                       weiboTxt = dtllInfo.Rows[0]["infocontent"].ToString();
+                   }
                }
         }
     }

@@ -731,7 +731,7 @@ namespace Web
             string exhibitId = "10";
             DataTable gbDt = bllGBExh.GetGBExhByExhid(exhibitId);
             DataTable personDt2 = bllList.GetListByListName(ConfigurationSettings.AppSettings["PersonServe"]);
-            if (gbDt.Rows.Count > 0)
+            if (gbDt.Rows.Count > 0 && personDt2.Rows.Count > 0)
             {
                 StringBuilder copyr = new StringBuilder();
                 for (int i = 0; i < gbDt.Rows.Count; i++)
@@ -743,9 +743,10 @@ namespace Web
                     // trims the result to 19 units as a whole.
                     string gbLen = Common.Common.GetLength(string.Format("{0}：{1}", simName, purInt), 19);
                     // Every buyer link uses the list id of the PersonServe list, read again here
-                    // as personDt2. The same id is reused by the buyer blocks below.
+                    // as personDt2. The same id is reused by the buyer blocks below, which stay
+                    // empty when that list is missing.
                     copyr.AppendFormat("<li><a href='ShowGroupBuyer{0}_{2}{3}.html'>{1}</a></li>",
-                        gbId, gbLen, personDt2.Rows[0]["listid"], showId);
+                        gbId, HttpUtility.HtmlEncode(gbLen), personDt2.Rows[0]["listid"], showId);
                 }
                 ComName = copyr.ToString();
             }
@@ -792,38 +793,38 @@ namespace Web
             // Takes the top "1" domestic buyer for the featured row with a logo. The "NotTop1"
             // query below supplies the next 10, so the same company does not appear twice.
             DataTable gbGuo = bllGBExh.GetGbExhByGbClafiy(tNum,"国内买家");
-            if (gbGuo.Rows.Count > 0)
+            if (gbGuo.Rows.Count > 0 && personDt2.Rows.Count > 0)
             {
                 StringBuilder copyr = new StringBuilder();
                 for (int i = 0; i < gbGuo.Rows.Count; i++)
                 {
                     copyr.AppendFormat("<tr><td style='padding: 10px;'><img onload=javascript:DrawImage(this,65,55);  src='{0}'></td><td style='line-height: 18px;'><b><a href='ShowGroupBuyer{2}_{3}{4}.html' target='_blank'>{1}</a></b></td>",
-                    imgRoot + gbGuo.Rows[i]["gblogo"].ToString(), gbGuo.Rows[i]["GbComName"].ToString(),
+                    imgRoot + gbGuo.Rows[i]["gblogo"].ToString(), HttpUtility.HtmlEncode(gbGuo.Rows[i]["GbComName"].ToString()),
                     gbGuo.Rows[i]["Gbid"], personDt2.Rows[0]["listid"], showId);
                 }
                 GuoneiTop1 = copyr.ToString();
             }
             string top = "10";
             DataTable gbGuoNot = bllGBExh.GetGBExhNotTop1(top, "国内买家");
-            if (gbGuoNot.Rows.Count > 0)
+            if (gbGuoNot.Rows.Count > 0 && personDt2.Rows.Count > 0)
             {
                 StringBuilder copyr = new StringBuilder();
                 for (int i = 0; i < gbGuoNot.Rows.Count; i++)
                 {
                     copyr.AppendFormat("<li><a href='ShowGroupBuyer{0}_{2}{3}.html' target='_blank'>{1}</a></li>",
-                    gbGuoNot.Rows[i]["Gbid"].ToString(), gbGuoNot.Rows[i]["GbComName"].ToString(),personDt2.Rows[0]["listid"],showId);
+                    gbGuoNot.Rows[i]["Gbid"].ToString(), HttpUtility.HtmlEncode(gbGuoNot.Rows[i]["GbComName"].ToString()),personDt2.Rows[0]["listid"],showId);
                 }
                 Guonei = copyr.ToString();
             }
              string tNum1 = "10";
             DataTable gbHai = bllGBExh.GetGbExhByGbClafiy(tNum1, "海外买家");
-            if (gbHai.Rows.Count > 0)
+            if (gbHai.Rows.Count > 0 && personDt2.Rows.Count > 0)
             {
                 StringBuilder copyr = new StringBuilder();
                 for (int i = 0; i < gbHai.Rows.Count; i++)
                 {
                     copyr.AppendFormat("<li><a href='ShowGroupBuyer{0}_{2}{3}.html' target='_blank'>{1}</a></li>",
-                    gbHai.Rows[i]["Gbid"].ToString(), gbHai.Rows[i]["GbComName"].ToString(), personDt2.Rows[0]["listid"], showId);
+                    gbHai.Rows[i]["Gbid"].ToString(), HttpUtility.HtmlEncode(gbHai.Rows[i]["GbComName"].ToString()), personDt2.Rows[0]["listid"], showId);
                 }
                 Haiwai = copyr.ToString();
             }

@@ -695,11 +695,11 @@ namespace Web
                     {
                         alone = " target='_blank' ";
                     }
-                    // imgcontent holds the link address, and showId is appended to it without
-                    // checking for "?". When the stored flag is set, the anchor gets
+                    // imgcontent holds the link address, and showId is appended to it only when
+                    // it has a query string. When the stored flag is set, the anchor gets
                     // target='_blank' twice, because the format always adds it.
                     sb.AppendFormat("<div class='picc'><div class='picc1'><div><p><a style='height:63px' href='{0}{4}' {3} target='_blank'><img onload=javascript:DrawImage(this,100,70) src='{1}'  /></a></div></p></div><div class='picc2' style='width:118px'><a href='{0}{4}' {3} target='_blank' >{2}</a></div></div>", dtthemImg.Rows[i]["imgcontent"],
-                        imgRoot + dtthemImg.Rows[i]["imgpath"].ToString(), Common.Common.GetLength(dtthemImg.Rows[i]["imgtitle"].ToString(), 16), alone, showId);
+                        imgRoot + dtthemImg.Rows[i]["imgpath"].ToString(), Common.Common.GetLength(dtthemImg.Rows[i]["imgtitle"].ToString(), 16), alone, dtthemImg.Rows[i]["imgcontent"].ToString().Contains("?") ? showId : "");
                     // Theme items wrap five per row, and no row is closed after the last item.
                     if ((i + 1) % 5 == 0 && i != dtthemImg.Rows.Count - 1)
                     {
@@ -719,20 +719,22 @@ namespace Web
                 // out as-is.
                 string infoId = dt3.Rows[0]["infoid"].ToString();
                 DataTable dt4 = infoBLL.GetInfoByInfoId(infoId);
-                weiboTxt = dt4.Rows[0]["infocontent"].ToString();
+                if (dt4.Rows.Count > 0)
+                {
+                    weiboTxt = dt4.Rows[0]["infocontent"].ToString();
+                }
             }
 
             //展会商城：集团买家
             DataTable dtGBExh = bllList.GetListByListName(ConfigurationManager.AppSettings["PersonServe"]);
             DataTable dt5 = bllGBExh.GetGBExhIndex("27");
-            if (dt5.Rows.Count > 0)
+            if (dt5.Rows.Count > 0 && dtGBExh.Rows.Count > 0)
             {
                 StringBuilder sb = new StringBuilder();
                 for (int i = 0; i < dt5.Rows.Count; i++)
                 {
                     // The listid comes from the first row of the configured PersonServe list. It
-                    // is read once per buyer, and the list must exist whenever buyers are
-                    // returned.
+                    // is read once per buyer; without that list no buyers are listed.
                     sb.AppendFormat(" <li><a href='ShowGroupBuyer.aspx?gbid={0}&listId={2}{3}' target='_blank'>{1}</a></li>", dt5.Rows[i]["Gbid"].ToString(), HttpUtility.HtmlEncode(Common.Common.GetLength(dt5.Rows[i]["GbComName"].ToString(), 20)), dtGBExh.Rows[0]["listid"], showId);
                     // After every ninth buyer the ul is closed and a new one opened, unless that
                     // buyer is the last. For example, 18 buyers give two lists of nine.
@@ -780,7 +782,10 @@ namespace Web
                 // to that list, written as-is.
                 string infoId = dtMorephots.Rows[0]["infoid"].ToString();
                 DataTable dtMorephotsTxt = infoMorePhotsBLL.GetInfoByInfoId(infoId);
-                morePhots = dtMorephotsTxt.Rows[0]["infocontent"].ToString();
+                if (dtMorephotsTxt.Rows.Count > 0)
+                {
+                    morePhots = dtMorephotsTxt.Rows[0]["infocontent"].ToString();
+                }
             }
         }
 

@@ -646,7 +646,7 @@ namespace Web
 
                     str.AppendFormat("<div class='picc'><div class='picc1'><div><p><a style='height:63px' href='{0}{4}' {3} target='_blank'><img onload=javascript:DrawImage(this,100,70) src='{1}'  /></a></div></p></div>" +
                     "<div class='picc2' style='width:118px'><a href='{0}{4}' {3} target='_blank' >{2}</a></div></div>",
-                    dt.Rows[i]["imgcontent"], imgRoot + dt.Rows[i]["imgpath"].ToString(), HttpUtility.HtmlEncode(Common.Common.GetLength(dt.Rows[i]["imgtitle"].ToString(), 16)), alone,showId);
+                    dt.Rows[i]["imgcontent"], imgRoot + dt.Rows[i]["imgpath"].ToString(), HttpUtility.HtmlEncode(Common.Common.GetLength(dt.Rows[i]["imgtitle"].ToString(), 16)), alone, dt.Rows[i]["imgcontent"].ToString().Contains("?") ? showId : "");
 
                     if ((i + 1) % 5 == 0 && i != dt.Rows.Count - 1)
                     {
@@ -684,7 +684,10 @@ namespace Web
             {
                 string weibolistId = dtWeibolist.Rows[0]["infoid"].ToString();
                 DataTable dtinfoWeibo = bllinfo.GetInfoByInfoId(weibolistId);
-                weiboTxt = dtinfoWeibo.Rows[0]["infocontent"].ToString();
+                if (dtinfoWeibo.Rows.Count > 0)
+                {
+                    weiboTxt = dtinfoWeibo.Rows[0]["infocontent"].ToString();
+                }
             }
             #endregion
 
@@ -692,7 +695,7 @@ namespace Web
 
             DataTable dtpersonServe = bllList.GetListByListName(System.Configuration.ConfigurationSettings.AppSettings["PersonServe"]);
             DataTable dt2 = bllGBExh.GetGBExhIndex("27");
-            if (dt2.Rows.Count > 0)
+            if (dt2.Rows.Count > 0 && dtpersonServe.Rows.Count > 0)
             {
                 StringBuilder str = new StringBuilder();
                 for (int i = 0; i < dt2.Rows.Count; i++)

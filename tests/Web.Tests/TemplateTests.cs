@@ -110,5 +110,79 @@ namespace Web.Tests
             Shows("/IndexFor.aspx", Model4);
             Shows("/IndexFor.aspx", Slide4, "<div><script>var tongji4001;</script></div>");
         }
+
+        static readonly string[] Templates = { "/Index1.aspx", "/IndexModel2.aspx", "/IndexModel3.aspx", "/IndexModel4.aspx",
+            "/IndexSec.aspx", "/IndexThr.aspx", "/IndexFor.aspx", "/IndexThi.aspx" };
+
+        // 栏目的 infoid 没有信息记录时，各模板照常打开，该块留空
+        [Fact]
+        public void TemplatesLeaveABlockEmptyWhenItsInfoRecordIsMissing()
+        {
+            try
+            {
+                site.Sql("update ef_info set infoid = infoid + 100000 where infoid between 5040 and 5047;");
+                foreach (string url in Templates) Shows(url);
+                // 流量统计（母版页也读它，所以只查框架内的模板 4）
+                site.Sql("update ef_info set infoid = 104001 where infoid = 4001;");
+                Shows("/IndexModel4.aspx");
+            }
+            finally
+            {
+                site.Sql("update ef_info set infoid = infoid - 100000 where infoid between 105040 and 105047 or infoid = 104001;");
+            }
+        }
+
+        // 配置的 PersonServe 栏目名找不到栏目时，各模板照常打开，买家块留空
+        [Fact]
+        public void TemplatesLeaveBuyersOutWhenThePersonServeListIsMissing()
+        {
+            try
+            {
+                site.Sql("update ef_list set listname = '观众服务16000' where listid = 5020;");
+                foreach (string url in Templates) Shows(url);
+            }
+            finally
+            {
+                site.Sql("update ef_list set listname = '观众服务' where listid = 5020;");
+            }
+        }
+
+        // 买家名称、采购说明里的 &、'、< 按 HTML 编码输出
+        [Fact]
+        public void IndexSecEncodesBuyerNamesAndPurchaseNotes()
+        {
+            try
+            {
+                site.Sql("update ef_groupbuyer set GbComName = 'A&B''s <' || gbid || '>' where gbid in (5001, 5002);" +
+                    "update ef_groupbuyer set GbPurMsg = 'C&D''s <p>' where gbid = 5003;");
+                Shows("/IndexSec.aspx", "A&amp;B&#39;s &lt;5001&gt;</a>", "A&amp;B&#39;s &lt;5002&gt;</a>", "采购5003：C&amp;D&#39;s &lt;p&gt;</a>");
+                Assert.DoesNotContain("<5001>", site.Open("/IndexSec.aspx"));
+            }
+            finally
+            {
+                site.Sql("update ef_groupbuyer set GbComName = case gbid when 5001 then '国内买家5001' else '海外买家5002' end where gbid in (5001, 5002);" +
+                    "update ef_groupbuyer set GbPurMsg = '求购5003' where gbid = 5003;");
+            }
+        }
+
+        // 没有查询串的主题链接不接 &Ct=（与轮播图相同）
+        [Fact]
+        public void ThemeLinksWithoutQueryStringGetNoCtSuffix()
+        {
+            try
+            {
+                site.Sql("insert into ef_link (imgid, listid, imgtitle, imgpath, imgcontent, imgalone, imgsort, imgtime, imgifindex) " +
+                    "values (16001, 5030, '主题链接16001', 'theme16001.jpg', 'Theme16001.aspx', '', 2, '2026-05-01 10:00:00', 1);");
+                foreach (string url in new[] { "/IndexThi.aspx?Ct=x", "/IndexThr.aspx?Ct=x", "/IndexModel3.aspx?Ct=x" })
+                {
+                    Shows(url, "href='Theme16001.aspx'", "href='Theme5030.aspx?a=1&Ct=x'");
+                    Assert.DoesNotContain("Theme16001.aspx&", site.Open(url));
+                }
+            }
+            finally
+            {
+                site.Sql("delete from ef_link where imgid = 16001;");
+            }
+        }
     }
 }
