@@ -83,7 +83,7 @@ namespace Web
             }
             txt = sb.ToString();
             int rowcount = bllList.GetNewExpertCount(forid);
-            page = Common.Common.ForumShowPageNavigate(pageSize, pageIndex, rowcount, listId, forid, ShowUrlExhid);
+            page = Common.Common.ForumShowPageNavigate(pageSize, pageIndex, rowcount, listId, HttpUtility.UrlEncode(forid), ShowUrlExhid);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Web
                 StringBuilder sb = new StringBuilder();
                 for (int i = 0; i < dta.Rows.Count; i++)
                 {
-                    sb.AppendFormat(@"     <li><a href='ForumList{0}_{1}{3}.html'>{2}</a></li>", id, dta.Rows[i]["listid"],
+                    sb.AppendFormat(@"     <li><a href='ForumList{0}_{1}{3}.html'>{2}</a></li>", HttpUtility.UrlEncode(id), dta.Rows[i]["listid"],
                         dta.Rows[i]["listname"], ShowUrlExhid);
                 }
                 listTxt = sb.ToString();

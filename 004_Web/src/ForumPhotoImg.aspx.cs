@@ -46,7 +46,7 @@ namespace Web
                 imgTxt = sb.ToString();
             }
             int rowCount = bllLL.GetLLCount(listid);
-            page = Common.Common.ForumShowPageNavigate(pageSize, pageIndex, rowCount, listid, Request["id"], ShowUrlExhid);
+            page = Common.Common.ForumShowPageNavigate(pageSize, pageIndex, rowCount, listid, HttpUtility.UrlEncode(Request["id"]), ShowUrlExhid);
         }
     }
 }

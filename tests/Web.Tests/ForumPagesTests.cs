@@ -76,6 +76,13 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void ForumListEncodesTheForumIdInItsLinks()
+        {
+            // id “+8101” 仍对上论坛 8101，链接里的 id 经 URL 编码
+            Assert.Contains("<a href='ForumList%2b8101_8011.html'>论坛介绍</a>", site.Open("/ForumList.aspx?id=%2B8101&listid=8011"));
+        }
+
+        [Fact]
         public void ForumExpertShowsTheForumsExperts()
         {
             string page = site.Open("/ForumExpert.aspx?id=8101&listid=8012");
