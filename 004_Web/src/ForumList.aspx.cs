@@ -51,7 +51,7 @@ namespace Web
             if (!string.IsNullOrEmpty(listid))
             {
                 DataTable dt = bll.GetListByListid(listid);
-                listType = dt.Rows[0]["listtype"].ToString();
+                listType = dt.Rows.Count > 0 ? dt.Rows[0]["listtype"].ToString() : "";
                 if (!string.IsNullOrEmpty(listType))
                 {
                     if (listType == "1")

@@ -42,7 +42,7 @@ namespace Web
             }
 
             DataTable list = bllList.GetListByListid(id);
-            string infoId = list.Rows[0]["infoid"].ToString();
+            string infoId = list.Rows.Count > 0 ? list.Rows[0]["infoid"].ToString() : "";
             DataTable toplist = bllList.ShowUList(id);
 
             if (toplist.Rows.Count > 0)

@@ -26,7 +26,7 @@ namespace Web
                         if (dtList.Rows.Count > 0)
                         {
                             DataTable dtlist1 = bllList.GetInfoByInfoId(dtList.Rows[0]["infoid"].ToString());
-                            txt = dtlist1.Rows[0]["infocontent"].ToString();
+                            txt = dtlist1.Rows.Count > 0 ? dtlist1.Rows[0]["infocontent"].ToString() : "";
                         }
                         else
                         {

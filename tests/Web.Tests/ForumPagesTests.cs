@@ -135,6 +135,13 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void GroupBuyerWithoutAKnownListStillListsBuyers()
+        {
+            Assert.Contains("<p >八号甲公司</p>", site.Open("/GroupBuyer.aspx"));
+            Assert.Contains("<p >八号甲公司</p>", site.Open("/GroupBuyer.aspx?listid=16999"));
+        }
+
+        [Fact]
         public void ShowGroupBuyerShowsOneBuyer()
         {
             string page = site.Open("/ShowGroupBuyer8001_8000.html");

@@ -122,6 +122,13 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void TogMediaWithoutAKnownListShowsNoGroups()
+        {
+            Assert.DoesNotContain("媒体组", site.Open("/TogMedia.aspx"));
+            Assert.DoesNotContain("媒体组", site.Open("/TogMedia.aspx?listid=16999"));
+        }
+
+        [Fact]
         public void PhoneMeShowsTheContactOfCt()
         {
             Assert.Contains("<a href=\"PhoneMe.aspx?&Ct=t6b\">", site.Open("/ShowInfo6500&Ct=t6b.html"));
