@@ -28,8 +28,8 @@ namespace Web
             SeForCommon common = new SeForCommon();
             string ShowUrlExhid = common.ShowUrlExhid();
             string forid = Request["id"].ToString();
-            int pageIndex = Request["pageIndex"] == null ? 1 : int.Parse(Request["pageIndex"]);
-            int pageSize = Request["pageSize"] == null ? 4 : int.Parse(Request["pageSize"]);
+            int pageIndex = int.TryParse(Request["pageIndex"], out pageIndex) ? pageIndex : 1;
+            int pageSize = int.TryParse(Request["pageSize"], out pageSize) ? pageSize : 4;
             string listId = Request["listid"];
             string listChiId = Request["listChiId"];
             DataTable dtlist = bllList.GetNewPageExpert(pageIndex, pageSize, forid);

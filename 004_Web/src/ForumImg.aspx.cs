@@ -30,8 +30,8 @@ namespace Web
             {
                 Response.End();
             }
-            int pageIndex = Request["pageIndex"] == null ? 1 : int.Parse(Request["pageIndex"]);
-            int pageSize = Request["pageSize"] == null ? 12 : int.Parse(Request["pageSize"]);
+            int pageIndex = int.TryParse(Request["pageIndex"], out pageIndex) ? pageIndex : 1;
+            int pageSize = int.TryParse(Request["pageSize"], out pageSize) ? pageSize : 12;
             DataTable linkdt = bllLink.GetPageLinkByListId(pageIndex, pageSize, listid);
             if (linkdt.Rows.Count > 0)
             {

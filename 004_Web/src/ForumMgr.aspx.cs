@@ -55,10 +55,9 @@ namespace Web
                 keyword = (dtlist.Rows[0]["listkeyword"].ToString() == "" ? dtlist.Rows[0]["listname"].ToString() + "|电子展|星河博览会" : dtlist.Rows[0]["listkeyword"].ToString());
                 description = (dtlist.Rows[0]["listdescription"].ToString() == "" ? dtlist.Rows[0]["listname"].ToString() + "|电子展|星河博览会" : dtlist.Rows[0]["listdescription"].ToString());   
             }            
-            // A pageIndex or pageSize that is present but not numeric makes int.Parse throw, so
-            // the request fails instead of falling back to 1 or 22.
-            int pageIndex = Request["pageIndex"] == null ? 1 : int.Parse(Request["pageIndex"]);
-            int pageSize = Request["pageSize"] == null ? 22 : int.Parse(Request["pageSize"]);
+            // A pageIndex or pageSize that is missing or not numeric falls back to 1 or 22.
+            int pageIndex = int.TryParse(Request["pageIndex"], out pageIndex) ? pageIndex : 1;
+            int pageSize = int.TryParse(Request["pageSize"], out pageSize) ? pageSize : 22;
             // The forum page is chosen by the "论坛" type and the paging values only. listid and
             // exhid do not narrow the rows.
             DataTable dt = bllFE.GetFEByExhid(pageIndex, pageSize, "论坛");

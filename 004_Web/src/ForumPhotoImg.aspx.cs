@@ -27,8 +27,8 @@ namespace Web
             Common.SeForCommon common = new Common.SeForCommon();
             string ShowUrlExhid = common.ShowUrlExhid();
             string listid = Request["listid"];
-            int pageIndex = Request["pageIndex"] == null ? 1 : int.Parse(Request["pageIndex"]);
-            int pageSize = Request["pageSize"] == null ? 15 : int.Parse(Request["pageSize"]);
+            int pageIndex = int.TryParse(Request["pageIndex"], out pageIndex) ? pageIndex : 1;
+            int pageSize = int.TryParse(Request["pageSize"], out pageSize) ? pageSize : 15;
             DataTable linkdt = bllLL.GetLLByListid(pageIndex, pageSize, listid);
             if (linkdt.Rows.Count > 0)
             {

@@ -82,8 +82,8 @@ namespace Web
                     pageSize = sizeArr[0];
                 }
             }
-            int index = pageIndex == null ? 1 : int.Parse(pageIndex);    //页码
-            int size = pageSize == null ? 24 : int.Parse(pageSize);      //每页行数
+            int index = int.TryParse(pageIndex, out index) ? index : 1;    //页码
+            int size = int.TryParse(pageSize, out size) ? size : 24;      //每页行数
             string name = TxtComName.Text.Trim();
             string purmsg = TxtContent.Text.Trim();
             Session["comName"] = name;

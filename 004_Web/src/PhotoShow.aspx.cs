@@ -42,8 +42,8 @@ namespace Web
                 keyword = ltable.Rows[0]["listkeyword"].ToString() == "" ? ltable.Rows[0]["listname"].ToString() + "|电子展|dralelor" : ltable.Rows[0]["listkeyword"].ToString();
                 description = ltable.Rows[0]["listdescription"].ToString() == "" ? ltable.Rows[0]["listname"].ToString() + "|电子展|dralelor" : ltable.Rows[0]["listdescription"].ToString();
             }
-            int pageindex = Request["pageIndex"] == null ? 1 : int.Parse(Request["pageIndex"]);
-            int pagesize = Request["pageSize"] == null ? 12 : int.Parse(Request["pageSize"]);
+            int pageindex = int.TryParse(Request["pageIndex"], out pageindex) ? pageindex : 1;
+            int pagesize = int.TryParse(Request["pageSize"], out pagesize) ? pagesize : 12;
 
             DataTable dt = bllLL.GetLLByListid(pageindex, pagesize, listid);
             if (dt.Rows.Count > 0)
