@@ -43,7 +43,7 @@ namespace Web
                     {
                         GetAlone = " target='_blank' ";
                     }
-                    sb.AppendFormat("<li><a onclick='javascript:void(0)'><img src='{0}' {2} /></a><p>{1}</p></li>",
+                    sb.AppendFormat("<li><a href='{2}'{3} onclick='javascript:void(0)'><img src='{0}' /></a><p>{1}</p></li>",
                        imgRoot + linkdt.Rows[i]["imgpath"].ToString(),
                         Common.Common.GetLength(linkdt.Rows[i]["imgtitle"].ToString(), 16), linkdt.Rows[i]["imgcontent"], GetAlone);
                 }

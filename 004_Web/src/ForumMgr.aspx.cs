@@ -146,6 +146,7 @@ namespace Web
                 }
                  
                 }                 
+                sb.Append("</tr>");
             }
             txt = sb.ToString();
 

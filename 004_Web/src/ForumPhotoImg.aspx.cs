@@ -40,7 +40,7 @@ namespace Web
                     {
                         GetAlone = " target='_blank' ";
                     }
-                    sb.AppendFormat("<li><a  class='fancybox' data-fancybox-group='gallery'   href='{0}' title=''><img alt=''  src='{0}' /></a><p>{1}</p></li>",
+                    sb.AppendFormat("<li><a  class='fancybox' data-fancybox-group='gallery'   href='{0}' title=''{3}><img alt=''  src='{0}' /></a><p>{1}</p></li>",
                        imgRoot + linkdt.Rows[i]["imgpath"].ToString(),Common.Common.GetLength( linkdt.Rows[i]["imgtitle"].ToString(),16), linkdt.Rows[i]["imgcontent"],GetAlone);
                 }
                 imgTxt = sb.ToString();

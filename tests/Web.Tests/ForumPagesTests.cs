@@ -97,7 +97,7 @@ namespace Web.Tests
             string frame = Regex.Match(site.Open("/ForumShow.aspx?id=8101&listid=8014"), "src=\"(ForumImg[^\"]+)\"").Groups[1].Value;
             Assert.Equal("ForumImg.aspx?listid=8014", frame);
             string page = site.Open("/" + frame);
-            Assert.Contains("<img src='/upload/f8014.jpg' http://example.com/f8014 /></a><p>八号图片</p>", page);
+            Assert.Contains("<a href='http://example.com/f8014' target='_blank'  onclick='javascript:void(0)'><img src='/upload/f8014.jpg' /></a><p>八号图片</p>", page);
         }
 
         [Fact]

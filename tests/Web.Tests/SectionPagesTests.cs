@@ -105,11 +105,11 @@ namespace Web.Tests
         {
             string first = site.Open("/PhotoShow6560.html");
             Assert.Contains("<title>相册标题6560</title>", first);
-            Assert.Contains("rel='example_group' href='/upload/img/6512.jpg' title=''><img alt=''  src='/upload/img/6512.jpg' /></a><p>图6512</p>", first);
+            Assert.Contains("rel='example_group' href='/upload/img/6512.jpg' title='' target='_blank' ><img alt=''  src='/upload/img/6512.jpg' /></a><p>图6512</p>", first);
             Assert.DoesNotContain("图6500", first);
             Assert.Equal("PhotoShow2_12_6560.html", SiteHost.Page2Link(first));
             string second = site.Open("/" + SiteHost.Page2Link(first));
-            Assert.Contains("href='/upload/img/6500.jpg' title=''><img alt=''  src='/upload/img/6500.jpg' /></a><p>图6500</p>", second);
+            Assert.Contains("href='/upload/img/6500.jpg' title='' target='_blank' ><img alt=''  src='/upload/img/6500.jpg' /></a><p>图6500</p>", second);
             Assert.DoesNotContain("图6512", second);
         }
 
