@@ -30,8 +30,8 @@ namespace Web
             {
                 Response.End();
             }
-            int pageIndex = Request["pageIndex"] == null ? 1 : int.Parse(Request["pageIndex"]);
-            int pageSize = Request["pageSize"] == null ? 12 : int.Parse(Request["pageSize"]);
+            int pageIndex = int.TryParse(Request["pageIndex"], out pageIndex) ? pageIndex : 1;
+            int pageSize = int.TryParse(Request["pageSize"], out pageSize) ? pageSize : 12;
             DataTable linkdt = bllLink.GetPageLinkByListId(pageIndex, pageSize, listid);
             if (linkdt.Rows.Count > 0)
             {
@@ -43,7 +43,7 @@ namespace Web
                     {
                         GetAlone = " target='_blank' ";
                     }
-                    sb.AppendFormat("<li><a onclick='javascript:void(0)'><img src='{0}' {2} /></a><p>{1}</p></li>",
+                    sb.AppendFormat("<li><a href='{2}'{3} onclick='javascript:void(0)'><img src='{0}' /></a><p>{1}</p></li>",
                        imgRoot + linkdt.Rows[i]["imgpath"].ToString(),
                         Common.Common.GetLength(linkdt.Rows[i]["imgtitle"].ToString(), 16), linkdt.Rows[i]["imgcontent"], GetAlone);
                 }

@@ -27,8 +27,8 @@ namespace Web
             Common.SeForCommon common = new Common.SeForCommon();
             string ShowUrlExhid = common.ShowUrlExhid();
             string listid = Request["listid"];
-            int pageIndex = Request["pageIndex"] == null ? 1 : int.Parse(Request["pageIndex"]);
-            int pageSize = Request["pageSize"] == null ? 15 : int.Parse(Request["pageSize"]);
+            int pageIndex = int.TryParse(Request["pageIndex"], out pageIndex) ? pageIndex : 1;
+            int pageSize = int.TryParse(Request["pageSize"], out pageSize) ? pageSize : 15;
             DataTable linkdt = bllLL.GetLLByListid(pageIndex, pageSize, listid);
             if (linkdt.Rows.Count > 0)
             {
@@ -40,13 +40,13 @@ namespace Web
                     {
                         GetAlone = " target='_blank' ";
                     }
-                    sb.AppendFormat("<li><a  class='fancybox' data-fancybox-group='gallery'   href='{0}' title=''><img alt=''  src='{0}' /></a><p>{1}</p></li>",
+                    sb.AppendFormat("<li><a  class='fancybox' data-fancybox-group='gallery'   href='{0}' title=''{3}><img alt=''  src='{0}' /></a><p>{1}</p></li>",
                        imgRoot + linkdt.Rows[i]["imgpath"].ToString(),Common.Common.GetLength( linkdt.Rows[i]["imgtitle"].ToString(),16), linkdt.Rows[i]["imgcontent"],GetAlone);
                 }
                 imgTxt = sb.ToString();
             }
             int rowCount = bllLL.GetLLCount(listid);
-            page = Common.Common.ForumShowPageNavigate(pageSize, pageIndex, rowCount, listid, Request["id"], ShowUrlExhid);
+            page = Common.Common.ForumShowPageNavigate(pageSize, pageIndex, rowCount, listid, HttpUtility.UrlEncode(Request["id"]), ShowUrlExhid);
         }
     }
 }

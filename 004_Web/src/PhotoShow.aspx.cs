@@ -42,8 +42,8 @@ namespace Web
                 keyword = ltable.Rows[0]["listkeyword"].ToString() == "" ? ltable.Rows[0]["listname"].ToString() + "|电子展|dralelor" : ltable.Rows[0]["listkeyword"].ToString();
                 description = ltable.Rows[0]["listdescription"].ToString() == "" ? ltable.Rows[0]["listname"].ToString() + "|电子展|dralelor" : ltable.Rows[0]["listdescription"].ToString();
             }
-            int pageindex = Request["pageIndex"] == null ? 1 : int.Parse(Request["pageIndex"]);
-            int pagesize = Request["pageSize"] == null ? 12 : int.Parse(Request["pageSize"]);
+            int pageindex = int.TryParse(Request["pageIndex"], out pageindex) ? pageindex : 1;
+            int pagesize = int.TryParse(Request["pageSize"], out pagesize) ? pagesize : 12;
 
             DataTable dt = bllLL.GetLLByListid(pageindex, pagesize, listid);
             if (dt.Rows.Count > 0)
@@ -56,7 +56,7 @@ namespace Web
                     {
                         strTarget = " target='_blank' ";
                     }
-                    sb.AppendFormat(@"<li><a   class='fancybox' data-fancybox-group='gallery'  rel='example_group' href='{0}' title=''><img alt=''  src='{0}' /></a><p>{1}</p></li>", imgRoot + dt.Rows[i]["imgpath"].ToString(), Common.Common.GetLength(dt.Rows[i]["imgtitle"].ToString(), 16), (dt.Rows[i]["imgcontent"]), strTarget);
+                    sb.AppendFormat(@"<li><a   class='fancybox' data-fancybox-group='gallery'  rel='example_group' href='{0}' title=''{3}><img alt=''  src='{0}' /></a><p>{1}</p></li>", imgRoot + dt.Rows[i]["imgpath"].ToString(), Common.Common.GetLength(dt.Rows[i]["imgtitle"].ToString(), 16), (dt.Rows[i]["imgcontent"]), strTarget);
                 }
                 imgTxt = sb.ToString();
             }

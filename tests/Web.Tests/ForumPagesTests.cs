@@ -76,6 +76,13 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void ForumListEncodesTheForumIdInItsLinks()
+        {
+            // id “+8101” 仍对上论坛 8101，链接里的 id 经 URL 编码
+            Assert.Contains("<a href='ForumList%2b8101_8011.html'>论坛介绍</a>", site.Open("/ForumList.aspx?id=%2B8101&listid=8011"));
+        }
+
+        [Fact]
         public void ForumExpertShowsTheForumsExperts()
         {
             string page = site.Open("/ForumExpert.aspx?id=8101&listid=8012");
@@ -90,7 +97,7 @@ namespace Web.Tests
             string frame = Regex.Match(site.Open("/ForumShow.aspx?id=8101&listid=8014"), "src=\"(ForumImg[^\"]+)\"").Groups[1].Value;
             Assert.Equal("ForumImg.aspx?listid=8014", frame);
             string page = site.Open("/" + frame);
-            Assert.Contains("<img src='/upload/f8014.jpg' http://example.com/f8014 /></a><p>八号图片</p>", page);
+            Assert.Contains("<a href='http://example.com/f8014' target='_blank'  onclick='javascript:void(0)'><img src='/upload/f8014.jpg' /></a><p>八号图片</p>", page);
         }
 
         [Fact]
@@ -125,6 +132,13 @@ namespace Web.Tests
             string all = site.PostBack(action, found.Body, form).Body;
             Assert.Contains("八号甲公司", all);
             Assert.Contains("八号乙公司", all);
+        }
+
+        [Fact]
+        public void GroupBuyerWithoutAKnownListStillListsBuyers()
+        {
+            Assert.Contains("<p >八号甲公司</p>", site.Open("/GroupBuyer.aspx"));
+            Assert.Contains("<p >八号甲公司</p>", site.Open("/GroupBuyer.aspx?listid=16999"));
         }
 
         [Fact]

@@ -105,11 +105,11 @@ namespace Web.Tests
         {
             string first = site.Open("/PhotoShow6560.html");
             Assert.Contains("<title>相册标题6560</title>", first);
-            Assert.Contains("rel='example_group' href='/upload/img/6512.jpg' title=''><img alt=''  src='/upload/img/6512.jpg' /></a><p>图6512</p>", first);
+            Assert.Contains("rel='example_group' href='/upload/img/6512.jpg' title='' target='_blank' ><img alt=''  src='/upload/img/6512.jpg' /></a><p>图6512</p>", first);
             Assert.DoesNotContain("图6500", first);
             Assert.Equal("PhotoShow2_12_6560.html", SiteHost.Page2Link(first));
             string second = site.Open("/" + SiteHost.Page2Link(first));
-            Assert.Contains("href='/upload/img/6500.jpg' title=''><img alt=''  src='/upload/img/6500.jpg' /></a><p>图6500</p>", second);
+            Assert.Contains("href='/upload/img/6500.jpg' title='' target='_blank' ><img alt=''  src='/upload/img/6500.jpg' /></a><p>图6500</p>", second);
             Assert.DoesNotContain("图6512", second);
         }
 
@@ -119,6 +119,13 @@ namespace Web.Tests
             string media = site.Open("/TogMedia6570.html");
             Assert.Contains("<title>合作媒体标题6570</title>", media);
             Assert.Contains("<h5><div>媒体组6571</div></h5><ul class='con_taba_ulb'><li><a href='http://media6520.example/'  target='_blank'  ><img style='height:80px;width:130px' src='/upload/img/m6520.jpg'></a></li>", media);
+        }
+
+        [Fact]
+        public void TogMediaWithoutAKnownListShowsNoGroups()
+        {
+            Assert.DoesNotContain("媒体组", site.Open("/TogMedia.aspx"));
+            Assert.DoesNotContain("媒体组", site.Open("/TogMedia.aspx?listid=16999"));
         }
 
         [Fact]
