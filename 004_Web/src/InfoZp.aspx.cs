@@ -189,26 +189,23 @@ namespace Web
                         {
                             if (type == "1")
                             {
-                                // The content is concatenated into the format string itself, so
-                                // any "{" or "}" in stored text would make AppendFormat throw a
-                                // FormatException.
-                                sbRp.AppendFormat("<div id='con_taba_{0}' style='display: none'  class=''><div class='pdiv'>" + ShowType1Txt(dtRpList.Rows[0]["infoid"].ToString()) + "</div></div>", rs);
+                                sbRp.AppendFormat("<div id='con_taba_{0}' style='display: none'  class=''><div class='pdiv'>{1}</div></div>", rs, ShowType1Txt(dtRpList.Rows[0]["infoid"].ToString()));
                             }
                             else if (type == "2")
                             {
-                                sbRp.AppendFormat("<div id='con_taba_{0}' style='display: none'  class=''><div class='newsList'><ul class='mian-ul'>" + ShowType2List(dtRpList.Rows[0]["listid"].ToString()) + "</ul></div></div>", rs);
+                                sbRp.AppendFormat("<div id='con_taba_{0}' style='display: none'  class=''><div class='newsList'><ul class='mian-ul'>{1}</ul></div></div>", rs, ShowType2List(dtRpList.Rows[0]["listid"].ToString()));
                             }
                             else if (type == "3")
                             {
-                                sbRp.AppendFormat("<div id='con_taba_{0}' style='display: none'  class=''><div class='newsList'><ul class='mian-ul'>" + ShowType3Upload(dtRpList.Rows[0]["listid"].ToString()) + "</ul></div></div>", rs);
+                                sbRp.AppendFormat("<div id='con_taba_{0}' style='display: none'  class=''><div class='newsList'><ul class='mian-ul'>{1}</ul></div></div>", rs, ShowType3Upload(dtRpList.Rows[0]["listid"].ToString()));
                             }
                             else if (type == "4")
                             {
-                                sbRp.AppendFormat("<div id='con_taba_{0}' style='display: none'  class='con_taba_ul'><ul>" + ShowType4Img(dtRpList.Rows[0]["listid"].ToString()) + "</ul></div>", rs);
+                                sbRp.AppendFormat("<div id='con_taba_{0}' style='display: none'  class='con_taba_ul'><ul>{1}</ul></div>", rs, ShowType4Img(dtRpList.Rows[0]["listid"].ToString()));
                             }
                             else if (type == "5")
                             {
-                                sbRp.AppendFormat("<div id='con_taba_{0}' style='display: none'  class=''><div class='newsList'><ul class='mian-ul'>" + ShowType5Upload(dtRpList.Rows[0]["listid"].ToString()) + "</ul></div></div>", rs);
+                                sbRp.AppendFormat("<div id='con_taba_{0}' style='display: none'  class=''><div class='newsList'><ul class='mian-ul'>{1}</ul></div></div>", rs, ShowType5Upload(dtRpList.Rows[0]["listid"].ToString()));
                             }
                         }
                     }
@@ -311,7 +308,7 @@ namespace Web
             {
                 // Type 5 links straight to the stored filepath, unlike type 3, which goes through
                 // UpLoad.ashx by file id.
-                sb.AppendFormat("<li><a href='{3}' target='_blank'>{1}</a><span>{2}</span></li>", dt.Rows[i]["fileid"].ToString(), dt.Rows[i]["filetitle"].ToString(), Convert.ToDateTime(dt.Rows[i]["filetime"]).ToString("g"), dt.Rows[i]["filepath"].ToString());
+                sb.AppendFormat("<li><a href='{3}' target='_blank'>{1}</a><span>{2}</span></li>", dt.Rows[i]["fileid"].ToString(), dt.Rows[i]["filetitle"].ToString(), Convert.ToDateTime(dt.Rows[i]["filetime"]).ToString("g"), imgRoot + dt.Rows[i]["filepath"].ToString());
             }
             return sb.ToString();
         }

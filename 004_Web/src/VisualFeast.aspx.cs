@@ -201,7 +201,7 @@ namespace Web
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                sb.AppendFormat("<li><a href='{0}' target='_blank'>{1}</a><span>{2}</span></li>", dt.Rows[i]["filepath"].ToString(), dt.Rows[i]["filetitle"].ToString(), Convert.ToDateTime(dt.Rows[i]["filetime"]).ToString("g"));
+                sb.AppendFormat("<li><a href='{0}' target='_blank'>{1}</a><span>{2}</span></li>", imgRoot + dt.Rows[i]["filepath"].ToString(), dt.Rows[i]["filetitle"].ToString(), Convert.ToDateTime(dt.Rows[i]["filetime"]).ToString("g"));
             }
             return sb.ToString();
 

@@ -100,6 +100,22 @@ namespace Web.Tests
             Assert.Contains("栏目6500&nbsp;>&nbsp;视觉6550", feast);
         }
 
+        // 直链文件（类型 5）与 UpLoad.ashx 一样放在 ImgRoot 下（数据：tests/data/16_news.sql）
+        [Fact]
+        public void DirectFileLinksKeepImgRoot()
+        {
+            Assert.Contains("<li><a href='/upload/up/f16111.pdf' target='_blank'>直链文件16111</a>", site.Open("/VisualFeast16110.html"));
+            Assert.Contains("<li><a href='/upload/up/t16121.pdf' target='_blank'>直链文件16121</a>", site.Open("/TypeBook.aspx?chilid=16120"));
+            Assert.Contains("<li><a href='/upload/up/z16102.pdf' target='_blank'>直链文件16102</a>", site.Open("/infozp16100.html"));
+        }
+
+        // 展区页签的正文里有花括号
+        [Fact]
+        public void InfoZpTabShowsTextWithBraces()
+        {
+            Assert.Contains("<div id='con_taba_4' style='display: none'  class=''><div class='pdiv'><p>报价{含税}16101</p></div></div>", site.Open("/infozp16100.html"));
+        }
+
         [Fact]
         public void PhotoShowShowsPicturesAndPages()
         {
