@@ -111,6 +111,11 @@ namespace Web
                 Response.End();
             }
             DataTable dsActor = bllActor.GetActorByAtrId(atrid);
+            if (dsActor.Rows.Count == 0)
+            {
+                Response.Redirect("SelectBussMgr.aspx");
+                Response.End();
+            }
             string comid = dsActor.Rows[0]["comid"].ToString();
             DataTable dsLogo = bllActor.GetActorPathByAtrLogo(comid);
             if (dsLogo.Rows.Count > 0)

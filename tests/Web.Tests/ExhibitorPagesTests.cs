@@ -75,6 +75,14 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void ShowBussOfAMissingExhibitorGoesToTheSearch()
+        {
+            SiteHost.Reply r = site.Get("/ShowBuss16999_7000.html");
+            Assert.Equal(302, r.Status);
+            Assert.EndsWith("/SelectBussMgr.aspx", r.Location);
+        }
+
+        [Fact]
         public void StarExhiMgrShowsStarsOfTheCategory()
         {
             string body = site.Get("/StarExhiMgr7003.html").Body;
