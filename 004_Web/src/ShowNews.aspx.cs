@@ -41,7 +41,7 @@ namespace Web
         protected string imgLeftSec;
         protected string title;
         protected string content;
-        protected string indexPage;
+        protected string indexPage = ConfigurationSettings.AppSettings["DefaultIndex"];
         protected string showId;
 
         protected string txtVoid;
@@ -70,6 +70,11 @@ namespace Web
                 Response.End();
             }
             DataTable newsDetail = bllNews.GetNewsByNewsId(idNews);
+            if (newsDetail.Rows.Count == 0)
+            {
+                Response.Redirect(indexPage);
+                Response.End();
+            }
             type = newsDetail.Rows[0]["newsname"].ToString();
 
             title = newsDetail.Rows[0]["newstitle"].ToString();
@@ -126,7 +131,7 @@ namespace Web
                         StringBuilder sb = new StringBuilder();
                         for (int i = 0; i < dtNews.Rows.Count; i++)
                         {
-                            sb.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, dtNews.Rows[i]["newstitle"].ToString());
+                            sb.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, HttpUtility.HtmlAttributeEncode(dtNews.Rows[i]["newstitle"].ToString()));
                         }
                         newsTxt = sb.ToString();
                     }
@@ -145,7 +150,7 @@ namespace Web
                         StringBuilder sb = new StringBuilder();
                         for (int i = 0; i < dtNews.Rows.Count; i++)
                         {
-                            sb.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, dtNews.Rows[i]["newstitle"].ToString());
+                            sb.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, HttpUtility.HtmlAttributeEncode(dtNews.Rows[i]["newstitle"].ToString()));
                         }
                         exHiReportTxt = sb.ToString();
                     }
@@ -164,7 +169,7 @@ namespace Web
                         StringBuilder sb = new StringBuilder();
                         for (int i = 0; i < dtNews.Rows.Count; i++)
                         {
-                            sb.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, dtNews.Rows[i]["newstitle"].ToString());
+                            sb.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, HttpUtility.HtmlAttributeEncode(dtNews.Rows[i]["newstitle"].ToString()));
                         }
                         exViewTxt = sb.ToString();
                     }
@@ -187,7 +192,7 @@ namespace Web
                         StringBuilder sb = new StringBuilder();
                         for (int i = 0; i < dtNews.Rows.Count; i++)
                         {
-                            sb.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, dtNews.Rows[i]["newstitle"].ToString());
+                            sb.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, HttpUtility.HtmlAttributeEncode(dtNews.Rows[i]["newstitle"].ToString()));
                         }
                         inFocusTxt = sb.ToString();
                     }
@@ -202,7 +207,7 @@ namespace Web
             DataTable dtrt = bllList.GetListByListName(ePet);
             if (dtrt.Rows.Count > 0)
             {
-                DataTable dtNews = bllNews.GetTopNews("7",dtrt.Rows[0]["listid"].ToString() + "," + dtFP.Rows[0]["listid"].ToString());
+                DataTable dtNews = bllNews.GetTopNews("7",dtrt.Rows[0]["listid"].ToString() + (dtFP.Rows.Count > 0 ? "," + dtFP.Rows[0]["listid"].ToString() : ""));
                 if (dtNews != null)
                 {
                     if (dtNews.Rows.Count > 0)
@@ -210,7 +215,7 @@ namespace Web
 
                         for (int i = 0; i < dtNews.Rows.Count; i++)
                         {
-                            sbListid.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, dtNews.Rows[i]["newstitle"].ToString());
+                            sbListid.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, HttpUtility.HtmlAttributeEncode(dtNews.Rows[i]["newstitle"].ToString()));
                         }
                         inforReportTxt = sbListid.ToString();
                     }

@@ -65,6 +65,14 @@ namespace Web.Tests
         }
 
         [Fact]
+        public void ShowNewsOfAMissingIdGoesHome()
+        {
+            SiteHost.Reply r = site.Get("/ShowNews.aspx?newsid=16999");
+            Assert.Equal(302, r.Status);
+            Assert.EndsWith("/Index.aspx", r.Location);
+        }
+
+        [Fact]
         public void TypeListPagesSectionNews()
         {
             string body = site.Open("/TypeList.aspx?listid=6001");
