@@ -32,8 +32,8 @@ namespace Web
             string showId = commonUrl.ShowUrlExhid();
             string listId = Request["listId"];
             string title = Request["title"];//按标题查询的关键字
-            int pageIndex = Request["pageIndex"] == null ? 1 : Int32.Parse(Request["pageIndex"]);   //当前页
-            int pageSize = Request["pageSize"] == null ? 20 : Int32.Parse(Request["pageSize"]); //每页个数
+            int pageIndex = Int32.TryParse(Request["pageIndex"], out int index) ? index : 1;   //当前页
+            int pageSize = Int32.TryParse(Request["pageSize"], out int size) ? size : 20; //每页个数
             DataTable dt = bllNews.GetNewsLikeNewsTitle(title, pageIndex, pageSize);
             if (dt.Rows.Count > 0)
             {

@@ -248,8 +248,8 @@ namespace Web
                 }
             }
 
-            int pi = (Request["pageIndex"] == null ? 1 : int.Parse(t));
-            int ps = (Request["pageSize"] == null ? 22 : int.Parse(tt));
+            int pi = (int.TryParse(t, out int pIndex) ? pIndex : 1);
+            int ps = (int.TryParse(tt, out int pSize) ? pSize : 22);
             if (!string.IsNullOrEmpty(idex))
             {
                 pi = int.Parse(idex);

@@ -205,8 +205,8 @@ namespace Web
                     }
                 }
             }
-            int pageIndex = Request["pageIndex"] == null ? 1 : Int32.Parse(curentPageIndex);   //当前页
-            int pageSize = Request["pageSize"] == null ? 5 : Int32.Parse(curentPageSize); //每页个数
+            int pageIndex = Int32.TryParse(curentPageIndex, out int index) ? index : 1;   //当前页
+            int pageSize = Int32.TryParse(curentPageSize, out int size) ? size : 5; //每页个数
 
             if (!string.IsNullOrEmpty(idex))
             {

@@ -35,8 +35,8 @@ namespace Web
         {
             SeForCommon sc = new SeForCommon();
             string showid = sc.ShowUrlExhid();
-            int pageIndex = Request["pageIndex"] == null ? 1 : int.Parse(Request["pageIndex"]);
-            int showNum = Request["pageSize"] == null ? 15 : int.Parse(Request["pageSize"]);
+            int pageIndex = int.TryParse(Request["pageIndex"], out int index) ? index : 1;
+            int showNum = int.TryParse(Request["pageSize"], out int size) ? size : 15;
             string listtopid = "0";
             string listid = Request["listid"];
             DataTable listlistid= blllist.GetListByListid(listid);
