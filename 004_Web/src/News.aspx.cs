@@ -193,7 +193,7 @@ namespace Web
                 topid = dtNl.Rows[0]["listtopid"].ToString();
             }
             string title = article.Text.Trim();
-            string newsListUrl = string.Format("NewsList{0}_{1}{2}.html",topid,title,url);
+            string newsListUrl = string.Format("NewsList{0}_{1}{2}.html",topid,Uri.EscapeDataString(title),url);
             Response.Redirect(newsListUrl);
         }
         #endregion
