@@ -134,12 +134,12 @@ namespace Web
                         //判断是否是URL或者页面
                         if (dtType.Rows[j]["listfile"].ToString().Split('?').Length > 1 || dtType.Rows[j]["listfile"].ToString().EndsWith(".html"))
                         {
-                            // With Ct=dyh, local targets get "?Ct=dyh" added; an external one
-                            // opens unchanged in a new window.
+                            // With Ct=dyh, a local .html target gets "?Ct=dyh" added and one with a
+                            // query the suffix; an external one opens unchanged in a new window.
                             if (ct == "dyh")
                             {
                                 //如果url中包含com或者cn则url新窗口打开
-                                if (dtType.Rows[j]["listfile"] != null && (dtType.Rows[j]["listfile"].ToString().Contains("com") || dtType.Rows[j]["listfile"].ToString().Contains("cn")))
+                                if (dtType.Rows[j]["listfile"] != null && (dtType.Rows[j]["listfile"].ToString().Contains(".com") || dtType.Rows[j]["listfile"].ToString().Contains(".cn")))
                                 {
                                     sb.AppendFormat("<li><a href='{0}' class='mobanwang' target='blank'>{3}</a><ul class='third-menu' ></ul>", dtType.Rows[j]["listfile"].ToString(), topId, dtType.Rows[j]["listid"].ToString(), dtType.Rows[j]["listname"].ToString(), exhid);
                                 }
@@ -149,13 +149,13 @@ namespace Web
                                 }
                                 else
                                 {
-                                    sb.AppendFormat("<li><a href='{0}{4}?Ct={5}' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>", dtType.Rows[j]["listfile"].ToString(), topId, dtType.Rows[j]["listid"].ToString(), dtType.Rows[j]["listname"].ToString(), exhid, ct);
+                                    sb.AppendFormat("<li><a href='{0}{4}' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>", dtType.Rows[j]["listfile"].ToString(), topId, dtType.Rows[j]["listid"].ToString(), dtType.Rows[j]["listname"].ToString(), exhid, ct);
                                 }
                             }
                             else
                             {
                                 //如果url中包含com或者cn则url新窗口打开
-                                if (dtType.Rows[j]["listfile"] != null && (dtType.Rows[j]["listfile"].ToString().Contains("com") || dtType.Rows[j]["listfile"].ToString().Contains("cn")))
+                                if (dtType.Rows[j]["listfile"] != null && (dtType.Rows[j]["listfile"].ToString().Contains(".com") || dtType.Rows[j]["listfile"].ToString().Contains(".cn")))
                                 {
                                     sb.AppendFormat("<li><a href='{0}' class='mobanwang' target='blank'>{3}</a><ul class='third-menu' ></ul></li>", dtType.Rows[j]["listfile"].ToString(), topId, dtType.Rows[j]["listid"].ToString(), dtType.Rows[j]["listname"].ToString(), exhid);
                                 }
@@ -172,7 +172,7 @@ namespace Web
                         else
                         {
                             //如果url中包含com或者cn则url新窗口打开
-                            if (dtType.Rows[j]["listfile"] != null && (dtType.Rows[j]["listfile"].ToString().Contains("com") || dtType.Rows[j]["listfile"].ToString().Contains("cn")))
+                            if (dtType.Rows[j]["listfile"] != null && (dtType.Rows[j]["listfile"].ToString().Contains(".com") || dtType.Rows[j]["listfile"].ToString().Contains(".cn")))
                             {
                                 sb.AppendFormat("<li><a href='{0}' class='mobanwang' target='blank'>{3}</a><ul class='third-menu' ></ul>", dtType.Rows[j]["listfile"].ToString(), topId, dtType.Rows[j]["listid"].ToString(), dtType.Rows[j]["listname"].ToString(), exhid);
                             }
@@ -293,7 +293,7 @@ namespace Web
                     {
                         sbBottomList.AppendFormat("<li><a href='{0}{4}' target='_black'>{2}</a><span>{3}</span></li>",
                         dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listid"].ToString(),
-                        dtBottomList.Rows[i]["listname"].ToString(), str,exhid);
+                        dtBottomList.Rows[i]["listname"].ToString(), str, dtBottomList.Rows[i]["listfile"].ToString().Contains("?") ? exhid.Replace('?', '&') : exhid);
                     }
                     else
                     {
@@ -325,13 +325,13 @@ namespace Web
                     {
                         if (exhid == "?Ct=dyh")
                         {
-                            sbBottomList.AppendFormat("<li><a href='{0}{2}.html{5}' target='_black'>{3}</a><span>{4}</span></li>",
+                            sbBottomList.AppendFormat("<li><a href='{0}{5}' target='_black'>{3}</a><span>{4}</span></li>",
                            dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listtopid"].ToString(), dtBottomList.Rows[i]["listid"].ToString(),
-                           dtBottomList.Rows[i]["listname"].ToString(), str,exhid);
+                           dtBottomList.Rows[i]["listname"].ToString(), str, dtBottomList.Rows[i]["listfile"].ToString().Contains("?") ? exhid.Replace('?', '&') : exhid);
                         }
                         else
                         {
-                            sbBottomList.AppendFormat("<li><a href='{0}{2}{5}.html' target='_black'>{3}</a><span>{4}</span></li>",
+                            sbBottomList.AppendFormat("<li><a href='{0}{5}' target='_black'>{3}</a><span>{4}</span></li>",
                             dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listtopid"].ToString(), dtBottomList.Rows[i]["listid"].ToString(),
                             dtBottomList.Rows[i]["listname"].ToString(), str,exhid);
                         }
@@ -381,7 +381,10 @@ namespace Web
             {
                 string id = dtlist.Rows[0]["infoid"].ToString();
                 DataTable dtinfo = bllinfo.GetInfoByInfoId(id);
-                liuliangTxt = dtinfo.Rows[0]["infocontent"].ToString();
+                if (dtinfo.Rows.Count > 0)
+                {
+                    liuliangTxt = dtinfo.Rows[0]["infocontent"].ToString();
+                }
             }
         }
     }

@@ -176,7 +176,7 @@ namespace Web
                     }
                     if (dtBottomList.Rows[i]["listfile"].ToString().Split('?').Length > 1)
                     {
-                        sbType.AppendFormat(@"<li><a href='{0}{2}{5}.html' target='_black'>{3}</a><span>{4}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listtopid"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), flag, urlExhId);
+                        sbType.AppendFormat(@"<li><a href='{0}{5}' target='_black'>{3}</a><span>{4}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listtopid"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), flag, urlExhId);
                     }
                     else 
                     {
@@ -229,7 +229,10 @@ namespace Web
             {
                 string typeinfo = typedt.Rows[0]["infoid"].ToString();
                 System.Data.DataTable infoDt = bllinfo.GetInfoByInfoId(typeinfo);
-                this.liuliangTxt = infoDt.Rows[0]["infocontent"].ToString();
+                if (infoDt.Rows.Count > 0)
+                {
+                    this.liuliangTxt = infoDt.Rows[0]["infocontent"].ToString();
+                }
             }
         }
         protected System.Web.UI.HtmlControls.HtmlHead Head1;

@@ -131,10 +131,9 @@ namespace Web
                     sbTopTxt.AppendFormat("<ul style='display: none;' id='{0}' class='second-menu'>",subMusic);
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
-                        // Any address containing "com" or "cn" anywhere counts as external and
-                        // opens in a new window, with no suffix. This test is a plain substring
-                        // match, so a local file name holding those letters is also caught.
-                        if (dt.Rows[i]["listfile"] != null && (dt.Rows[i]["listfile"].ToString().Contains("com") || dt.Rows[i]["listfile"].ToString().Contains("cn")))
+                        // Any address containing ".com" or ".cn" anywhere counts as external and
+                        // opens in a new window, with no suffix.
+                        if (dt.Rows[i]["listfile"] != null && (dt.Rows[i]["listfile"].ToString().Contains(".com") || dt.Rows[i]["listfile"].ToString().Contains(".cn")))
                         {
                             sbTopTxt.AppendFormat("<li><a href='{0}' class='mobanwang' target='blank'>{3}</a><ul class='third-menu' ></ul>",
                                 dt.Rows[i]["listfile"].ToString(), str1, dt.Rows[i]["listid"].ToString(),
@@ -152,7 +151,7 @@ namespace Web
                             else
                             {
 
-                                if (dt.Rows[i]["listfile"] != null && (dt.Rows[i]["listfile"].ToString().Contains("com") || dt.Rows[i]["listfile"].ToString().Contains("cn")))
+                                if (dt.Rows[i]["listfile"] != null && (dt.Rows[i]["listfile"].ToString().Contains(".com") || dt.Rows[i]["listfile"].ToString().Contains(".cn")))
                                 {
                                     sbTopTxt.AppendFormat("<li><a href='{0}' class='mobanwang' target='blank'>{3}</a><ul class='third-menu' ></ul>",
                                         dt.Rows[i]["listfile"].ToString(), str1, dt.Rows[i]["listid"].ToString(),
@@ -217,7 +216,7 @@ namespace Web
                 sbtxt.Append("<ul>");
                 for (int j = 0; j < dtSec.Rows.Count; j++)
                 {
-                    if (dtSec.Rows[j]["listfile"] != null && (dtSec.Rows[j]["listfile"].ToString().Contains("com") || dtSec.Rows[j]["listfile"].ToString().Contains("cn")))
+                    if (dtSec.Rows[j]["listfile"] != null && (dtSec.Rows[j]["listfile"].ToString().Contains(".com") || dtSec.Rows[j]["listfile"].ToString().Contains(".cn")))
                     {
                         sbtxt.AppendFormat("<li><a href ='{0}'>{3}</a></li>",
                      dtSec.Rows[j]["listfile"].ToString(), subName, dtSec.Rows[j]["listid"].ToString(),
@@ -241,7 +240,7 @@ namespace Web
                             {
                                 ct = Request["Ct"];  
 
-                                if (dtSec.Rows[j]["listfile"] != null && (dtSec.Rows[j]["listfile"].ToString().Contains("com") || dtSec.Rows[j]["listfile"].ToString().Contains("cn")))
+                                if (dtSec.Rows[j]["listfile"] != null && (dtSec.Rows[j]["listfile"].ToString().Contains(".com") || dtSec.Rows[j]["listfile"].ToString().Contains(".cn")))
                                 {
                                    
                                         sbtxt.AppendFormat("<li><a href ='{0}'>{3}</a></li>", dtSec.Rows[j]["listfile"].ToString(), subName, dtSec.Rows[j]["listid"].ToString(), dtSec.Rows[j]["listname"].ToString(), str);
@@ -303,7 +302,8 @@ namespace Web
             {
                
                 // Top-level footer entries (listtopid "0") build their address from their own
-                // listid; child entries do the same, using the listid argument {2}.
+                // listid; child entries do the same, using the listid argument {2}. A listfile that
+                // is already a full address is used as it is in both.
                 if (dtBottom.Rows[j]["listtopid"].ToString() == "0")
                 {
                     string shu = "|";
@@ -316,7 +316,7 @@ namespace Web
                     }
                     if (dtBottom.Rows[j]["listfile"].ToString().Split('?').Length > 1 || dtBottom.Rows[j]["listfile"].ToString().EndsWith(".html"))
                     {
-                        sbBottom.AppendFormat("<li><a href='{0}{4}' target='_black'>{2}</a><span>{3}</span></li>", dtBottom.Rows[j]["listfile"].ToString(), dtBottom.Rows[j]["listid"].ToString(), dtBottom.Rows[j]["listname"].ToString(), shu, str);
+                        sbBottom.AppendFormat("<li><a href='{0}{4}' target='_black'>{2}</a><span>{3}</span></li>", dtBottom.Rows[j]["listfile"].ToString(), dtBottom.Rows[j]["listid"].ToString(), dtBottom.Rows[j]["listname"].ToString(), shu, dtBottom.Rows[j]["listfile"].ToString().Contains("?") ? str.Replace('?', '&') : str);
                     }
                     else
                     {
@@ -343,11 +343,11 @@ namespace Web
                         //友情链接判断  有带有电影会的参数时，添加后缀参数
                         if (str == "?Ct=dyh")
                         {
-                            sbBottom.AppendFormat("<li><a href='{0}{2}.html{5}' target='_black'>{3}</a><span>{4}</span></li>", dtBottom.Rows[j]["listfile"].ToString(), dtBottom.Rows[j]["listtopid"].ToString(), dtBottom.Rows[j]["listid"].ToString(), dtBottom.Rows[j]["listname"].ToString(), shu, str);
+                            sbBottom.AppendFormat("<li><a href='{0}{5}' target='_black'>{3}</a><span>{4}</span></li>", dtBottom.Rows[j]["listfile"].ToString(), dtBottom.Rows[j]["listtopid"].ToString(), dtBottom.Rows[j]["listid"].ToString(), dtBottom.Rows[j]["listname"].ToString(), shu, dtBottom.Rows[j]["listfile"].ToString().Contains("?") ? str.Replace('?', '&') : str);
                         }
                         else
                         {
-                            sbBottom.AppendFormat("<li><a href='{0}{2}{5}.html' target='_black'>{3}</a><span>{4}</span></li>", dtBottom.Rows[j]["listfile"].ToString(), dtBottom.Rows[j]["listtopid"].ToString(), dtBottom.Rows[j]["listid"].ToString(), dtBottom.Rows[j]["listname"].ToString(), shu, str);
+                            sbBottom.AppendFormat("<li><a href='{0}{5}' target='_black'>{3}</a><span>{4}</span></li>", dtBottom.Rows[j]["listfile"].ToString(), dtBottom.Rows[j]["listtopid"].ToString(), dtBottom.Rows[j]["listid"].ToString(), dtBottom.Rows[j]["listname"].ToString(), shu, str);
                         }
                     }
                     else
@@ -400,8 +400,10 @@ namespace Web
             {
                 string str11 = dt1.Rows[0]["infoid"].ToString();
                 DataTable dt2 = bllInfo.GetInfoByInfoId(str11);
-                // This reads dt2.Rows[0] without first checking that dt2 has any rows.
-                liuliangTxt = dt2.Rows[0]["infocontent"].ToString();
+                if (dt2.Rows.Count > 0)
+                {
+                    liuliangTxt = dt2.Rows[0]["infocontent"].ToString();
+                }
             }
 
             //**************************************************
@@ -413,7 +415,7 @@ namespace Web
                 // matching the menu links.
                 if (imgLeftFirUrl.Contains('?'))
                 {
-                    imgLeftFirUrl += str;      
+                    imgLeftFirUrl += str.Replace('?', '&');      
                 }
                 imgLeftFir = imgRoot + dtLeftFir.Rows[0]["otherimgpath"].ToString();
                 string aloneFir = dtLeftFir.Rows[0]["otheralone"].ToString();
@@ -431,7 +433,7 @@ namespace Web
                 imgLeftSecUrl = dtLeftSec.Rows[0]["otherurl"].ToString();
                 if (imgLeftSecUrl.Contains('?'))
                 {
-                    imgLeftSecUrl += str;
+                    imgLeftSecUrl += str.Replace('?', '&');
                 }
 
                 imgLeftSec = imgRoot + dtLeftSec.Rows[0]["otherimgpath"].ToString();

@@ -134,7 +134,7 @@ namespace Web
                     }
                     if (topBottomTable.Rows[i]["listfile"].ToString().Split('?').Length > 1 || topBottomTable.Rows[i]["listfile"].ToString().EndsWith(".html"))
                     {
-                        sbBottom.AppendFormat(@"<li><a href='{0}{2}{5}.html' target='_black'>{3}</a><span>{4}</span></li>", topBottomTable.Rows[i]["listfile"].ToString(), topBottomTable.Rows[i]["listtopid"].ToString(), topBottomTable.Rows[i]["listid"].ToString(), topBottomTable.Rows[i]["listname"].ToString(), fengge,showId);
+                        sbBottom.AppendFormat(@"<li><a href='{0}{5}' target='_black'>{3}</a><span>{4}</span></li>", topBottomTable.Rows[i]["listfile"].ToString(), topBottomTable.Rows[i]["listtopid"].ToString(), topBottomTable.Rows[i]["listid"].ToString(), topBottomTable.Rows[i]["listname"].ToString(), fengge,showId);
                     }
                     else
                     {
@@ -168,7 +168,10 @@ namespace Web
             {
                 string infoId = ltable.Rows[0]["infoid"].ToString();
                 DataTable infotable = bllInfo.GetInfoByInfoId(infoId);
-                liuliangTxt = infotable.Rows[0]["infocontent"].ToString();
+                if (infotable.Rows.Count > 0)
+                {
+                    liuliangTxt = infotable.Rows[0]["infocontent"].ToString();
+                }
 
             }
         }

@@ -57,5 +57,32 @@ namespace Web.Tests
             Assert.Contains("href='ShowInfo4002&Ct=x.html'", ct);
             Assert.Contains("src=\"IndexModel2.aspx?&Ct=x\"", ct);
         }
+
+        // 流量统计栏目指向的正文不在了：首页和 Index.Master 页照常打开，只是没有统计代码
+        [Fact]
+        public void HomeAndIndexMasterOpenWhenStatisticsInfoIsGone()
+        {
+            try
+            {
+                site.Sql("update ef_list set infoid=16999 where listid=4012;");
+                Assert.DoesNotContain("tongji4001", site.Open("/Index.aspx"));
+                Assert.DoesNotContain("tongji4001", site.Open("/Index1.aspx"));
+            }
+            finally
+            {
+                site.Sql("update ef_list set infoid=4001 where listid=4012;");
+            }
+        }
+
+        // 底部子栏目的 listfile 已是完整地址（数据：tests/data/16_masters.sql）
+        [Fact]
+        public void IndexMasterFooterChildUsesItsFinishedTarget()
+        {
+            string body = site.Open("/Index1.aspx");
+            Assert.Contains("<a href='ShowInfo16000.html' target='_black'>底部静态16001</a>", body);
+            Assert.Contains("<a href='ShowInfo.aspx?listid=16000' target='_black'>底部查询16002</a>", body);
+            site.Open("/ShowInfo16000.html");
+            site.Open("/ShowInfo.aspx?listid=16000");
+        }
     }
 }
