@@ -27,7 +27,7 @@ namespace Web
         {
             SeForCommon common = new SeForCommon();
             string ShowUrlExhid = common.ShowUrlExhid();
-            string forid = Request["id"].ToString();
+            string forid = Request["id"];
             int pageIndex = int.TryParse(Request["pageIndex"], out pageIndex) ? pageIndex : 1;
             int pageSize = int.TryParse(Request["pageSize"], out pageSize) ? pageSize : 4;
             string listId = Request["listid"];

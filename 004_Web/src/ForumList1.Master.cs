@@ -298,7 +298,10 @@ namespace Web
                 DataTable info = bllinfo.GetInfoByInfoId(infoid);
 
                 //获取联系我们模块
-                sbTel.AppendFormat("<form id='form1' runat='server' >{0}</form>", info.Rows[0]["infocontent"].ToString());
+                if (info.Rows.Count > 0)
+                {
+                    sbTel.AppendFormat("<form id='form1' runat='server' >{0}</form>", info.Rows[0]["infocontent"].ToString());
+                }
                 this.telTxt = sbTel.ToString();
             }
 
@@ -309,7 +312,10 @@ namespace Web
             {
                 String infoid = dt7.Rows[0]["infoid"].ToString();
                 DataTable info = bllinfo.GetInfoByInfoId(infoid);
-                this.liuliangTxt = info.Rows[0]["infocontent"].ToString();
+                if (info.Rows.Count > 0)
+                {
+                    this.liuliangTxt = info.Rows[0]["infocontent"].ToString();
+                }
             }
 
             //获取标头图片

@@ -6,12 +6,14 @@ using Common;
 using System.Data;
 using BLL;
 using System.Text;
+using System.Configuration;
 
 namespace Web
 {
     public partial class TypeShow : System.Web.UI.Page
     {
         private BLL.FileBLL bllFile = new BLL.FileBLL();
+        string imgRoot = ConfigurationSettings.AppSettings["ImgRoot"];
         protected string loadTxt;
         protected string page;
         protected System.Web.UI.HtmlControls.HtmlForm form1;
@@ -34,7 +36,7 @@ namespace Web
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                sb.AppendFormat("<li><a href='{0}' target='_blank'>{1}</a><span>{2}</span></li>", dt.Rows[i]["filepath"].ToString(), dt.Rows[i]["filetitle"].ToString(),Convert.ToDateTime( dt.Rows[i]["filetime"]).ToString("g"));
+                sb.AppendFormat("<li><a href='{0}' target='_blank'>{1}</a><span>{2}</span></li>", imgRoot + dt.Rows[i]["filepath"].ToString(), dt.Rows[i]["filetitle"].ToString(),Convert.ToDateTime( dt.Rows[i]["filetime"]).ToString("g"));
             }
             loadTxt = sb.ToString();
             int rowcount = bllFile.GetFileCountByListId(listid);

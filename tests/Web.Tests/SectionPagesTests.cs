@@ -61,11 +61,11 @@ namespace Web.Tests
         public void TypeShowListsFileLinksAndPages()
         {
             string first = Framed("/ShowInfo6520.html");
-            Assert.Contains("<li><a href='up/s6550.pdf' target='_blank'>直链文件6550</a>", first);
+            Assert.Contains("<li><a href='/upload/up/s6550.pdf' target='_blank'>直链文件6550</a>", first);
             Assert.DoesNotContain("直链文件6530", first);
             Assert.Equal("TypeShow2_20_6520.html", SiteHost.Page2Link(first));
             string second = site.Open("/" + SiteHost.Page2Link(first));
-            Assert.Contains("<li><a href='up/s6530.pdf' target='_blank'>直链文件6530</a>", second);
+            Assert.Contains("<li><a href='/upload/up/s6530.pdf' target='_blank'>直链文件6530</a>", second);
             Assert.DoesNotContain("直链文件6550", second);
         }
 
