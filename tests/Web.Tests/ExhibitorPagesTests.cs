@@ -111,20 +111,5 @@ namespace Web.Tests
             Assert.Contains("<div id='con_taba_4' style='display: none'  class=''><div class='pdiv'><p>介绍内容7021</p>", body);
             Assert.Contains("<li><a href='http://z7022.example/' target='_blank'><img style='height:70px;width:92px'  src='/upload/img/z7022.jpg' />", body);
         }
-
-        // OtherMain.Master：流量统计正文不在了，展商详细照常打开
-        [Fact]
-        public void ShowBussOpensWhenStatisticsInfoIsGone()
-        {
-            try
-            {
-                site.Sql("update ef_list set infoid=16999 where listid=4012;");
-                Assert.Contains("<h1>柒光电科技</h1>", site.Open("/ShowBuss7000_7000.html"));
-            }
-            finally
-            {
-                site.Sql("update ef_list set infoid=4001 where listid=4012;");
-            }
-        }
     }
 }

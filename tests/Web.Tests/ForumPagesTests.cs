@@ -75,21 +75,6 @@ namespace Web.Tests
             Assert.Contains("src=\"TypeImg.aspx?listid=8014\"", site.Open("/ForumList8101_8014.html"));
         }
 
-        // ForumList1.Master：流量统计栏目的内容已删除时页面照常打开
-        [Fact]
-        public void ForumListOpensWhenStatisticsInfoIsGone()
-        {
-            try
-            {
-                site.Sql("update ef_list set infoid=16999 where listid=4012;");
-                Assert.Contains("src=\"TypeText.aspx?infoid=8011\"", site.Open("/ForumList8101_8011.html"));
-            }
-            finally
-            {
-                site.Sql("update ef_list set infoid=4001 where listid=4012;");
-            }
-        }
-
         [Fact]
         public void ForumListEncodesTheForumIdInItsLinks()
         {

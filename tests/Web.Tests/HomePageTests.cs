@@ -58,15 +58,18 @@ namespace Web.Tests
             Assert.Contains("src=\"IndexModel2.aspx?&Ct=x\"", ct);
         }
 
-        // 流量统计栏目指向的正文不在了：首页和 Index.Master 页照常打开，只是没有统计代码
+        // 流量统计栏目指向的正文不在了：首页和各母版页（Index、MainShow、OtherMain、ForumList1）照常打开，只是没有统计代码
         [Fact]
-        public void HomeAndIndexMasterOpenWhenStatisticsInfoIsGone()
+        public void HomeAndMastersOpenWhenStatisticsInfoIsGone()
         {
             try
             {
                 site.Sql("update ef_list set infoid=16999 where listid=4012;");
                 Assert.DoesNotContain("tongji4001", site.Open("/Index.aspx"));
                 Assert.DoesNotContain("tongji4001", site.Open("/Index1.aspx"));
+                Assert.Contains("<title>栏目6500|电子展|dralelor</title>", site.Open("/ShowInfo6500.html"));
+                Assert.Contains("<h1>柒光电科技</h1>", site.Open("/ShowBuss7000_7000.html"));
+                Assert.Contains("src=\"TypeText.aspx?infoid=8011\"", site.Open("/ForumList8101_8011.html"));
             }
             finally
             {
@@ -74,13 +77,15 @@ namespace Web.Tests
             }
         }
 
-        // 底部子栏目的 listfile 已是完整地址（数据：tests/data/16_masters.sql）
+        // 底部子栏目的 listfile 已是完整地址时原样使用：Index.Master 与 MainShow.Master（数据：tests/data/16_masters.sql）
         [Fact]
-        public void IndexMasterFooterChildUsesItsFinishedTarget()
+        public void MastersFooterChildUsesItsFinishedTarget()
         {
-            string body = site.Open("/Index1.aspx");
-            Assert.Contains("<a href='ShowInfo16000.html' target='_black'>底部静态16001</a>", body);
-            Assert.Contains("<a href='ShowInfo.aspx?listid=16000' target='_black'>底部查询16002</a>", body);
+            foreach (string body in new[] { site.Open("/Index1.aspx"), site.Open("/ShowInfo6500.html") })
+            {
+                Assert.Contains("<a href='ShowInfo16000.html' target='_black'>底部静态16001</a>", body);
+                Assert.Contains("<a href='ShowInfo.aspx?listid=16000' target='_black'>底部查询16002</a>", body);
+            }
             site.Open("/ShowInfo16000.html");
             site.Open("/ShowInfo.aspx?listid=16000");
         }

@@ -150,29 +150,5 @@ namespace Web.Tests
             Assert.Contains("<a href=\"PhoneMe.aspx?&Ct=t6b\">", site.Open("/ShowInfo6500&Ct=t6b.html"));
             Assert.Contains("<div><p>联系电话6590</p></div>", site.Open("/PhoneMe.aspx?&Ct=t6b"));
         }
-
-        // MainShow.Master：流量统计正文不在了，栏目页照常打开
-        [Fact]
-        public void MainShowOpensWhenStatisticsInfoIsGone()
-        {
-            try
-            {
-                site.Sql("update ef_list set infoid=16999 where listid=4012;");
-                Assert.Contains("<title>栏目6500|电子展|dralelor</title>", site.Open("/ShowInfo6500.html"));
-            }
-            finally
-            {
-                site.Sql("update ef_list set infoid=4001 where listid=4012;");
-            }
-        }
-
-        // MainShow.Master：底部子栏目的 listfile 已是完整地址时原样使用（数据：tests/data/16_masters.sql）
-        [Fact]
-        public void MainShowFooterChildUsesItsFinishedTarget()
-        {
-            string body = site.Open("/ShowInfo6500.html");
-            Assert.Contains("<a href='ShowInfo16000.html' target='_black'>底部静态16001</a>", body);
-            Assert.Contains("<a href='ShowInfo.aspx?listid=16000' target='_black'>底部查询16002</a>", body);
-        }
     }
 }
