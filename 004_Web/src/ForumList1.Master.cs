@@ -145,7 +145,7 @@ namespace Web
                     }
                     if (dt1.Rows[i]["listfile"].ToString().Split('?').Length > 1 || dt1.Rows[i]["listfile"].ToString().EndsWith(".html"))
                     {
-                        sb.AppendFormat("<li><a href='{0}{2}{5}' target='_black'>{3}</a><span>{4}</span></li>", dt1.Rows[i]["listfile"].ToString(), dt1.Rows[i]["listtopid"].ToString(),
+                        sb.AppendFormat("<li><a href='{0}{5}' target='_black'>{3}</a><span>{4}</span></li>", dt1.Rows[i]["listfile"].ToString(), dt1.Rows[i]["listtopid"].ToString(),
                      dt1.Rows[i]["listid"].ToString(), dt1.Rows[i]["listname"].ToString(), grid, exhid);
                     }
                     else

@@ -158,7 +158,7 @@ namespace Web
                     {
                         flag = "&nbsp";
                     }
-                    if (dtBottomList.Rows[i]["listfile"].ToString().Split('?').Length > 1)
+                    if (dtBottomList.Rows[i]["listfile"].ToString().Split('?').Length > 1 || dtBottomList.Rows[i]["listfile"].ToString().EndsWith(".html"))
                     {
                         sbType.AppendFormat(@"<li><a href='{0}{4}' target='_black'>{2}</a><span>{3}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), flag, urlExhId);
                     }
@@ -174,7 +174,7 @@ namespace Web
                     {
                         flag = "&nbsp";
                     }
-                    if (dtBottomList.Rows[i]["listfile"].ToString().Split('?').Length > 1)
+                    if (dtBottomList.Rows[i]["listfile"].ToString().Split('?').Length > 1 || dtBottomList.Rows[i]["listfile"].ToString().EndsWith(".html"))
                     {
                         sbType.AppendFormat(@"<li><a href='{0}{5}' target='_black'>{3}</a><span>{4}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listtopid"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), flag, urlExhId);
                     }

@@ -77,11 +77,11 @@ namespace Web.Tests
             }
         }
 
-        // 底部子栏目的 listfile 已是完整地址时原样使用：Index.Master 与 MainShow.Master（数据：tests/data/16_masters.sql）
+        // 底部子栏目的 listfile 已是完整地址时原样使用：首页框架、Index、MainShow、ForumList1 母版（数据：tests/data/16_masters.sql）
         [Fact]
         public void MastersFooterChildUsesItsFinishedTarget()
         {
-            foreach (string body in new[] { site.Open("/Index1.aspx"), site.Open("/ShowInfo6500.html") })
+            foreach (string body in new[] { site.Open("/Index.aspx"), site.Open("/Index1.aspx"), site.Open("/ShowInfo6500.html"), site.Open("/ForumList8101_8011.html") })
             {
                 Assert.Contains("<a href='ShowInfo16000.html' target='_black'>底部静态16001</a>", body);
                 Assert.Contains("<a href='ShowInfo.aspx?listid=16000' target='_black'>底部查询16002</a>", body);
