@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Web.Tests
 {
-    // 分页条、截取与过滤：每个列表页都靠 002_Common 的这些规则
+    // 分页条、截取与过滤：每个列表页都靠 Common 的这些规则
     public class CommonRulesTests
     {
         [Fact]

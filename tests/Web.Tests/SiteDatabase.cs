@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Web.Tests
 {
-    // 测试库：003_DAL/schema.sql 加 tests/data/*.sql（按文件名顺序），由 Debian 的 sqlite3 建成
+    // 测试库：DAL/schema.sql 加 tests/data/*.sql（按文件名顺序），由 Debian 的 sqlite3 建成
     public static class SiteDatabase
     {
         public static string RepoRoot
@@ -24,7 +24,7 @@ namespace Web.Tests
         public static void Build(string dbPath)
         {
             if (File.Exists(dbPath)) File.Delete(dbPath);
-            var files = new[] { Path.Combine(RepoRoot, "003_DAL", "schema.sql") }
+            var files = new[] { Path.Combine(RepoRoot, "DAL", "schema.sql") }
                 .Concat(Directory.GetFiles(Path.Combine(RepoRoot, "tests", "data"), "*.sql").OrderBy(f => f, StringComparer.Ordinal));
             foreach (string file in files)
             {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Web.Tests
 {
-    // 真站点：004_Web/src（含 bin）复制到临时目录，建测试库，用 004_Web/start.sh 在空闲端口启动，结束时停止
+    // 真站点：Web/src（含 bin）复制到临时目录，建测试库，用 Web/start.sh 在空闲端口启动，结束时停止
     public class SiteHost : IDisposable
     {
         public class Reply
@@ -31,7 +31,7 @@ namespace Web.Tests
 
         public SiteHost()
         {
-            string src = Path.Combine(SiteDatabase.RepoRoot, "004_Web", "src");
+            string src = Path.Combine(SiteDatabase.RepoRoot, "Web", "src");
             foreach (string file in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
             {
                 string rel = file.Substring(src.Length + 1);
@@ -48,7 +48,7 @@ namespace Web.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             BaseUrl = "http://127.0.0.1:" + port;
-            string script = Path.Combine(SiteDatabase.RepoRoot, "004_Web", "start.sh");
+            string script = Path.Combine(SiteDatabase.RepoRoot, "Web", "start.sh");
             var output = new StringBuilder();
             process = new Process { StartInfo = new ProcessStartInfo("bash", "\"" + script + "\" \"" + folder + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true } };
             DataReceivedEventHandler keep = (s, e) => { lock (output) output.AppendLine(e.Data); };

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # 启动网站：fastcgi-mono-server4 跑站点目录，nginx 在 127.0.0.1:端口 前置（重写规则见 nginx.conf）。
-# 用法：004_Web/start.sh [站点目录] [端口]，或环境变量 SITE、PORT；默认 004_Web/src、8080。
+# 用法：Web/start.sh [站点目录] [端口]，或环境变量 SITE、PORT；默认 Web/src、8080。
 # 前台运行，退出（Ctrl+C、TERM）时两者都停；运行时文件（pid、日志、临时目录、socket）都在私有临时目录。
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
@@ -8,10 +8,10 @@ site="$(cd "${1:-${SITE:-$here/src}}" && pwd)"
 port="${2:-${PORT:-8080}}"
 run="$(mktemp -d "${TMPDIR:-/tmp}/site.XXXXXX")"
 
-# 没有数据库时按 003_DAL/schema.sql 建库
+# 没有数据库时按 DAL/schema.sql 建库
 mkdir -p "$site/App_Data"
 if [ ! -f "$site/App_Data/site.db" ]; then
-    sqlite3 "$site/App_Data/site.db" ".read '$here/../003_DAL/schema.sql'"
+    sqlite3 "$site/App_Data/site.db" ".read '$here/../DAL/schema.sql'"
 fi
 
 sed -e "s|@PORT@|$port|g" -e "s|@SITE@|$site|g" -e "s|@RUN@|$run|g" "$here/nginx.conf" > "$run/nginx.conf"

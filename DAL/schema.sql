@@ -2,7 +2,7 @@
 -- 类型用 SQL Server 的名字；Mono.Data.Sqlite 据此给 .NET 类型：int->Int32, bit->Boolean,
 -- datetime->DateTime（存成 'yyyy-MM-dd HH:mm:ss'）, nvarchar/ntext->String。SQLite 不认 nvarchar(max)，长文本用 ntext。
 -- 文本列 COLLATE NOCASE，同 SQL Server 默认排序规则一样不分大小写。
--- 三个连接串 SELVOZA、Connection、CCEF 用同一个库文件：sqlite3 004_Web/src/App_Data/site.db ".read 003_DAL/schema.sql"
+-- 三个连接串 SELVOZA、Connection、CCEF 用同一个库文件：sqlite3 Web/src/App_Data/site.db ".read DAL/schema.sql"
 
 -- ===== SELVOZA（DBHelper）、CCEF（Common.GetCrmExhidByExhid 读 ef_exh.crmexhid） =====
 CREATE TABLE ef_exh (
