@@ -17,10 +17,10 @@ namespace Common
         {
             string s = "";
 
-            String Requeststr1 = HttpContext.Current.Request["Ct"];
-            if (!string.IsNullOrEmpty(Requeststr1))
+            String ct = HttpContext.Current.Request["Ct"];
+            if (!string.IsNullOrEmpty(ct))
             {
-                s += "&Ct=" + HttpUtility.UrlEncode(Requeststr1);
+                s += "&Ct=" + HttpUtility.UrlEncode(ct);
             }
             return s;
         }
