@@ -365,7 +365,7 @@ namespace Common
             string[] keywords = { "Android", "iPhone", "iPod", "iPad", "Windows Phone", "UCBrowser" };
 
             //排除 Windows 桌面系统 
-            if (!(ua.Contains("Windows NT") && (!ua.Contains("Windows NT") || !ua.Contains("compatible; MSIE 9.0;"))))
+            if (!(ua.Contains("Windows NT") && !ua.Contains("compatible; MSIE 9.0;")))
             {
 
                 //排除 苹果桌面系统 
