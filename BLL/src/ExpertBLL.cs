@@ -38,8 +38,7 @@ namespace BLL
            // Null or empty forumid returns null without calling the data layer.
            if (!string.IsNullOrEmpty(forumid))
            {
-               DataTable dt = dalExpert.GetForumByForumid(forumid);
-               return dt;
+               return dalExpert.GetForumByForumid(forumid);
            }
            else
            {

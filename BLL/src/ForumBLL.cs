@@ -45,8 +45,7 @@ namespace BLL
            // result for null.
            if (!string.IsNullOrEmpty(forumid))
            {
-               DataTable dt = dalForum.GetForumByForumid(forumid);
-               return dt;
+               return dalForum.GetForumByForumid(forumid);
            }
            else {
                return null;
