@@ -83,23 +83,23 @@ namespace BLL
             {
                 // ClgPdtType is passed whole to GetTypeByTypids as the set of type ids to look up.
                 string typid = dt.Rows[0]["ClgPdtType"].ToString();
-                DataTable dt1 = dalTypeInfo.GetTypeByTypids(typid);
-                if (dt1.Rows.Count > 0)
+                DataTable dtType = dalTypeInfo.GetTypeByTypids(typid);
+                if (dtType.Rows.Count > 0)
                 {
                     string showType = "";
                     // Builds a comma-joined list with no trailing comma, e.g. rows "A","B","C"
                     // give "A,B,C"; a single row gives just "A".
-                    for (int i = 0; i < dt1.Rows.Count; i++)
+                    for (int i = 0; i < dtType.Rows.Count; i++)
                     {
-                        if (i != dt1.Rows.Count - 1)
+                        if (i != dtType.Rows.Count - 1)
                         {
                             // Repeated string concatenation grows with the row count; this is fine
                             // for short type lists.
-                            showType = showType + dt1.Rows[i]["typname"] + ",";
+                            showType = showType + dtType.Rows[i]["typname"] + ",";
                         }
                         else
                         {
-                            showType = showType + dt1.Rows[i]["typname"];
+                            showType = showType + dtType.Rows[i]["typname"];
                         }
                     }
                     return showType;
