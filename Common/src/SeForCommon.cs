@@ -17,10 +17,10 @@ namespace Common
         {
             string s = "";
 
-            String Requeststr1 = HttpContext.Current.Request["Ct"];
-            if (!string.IsNullOrEmpty(Requeststr1))
+            String ct = HttpContext.Current.Request["Ct"];
+            if (!string.IsNullOrEmpty(ct))
             {
-                s += "&Ct=" + HttpUtility.UrlEncode(Requeststr1);
+                s += "&Ct=" + HttpUtility.UrlEncode(ct);
             }
             return s;
         }
@@ -365,7 +365,7 @@ namespace Common
             string[] keywords = { "Android", "iPhone", "iPod", "iPad", "Windows Phone", "UCBrowser" };
 
             //排除 Windows 桌面系统 
-            if (!(ua.Contains("Windows NT") && (!ua.Contains("Windows NT") || !ua.Contains("compatible; MSIE 9.0;"))))
+            if (!(ua.Contains("Windows NT") && !ua.Contains("compatible; MSIE 9.0;")))
             {
 
                 //排除 苹果桌面系统 
