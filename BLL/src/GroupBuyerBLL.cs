@@ -2,34 +2,31 @@ using System.Data;
 using DAL;
 namespace BLL
 {
-    /// <summary>
-    /// The field is named dalForum but holds a GroupBuyerDAL.
-    /// </summary>
     public class GroupBuyerBLL
     {
-        GroupBuyerDAL dalForum = new GroupBuyerDAL();
+        GroupBuyerDAL dalGroupBuyer = new GroupBuyerDAL();
         public DataTable GetGroupBuyerByExhid(string num) { 
-            return dalForum.GetGroupBuyerByExhid(num);
+            return dalGroupBuyer.GetGroupBuyerByExhid(num);
         }
         public DataTable GetGroupBuyerByGbClafiy(string num, string gbClafiy) { 
-            return dalForum.GetGroupBuyerByGbClafiy(num,gbClafiy);
+            return dalGroupBuyer.GetGroupBuyerByGbClafiy(num,gbClafiy);
         }
         public DataTable GetGroupBuyerNotTop1(string num, string gbClafiy)
         {
-            return dalForum.GetGroupBuyerNotTop1(num, gbClafiy);
+            return dalGroupBuyer.GetGroupBuyerNotTop1(num, gbClafiy);
         }
         public DataTable GetGroupBuyerByid(string Gbid)
         {
-            return dalForum.GetGroupBuyerByid(Gbid);
+            return dalGroupBuyer.GetGroupBuyerByid(Gbid);
         }
         public DataTable GetGroup(int pageIndex, int pageSize, string gbComName, string gbContent)
         {
-            return dalForum.GetGroup(pageIndex, pageSize, gbComName, gbContent);
+            return dalGroupBuyer.GetGroup(pageIndex, pageSize, gbComName, gbContent);
         }
         public int GetGroupCount(string gbComName, string gbContent)
         {
             // The count arrives boxed from the data layer.
-            object obj = dalForum.GetGroupCount(gbComName, gbContent);
+            object obj = dalGroupBuyer.GetGroupCount(gbComName, gbContent);
             // Null maps to 0; a DBNull value makes the int cast throw.
             if (obj != null)
             {
@@ -43,7 +40,7 @@ namespace BLL
         // 根据codrank查询获取首页团购
         public DataTable GetGroupBuyerIndex(string num)
         {
-            return dalForum.GetGroupBuyerIndex(num);
+            return dalGroupBuyer.GetGroupBuyerIndex(num);
         }
     }
 }
