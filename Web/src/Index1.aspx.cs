@@ -225,7 +225,7 @@ namespace Web
                     For1Url = For1Url + showId;
                 }
                 // This local For hides the field of the same name, so the field is not set here.
-                // It is set later at line 463.
+                // It is set further down.
                 string For = imgRoot + dtFor.Rows[0]["otherimgpath"].ToString();
                 string isOpen = dtFor.Rows[0]["otheralone"].ToString();
                 string isOpenFor = "";
@@ -245,7 +245,7 @@ namespace Web
                 {
                     Five1Url = Five1Url + showId;
                 }
-                // This local Five hides the field too. The field is set later at line 468.
+                // This local Five hides the field too. The field is set further down.
                 string Five = imgRoot + dtFive.Rows[0]["otherimgpath"].ToString();
                 string isOpen = dtFive.Rows[0]["otheralone"].ToString();
                 string isOpenFive = "";
@@ -288,9 +288,9 @@ namespace Web
 
             // The news column name is read from configuration. If no list has that name, newsTxt
             // stays "".
-            string srt = ConfigurationSettings.AppSettings["NewsListName"];
+            string listName = ConfigurationSettings.AppSettings["NewsListName"];
             //取得对应栏目名称下的所有列表及新闻信息
-            dtL = bllList.GetListByListName(srt);
+            dtL = bllList.GetListByListName(listName);
             if (dtL.Rows.Count > 0)
             {
                 // Takes the top 12 news items of the first list that matches the name.
@@ -348,11 +348,11 @@ namespace Web
             if (dtImgBZ.Rows.Count > 0)
             {
                 string listId = dtImgBZ.Rows[0]["listid"].ToString();
-                DataTable dtInfo = bllLink.GetLinkByListid(listId);
-                if (dtInfo.Rows.Count > 0)
+                DataTable dtLink = bllLink.GetLinkByListid(listId);
+                if (dtLink.Rows.Count > 0)
                 {
                     // Only the first link image of the layout-map list is shown.
-                    sbImgBZ.AppendFormat("<img src='{0}' />", HttpUtility.HtmlEncode(imgRoot + dtInfo.Rows[0]["imgpath"].ToString()));
+                    sbImgBZ.AppendFormat("<img src='{0}' />", HttpUtility.HtmlEncode(imgRoot + dtLink.Rows[0]["imgpath"].ToString()));
                     imgBZTxt = sbImgBZ.ToString();
                 }
             }
