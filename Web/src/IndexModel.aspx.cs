@@ -153,34 +153,34 @@ namespace Web
             {
                 if (dtBottomList.Rows[i]["listtopid"].ToString() == "0")
                 {
-                    string flag = "|";
+                    string separator = "|";
                     if (i == dtBottomList.Rows.Count - 1)
                     {
-                        flag = "&nbsp";
+                        separator = "&nbsp";
                     }
                     if (dtBottomList.Rows[i]["listfile"].ToString().Split('?').Length > 1 || dtBottomList.Rows[i]["listfile"].ToString().EndsWith(".html"))
                     {
-                        sbType.AppendFormat(@"<li><a href='{0}{4}' target='_black'>{2}</a><span>{3}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), flag, urlExhId);
+                        sbType.AppendFormat(@"<li><a href='{0}{4}' target='_black'>{2}</a><span>{3}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), separator, urlExhId);
                     }
                     else 
                     {
-                        sbType.AppendFormat(@"<li><a href='{0}{1}{4}.html' target='_black'>{2}</a><span>{3}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), flag, urlExhId);
+                        sbType.AppendFormat(@"<li><a href='{0}{1}{4}.html' target='_black'>{2}</a><span>{3}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), separator, urlExhId);
                     }
                 }
                 else
                 {
-                    string flag = "|";
+                    string separator = "|";
                     if (i == dtBottomList.Rows.Count - 1)
                     {
-                        flag = "&nbsp";
+                        separator = "&nbsp";
                     }
                     if (dtBottomList.Rows[i]["listfile"].ToString().Split('?').Length > 1 || dtBottomList.Rows[i]["listfile"].ToString().EndsWith(".html"))
                     {
-                        sbType.AppendFormat(@"<li><a href='{0}{5}' target='_black'>{3}</a><span>{4}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listtopid"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), flag, urlExhId);
+                        sbType.AppendFormat(@"<li><a href='{0}{5}' target='_black'>{3}</a><span>{4}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listtopid"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), separator, urlExhId);
                     }
                     else 
                     {
-                        sbType.AppendFormat(@"<li><a href='{0}{2}{5}.html' target='_black'>{3}</a><span>{4}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listtopid"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), flag, urlExhId);
+                        sbType.AppendFormat(@"<li><a href='{0}{2}{5}.html' target='_black'>{3}</a><span>{4}</span></li>", dtBottomList.Rows[i]["listfile"].ToString(), dtBottomList.Rows[i]["listtopid"].ToString(), dtBottomList.Rows[i]["listid"].ToString(), HttpUtility.HtmlEncode(dtBottomList.Rows[i]["listname"].ToString()), separator, urlExhId);
                     }
                 }
 
