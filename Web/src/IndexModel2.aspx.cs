@@ -404,20 +404,20 @@ namespace Web
                     this.firstNewsTxt = firstNewsBuilder.ToString();
                 }
 
-                DataTable dtActor = bllNews.GetForcusNews(newsListId, 10);
-                if (dtActor != null && dtActor.Rows.Count > 0)
+                DataTable dtFocusNews = bllNews.GetForcusNews(newsListId, 10);
+                if (dtFocusNews != null && dtFocusNews.Rows.Count > 0)
                 {
                     StringBuilder focusNewsBuilder = new StringBuilder();
-                    for (int i = 0; i < dtActor.Rows.Count; i++)
+                    for (int i = 0; i < dtFocusNews.Rows.Count; i++)
                     {
-                        if (!string.IsNullOrEmpty(dtActor.Rows[i]["newurl"].ToString()))
+                        if (!string.IsNullOrEmpty(dtFocusNews.Rows[i]["newurl"].ToString()))
                         {
-                            focusNewsBuilder.AppendFormat("  <p>  <img src='images/dian.jpg' /><a target='_parent' href='{0}'>{1}</a></p>", Enc(dtActor.Rows[i]["newurl"]), Enc(Common.Common.GetLength(dtActor.Rows[i]["newstitle"].ToString(), 18)));
+                            focusNewsBuilder.AppendFormat("  <p>  <img src='images/dian.jpg' /><a target='_parent' href='{0}'>{1}</a></p>", Enc(dtFocusNews.Rows[i]["newurl"]), Enc(Common.Common.GetLength(dtFocusNews.Rows[i]["newstitle"].ToString(), 18)));
 
                         }
                         else
                         {
-                            focusNewsBuilder.AppendFormat("<p>  <img src='images/dian.jpg' /><a target='_parent' href='news{0}{2}.html'>{1}</a></p>", Enc(dtActor.Rows[i]["newsid"]), Enc(Common.Common.GetLength(dtActor.Rows[i]["newstitle"].ToString(), 18)), showId);
+                            focusNewsBuilder.AppendFormat("<p>  <img src='images/dian.jpg' /><a target='_parent' href='news{0}{2}.html'>{1}</a></p>", Enc(dtFocusNews.Rows[i]["newsid"]), Enc(Common.Common.GetLength(dtFocusNews.Rows[i]["newstitle"].ToString(), 18)), showId);
                         }
                         // The first five focus items (i = 0 to 4) fill the first column. Then this
                         // closes that column's div and opens "left1_c4", so up to 10 items split
@@ -707,8 +707,7 @@ namespace Web
 
             #region 采购活动
             //实时采购信息
-            String Exhid10 = "10";
-            DataTable dtGB = bllGBExh.GetGBExhByExhid(Exhid10);
+            DataTable dtGB = bllGBExh.GetGBExhByExhid("10");
             // dtlist is the PersonServe list. Its first listid goes into every ShowGroupBuyer link
             // in this region; without that list the buyer blocks stay empty.
             DataTable dtlist = bllList.GetListByListName(ConfigurationSettings.AppSettings["PersonServe"]);
@@ -777,10 +776,9 @@ namespace Web
             }
             #endregion
 
-            String exhclafiy1 = "1";
             // GetGbExhByGbClafiy is called with "1" for the domestic top entry and "10" for the
             // overseas list. GetGBExhNotTop1 supplies the remaining domestic buyers.
-            DataTable dtg1 = bllGBExh.GetGbExhByGbClafiy(exhclafiy1, "国内买家");
+            DataTable dtg1 = bllGBExh.GetGbExhByGbClafiy("1", "国内买家");
             if (dtg1.Rows.Count > 0 && dtlist.Rows.Count > 0)
             {
                 StringBuilder g1 = new StringBuilder();
@@ -792,8 +790,7 @@ namespace Web
                 this.GuoneiTop1 = g1.ToString();
             }
 
-            String exhclafiy2 = "10";
-            DataTable dtg2 = bllGBExh.GetGBExhNotTop1(exhclafiy2, "国内买家");
+            DataTable dtg2 = bllGBExh.GetGBExhNotTop1("10", "国内买家");
             if (dtg2.Rows.Count > 0 && dtlist.Rows.Count > 0)
             {
                 StringBuilder g2 = new StringBuilder();
@@ -804,8 +801,7 @@ namespace Web
                 Guonei = g2.ToString();
             }
 
-            String exhclafiy3 = "10";
-            DataTable dtg3 = bllGBExh.GetGbExhByGbClafiy(exhclafiy3, "海外买家");
+            DataTable dtg3 = bllGBExh.GetGbExhByGbClafiy("10", "海外买家");
             if (dtg3.Rows.Count > 0 && dtlist.Rows.Count > 0)
             {
                 StringBuilder g3 = new StringBuilder();
