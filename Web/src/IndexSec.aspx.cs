@@ -320,22 +320,22 @@ namespace Web
                 StringBuilder copyr = new StringBuilder();
                 for (int i = 0; i < dtStBuss.Rows.Count; i++)
                 {
-                    string bName = "";
+                    string imgPath = "";
                     string atrId = dtStBuss.Rows[i]["comid"].ToString();
                     // Each exhibitor costs a separate logo query. If there is no row or the path
-                    // is empty, bName stays empty and the img src is blank.
+                    // is empty, imgPath stays empty and the img src is blank.
                     DataTable da = bllActor.GetActorPathByAtrLogo(atrId);
                     if (da.Rows.Count > 0)
                     {
                         if (!string.IsNullOrEmpty(da.Rows[0]["FilSPath"].ToString()))
                         {
-                            bName = imgUpUrl + da.Rows[0]["FilSPath"].ToString();
+                            imgPath = imgUpUrl + da.Rows[0]["FilSPath"].ToString();
                         }
                     }
                     // GetLength trims names to 8 units so they fit under the 70x45 logo. The atrid
                     // goes in the URL, while the logo lookup uses comid.
                     copyr.AppendFormat("<div class='pic'><div class='pic1' style='text-align:center'><div><p><a href='ShowBuss{0}_{1}{4}.html' target='_blank'><img  onload=javascript:DrawImage(this,70,45) src='{2}'  /></a></p></div></div><div class='pic2'><a href='ShowBuss{0}_{1}{4}.html' target='_blank' >{3}</a></div></div>",
-                        dtStBuss.Rows[i]["atrid"], pListId, bName, Common.Common.GetLength(dtStBuss.Rows[i]["atrname"].ToString(), 8), showId);
+                        dtStBuss.Rows[i]["atrid"], pListId, imgPath, Common.Common.GetLength(dtStBuss.Rows[i]["atrname"].ToString(), 8), showId);
                     // Six logos per table row. After every sixth item the cell and row are closed
                     // and a new one is opened. The surrounding <tr><td> comes from the page. When
                     // the count is an exact multiple of 6, the output ends with an empty opened
@@ -350,19 +350,19 @@ namespace Web
                 StringBuilder exhCopyr = new StringBuilder();
                 for (int i = 0; i < dtExh.Rows.Count; i++)
                 {
-                    string exhName = "";
-                    string atrId = dtExh.Rows[i]["id"].ToString();
-                    DataTable da = bllProduct.GetProductImgPath(atrId);
+                    string imgPath = "";
+                    string pdtId = dtExh.Rows[i]["id"].ToString();
+                    DataTable da = bllProduct.GetProductImgPath(pdtId);
                     if (da.Rows.Count > 0)
                     {
 
                         if (!string.IsNullOrEmpty(da.Rows[0]["FilSPath"].ToString()))
                         {
-                            exhName = imgUpUrl + da.Rows[0]["FilSPath"].ToString();
+                            imgPath = imgUpUrl + da.Rows[0]["FilSPath"].ToString();
                         }
                     }
                     exhCopyr.AppendFormat("<div class='picc'><div class='picc1' style='text-align:center'><div><p><a style='height:63px' href='ShowBuss{0}_{1}{4}.html' target='_blank'><img  onload=javascript:DrawImage(this,100,70) src='{2}' /></a></p></div></div><div class='picc2'><a href='ShowBuss{0}_{1}{4}.html' target='_blank' >{3}</a></div></div>",
-                        dtExh.Rows[i]["atrid"], pListId, exhName, Common.Common.GetLength(dtExh.Rows[i]["PdtName"].ToString(), 8), showId);
+                        dtExh.Rows[i]["atrid"], pListId, imgPath, Common.Common.GetLength(dtExh.Rows[i]["PdtName"].ToString(), 8), showId);
                     // Products use five per row, unlike six for the exhibitor logos above, because
                     // the product thumbnails are wider (100x70 against 70x45).
                     if ((i + 1) % 5 == 0)
@@ -508,7 +508,7 @@ namespace Web
             }
 
             // Takes the first page of up to 50 selected exhibitors with the "2" filter.
-            DataTable bussDt = bllActor.GetSelectedActor(1, Convert.ToInt32(50), "", "", "", "2", "");
+            DataTable bussDt = bllActor.GetSelectedActor(1, 50, "", "", "", "2", "");
             if (bussDt.Rows.Count>0)
             {
                 StringBuilder copyr = new StringBuilder();
@@ -677,7 +677,7 @@ namespace Web
                     {
                         if (!personTitle.Rows[i]["listfile"].ToString().Contains(".html"))
                         {
-                            if (!(i == personTitle.Rows.Count - 1))
+                            if (i != personTitle.Rows.Count - 1)
                             {
                                 copyr.AppendFormat("<a href='{4}{1}.html'>{2}</a> &nbsp| &nbsp",
                                 listId, personTitle.Rows[i]["listid"], personTitle.Rows[i]["listname"], showId, personTitle.Rows[i]["listfile"]);
@@ -701,12 +701,12 @@ namespace Web
             if (TList.Rows.Count > 0)
             {
                 string listId = TList.Rows[0]["listid"].ToString();
-                DataTable themeTxte = bllList.ShowList(listId, 10);
+                DataTable themeDt = bllList.ShowList(listId, 10);
                 StringBuilder copyr = new StringBuilder();
-                for (int i = 0; i < themeTxte.Rows.Count; i++)
+                for (int i = 0; i < themeDt.Rows.Count; i++)
                 {
                     copyr.AppendFormat("<td><img src='images/dian.jpg' /><a href='infozp{1}{3}.html'>{2}</a></td>",
-                    listId, themeTxte.Rows[i]["listid"], Common.Common.GetLength(themeTxte.Rows[i]["listname"].ToString(), 10), showId);
+                    listId, themeDt.Rows[i]["listid"], Common.Common.GetLength(themeDt.Rows[i]["listname"].ToString(), 10), showId);
                     // Theme links are laid out two per row. An even index (left cell) gets a
                     // spacer cell after it. An odd index (right cell) closes the row and opens the
                     // next, unless it is the last item. With 5 items the rows are [0,1], [2,3],
@@ -718,7 +718,7 @@ namespace Web
                     }
                     // Testing i against Count-1 stops an empty trailing "<tr>" when the count is
                     // even.
-                    if (i % 2 != 0 && i!= themeTxte.Rows.Count-1)
+                    if (i % 2 != 0 && i!= themeDt.Rows.Count-1)
                     {
                         copyr.Append(" </tr><tr>");
                     }
@@ -727,9 +727,8 @@ namespace Web
             }
             #endregion
             #region gb
-            // The buyer listing is fixed to exhibition id "10" instead of showId.
-            string exhibitId = "10";
-            DataTable gbDt = bllGBExh.GetGBExhByExhid(exhibitId);
+            // "10" is the number of buyers listed, not an exhibition id.
+            DataTable gbDt = bllGBExh.GetGBExhByExhid("10");
             DataTable personDt2 = bllList.GetListByListName(ConfigurationSettings.AppSettings["PersonServe"]);
             if (gbDt.Rows.Count > 0 && personDt2.Rows.Count > 0)
             {
@@ -832,13 +831,13 @@ namespace Web
             #region themepavilions
             // One InfoBLL instance is shared by the theme, weibo and forum-activity sections
             // below.
-            BLL.InfoBLL B= new BLL.InfoBLL();
+            BLL.InfoBLL bllInfo= new BLL.InfoBLL();
            DataTable zhuTi = bllList.GetListByListName("主题展馆");
            if (zhuTi.Rows.Count > 0)
            {
                // Lists can point at an info record through infoid. Its infocontent is stored HTML
                // and is output as-is.
-               DataTable info = B.GetInfoByInfoId(zhuTi.Rows[0]["infoid"].ToString());
+               DataTable info = bllInfo.GetInfoByInfoId(zhuTi.Rows[0]["infoid"].ToString());
                if (info.Rows.Count > 0)
                {
                    themePavilions = info.Rows[0]["infocontent"].ToString();
@@ -849,8 +848,8 @@ namespace Web
            DataTable wei = bllList.GetListByListName("微博微信二维码");
            if (wei.Rows.Count > 0)
            {
-               BLL.LinkBLL L = new BLL.LinkBLL();
-               DataTable link = L.GetLinkByListid(wei.Rows[0]["listid"].ToString(),"2");
+               BLL.LinkBLL bllLink = new BLL.LinkBLL();
+               DataTable link = bllLink.GetLinkByListid(wei.Rows[0]["listid"].ToString(),"2");
 
                if (link.Rows.Count > 0)
                {
@@ -877,7 +876,7 @@ namespace Web
            if (weiboDt.Rows.Count > 0)
            {
                string info = weiboDt.Rows[0]["infoid"].ToString();
-               DataTable _Infodt = B.GetInfoByInfoId(info);
+               DataTable _Infodt = bllInfo.GetInfoByInfoId(info);
                if (_Infodt.Rows.Count > 0)
                {
                    weiboTxt = _Infodt.Rows[0]["infocontent"].ToString();
@@ -889,7 +888,7 @@ namespace Web
             if (fAciDt.Rows.Count > 0)
             {
                 string info = fAciDt.Rows[0]["infoid"].ToString();
-                DataTable _Infodt = B.GetInfoByInfoId(info);
+                DataTable _Infodt = bllInfo.GetInfoByInfoId(info);
                 if (_Infodt.Rows.Count > 0)
                 {
                     fAcitxt = _Infodt.Rows[0]["infocontent"].ToString();
