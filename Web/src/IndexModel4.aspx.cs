@@ -50,15 +50,15 @@ namespace Web
         private void ShowTxt()
         {
             SeForCommon se = new SeForCommon();
-            String ImgAlone = se.ShowUrlExhid();
+            String showId = se.ShowUrlExhid();
 
             DataTable dtOtherLeftFir = bllOther.GetOtherBySort("2");
             if (dtOtherLeftFir.Rows.Count > 0)
             {
                 imgLeftFirUrl = dtOtherLeftFir.Rows[0]["otherurl"].ToString();
-                if (imgLeftFirUrl.Contains('?') == true)
+                if (imgLeftFirUrl.Contains('?'))
                 {
-                    imgLeftFirUrl = imgLeftFirUrl + ImgAlone;
+                    imgLeftFirUrl = imgLeftFirUrl + showId;
                 }
                 imgLeftFir = imgRoot + dtOtherLeftFir.Rows[0]["otherimgpath"].ToString();
 
@@ -77,9 +77,9 @@ namespace Web
             if (dtOtherLeftSec.Rows.Count > 0)
             {
                 imgLeftSecUrl = dtOtherLeftSec.Rows[0]["otherurl"].ToString();
-                if (imgLeftSecUrl.Contains('?') == true)
+                if (imgLeftSecUrl.Contains('?'))
                 {
-                    imgLeftSecUrl = imgLeftSecUrl + ImgAlone;
+                    imgLeftSecUrl = imgLeftSecUrl + showId;
                 }
                 imgLeftSec = imgRoot + dtOtherLeftSec.Rows[0]["otherimgpath"].ToString();
 
@@ -99,9 +99,9 @@ namespace Web
             if (dtOtherRightFir.Rows.Count > 0)
             {
                 imgRightFirUrl = dtOtherRightFir.Rows[0]["otherurl"].ToString();
-                if (imgRightFirUrl.Contains('?') == true)
+                if (imgRightFirUrl.Contains('?'))
                 {
-                    imgRightFirUrl = imgRightFirUrl + ImgAlone;
+                    imgRightFirUrl = imgRightFirUrl + showId;
                 }
                 imgRightFir = imgRoot + dtOtherRightFir.Rows[0]["otherimgpath"].ToString();
 
@@ -120,9 +120,9 @@ namespace Web
             if (dtOtherRightSec.Rows.Count > 0)
             {
                 imgRightSecUrl = dtOtherRightSec.Rows[0]["otherurl"].ToString();
-                if (imgRightSecUrl.Contains('?') == true)
+                if (imgRightSecUrl.Contains('?'))
                 {
-                    imgRightSecUrl = imgRightSecUrl + ImgAlone;
+                    imgRightSecUrl = imgRightSecUrl + showId;
                 }
                 imgRightSec = imgRoot + dtOtherRightSec.Rows[0]["otherimgpath"].ToString();
 
@@ -141,9 +141,9 @@ namespace Web
             if (dtOtherFir.Rows.Count > 0)
             {
                 imgFirUrl = dtOtherFir.Rows[0]["otherurl"].ToString();
-                if (imgFirUrl.Contains('?') == true)
+                if (imgFirUrl.Contains('?'))
                 {
-                    imgFirUrl = imgFirUrl + ImgAlone;
+                    imgFirUrl = imgFirUrl + showId;
                 }
                 imgFir = imgRoot + dtOtherFir.Rows[0]["otherimgpath"].ToString();
 
@@ -164,9 +164,9 @@ namespace Web
             if (dtOtherSec.Rows.Count > 0)
             {
                 imgSecUrl = dtOtherSec.Rows[0]["otherurl"].ToString();
-                if (imgSecUrl.Contains('?') == true)
+                if (imgSecUrl.Contains('?'))
                 {
-                    imgSecUrl = imgSecUrl + ImgAlone;
+                    imgSecUrl = imgSecUrl + showId;
                 }
                 imgSec = imgRoot + dtOtherSec.Rows[0]["otherimgpath"].ToString();
 
@@ -185,9 +185,9 @@ namespace Web
             if (dtOtherThi.Rows.Count > 0)
             {
                 imgThiUrl = dtOtherThi.Rows[0]["otherurl"].ToString();
-                if (imgThiUrl.Contains('?') == true)
+                if (imgThiUrl.Contains('?'))
                 {
-                    imgThiUrl = imgThiUrl + ImgAlone;
+                    imgThiUrl = imgThiUrl + showId;
                 }
                 imgThi = imgRoot + dtOtherThi.Rows[0]["otherimgpath"].ToString();
 
@@ -226,7 +226,7 @@ namespace Web
             {
                 String bId = dtSelectBuss.Rows[0]["listid"].ToString();
                 flBsId = dtSelectBuss.Rows[0]["listtopid"].ToString();
-                selectBussBtnUrl = string.Format("SelectBussMgr{1}{2}.html", flBsId, bId, ImgAlone);
+                selectBussBtnUrl = string.Format("SelectBussMgr{1}{2}.html", flBsId, bId, showId);
             }
 
             DataTable dtBussTxt = bllActor.GetSelectedActor(1, 50, "", "", "", "2", "");
@@ -235,7 +235,7 @@ namespace Web
                 StringBuilder sbBuss = new StringBuilder();
                 for (int i = 0; i < dtBussTxt.Rows.Count; i++)
                 {
-                    sbBuss.AppendFormat("<li> <a href='ShowBuss{0}_{1}{3}.html' target='_blank'>{2}</a></li>", dtBussTxt.Rows[i]["AtrId"], flBsId, HttpUtility.HtmlEncode(Common.Common.GetLength(dtBussTxt.Rows[i]["atrname"].ToString(), 18)), ImgAlone);
+                    sbBuss.AppendFormat("<li> <a href='ShowBuss{0}_{1}{3}.html' target='_blank'>{2}</a></li>", dtBussTxt.Rows[i]["AtrId"], flBsId, HttpUtility.HtmlEncode(Common.Common.GetLength(dtBussTxt.Rows[i]["atrname"].ToString(), 18)), showId);
                 }
                 bussTxt = sbBuss.ToString();
             }
@@ -244,14 +244,14 @@ namespace Web
             DataTable dtEV = bllList.GetListByListName(exView);
             if (dtEV.Rows.Count > 0)
             {
-                eVUrl = string.Format("ShowInfo{1}{2}.html", dtEV.Rows[0]["listtopid"], dtEV.Rows[0]["listid"], ImgAlone);
+                eVUrl = string.Format("ShowInfo{1}{2}.html", dtEV.Rows[0]["listtopid"], dtEV.Rows[0]["listid"], showId);
                 DataTable dtExView = bllNews.GetTopNews("5", dtEV.Rows[0]["listid"].ToString());
                 if (dtExView.Rows.Count > 0)
                 {
                     StringBuilder sbExView = new StringBuilder();
                     for (int i = 0; i < dtExView.Rows.Count; i++)
                     {
-                        sbExView.AppendFormat("<li><a href='news{0}{2}.html' target='_parent' > {1}</a></li>", dtExView.Rows[i]["newsid"].ToString(), HttpUtility.HtmlEncode(Common.Common.GetLength(dtExView.Rows[i]["newstitle"].ToString(), 17)), ImgAlone);
+                        sbExView.AppendFormat("<li><a href='news{0}{2}.html' target='_parent' > {1}</a></li>", dtExView.Rows[i]["newsid"].ToString(), HttpUtility.HtmlEncode(Common.Common.GetLength(dtExView.Rows[i]["newstitle"].ToString(), 17)), showId);
                     }
                     exViewTxt = sbExView.ToString();
                 }
@@ -297,7 +297,7 @@ namespace Web
                         }
                     }
 
-                    sbStBuss.AppendFormat("<div class='pic'><div class='pic1'><div><p><a href='ShowBuss{0}_{1}{4}.html' target='_blank'><img onload=javascript:DrawImage(this,65,45) src='{2}' width='70' height='45' /></a></div></p></div><div class='pic2' style='width:83px;' >{3}</div></div>", dtStBuss.Rows[i]["atrid"], ExBSId, fileBussPath, HttpUtility.HtmlEncode(Common.Common.GetLength(dtStBuss.Rows[i]["atrname"].ToString(), 5)), ImgAlone);
+                    sbStBuss.AppendFormat("<div class='pic'><div class='pic1'><div><p><a href='ShowBuss{0}_{1}{4}.html' target='_blank'><img onload=javascript:DrawImage(this,65,45) src='{2}' width='70' height='45' /></a></div></p></div><div class='pic2' style='width:83px;' >{3}</div></div>", dtStBuss.Rows[i]["atrid"], ExBSId, fileBussPath, HttpUtility.HtmlEncode(Common.Common.GetLength(dtStBuss.Rows[i]["atrname"].ToString(), 5)), showId);
                     if ((i + 1) % 6 == 0 && i != (dtStBuss.Rows.Count - 1))
                     {
                         sbStBuss.Append("</td></tr><tr><td>");
@@ -320,7 +320,7 @@ namespace Web
                             filePdtPath =imgUpUrl+ dtPdtimgPath.Rows[0]["FilSPath"].ToString();
                         }
                     }
-                    sbStPdt.AppendFormat("<div class='picc'><div class='picc1'><div><p><a style='height:63px' href='ShowBuss{0}_{1}{4}.html' target='_blank'><img onload=javascript:DrawImage(this,93,60) src='{2}' width='105' height='80' /></a></div></p></div><div class='picc2' style='width:118px'  >{3}</div></div>", dtStProduct.Rows[i]["atrid"], ExBSId, filePdtPath, HttpUtility.HtmlEncode(Common.Common.GetLength(dtStProduct.Rows[i]["PdtName"].ToString(), 7)), ImgAlone);
+                    sbStPdt.AppendFormat("<div class='picc'><div class='picc1'><div><p><a style='height:63px' href='ShowBuss{0}_{1}{4}.html' target='_blank'><img onload=javascript:DrawImage(this,93,60) src='{2}' width='105' height='80' /></a></div></p></div><div class='picc2' style='width:118px'  >{3}</div></div>", dtStProduct.Rows[i]["atrid"], ExBSId, filePdtPath, HttpUtility.HtmlEncode(Common.Common.GetLength(dtStProduct.Rows[i]["PdtName"].ToString(), 7)), showId);
                     if ((i + 1) % 5 == 0&&i!=(dtStProduct.Rows.Count-1))
                     {
                         sbStPdt.Append("</td></tr><tr><td>");
@@ -336,7 +336,7 @@ namespace Web
             if (dtNsList.Rows.Count > 0)
             {
                 String newsListId = dtNsList.Rows[0]["listid"].ToString();
-                newsUrl = string.Format("ShowInfo{1}{2}.html", dtNsList.Rows[0]["listtopid"], newsListId, ImgAlone);
+                newsUrl = string.Format("ShowInfo{1}{2}.html", dtNsList.Rows[0]["listtopid"], newsListId, showId);
                 //第一个新闻如果指向某个网站，处理为指向这个网站
                 DataTable dtFirstNews = bllNews.GetFirstNews(newsListId);
                 StringBuilder sbFirstNews = new StringBuilder();
@@ -349,8 +349,8 @@ namespace Web
                     }
                     else
                     {
-                        sbFirstNews.AppendFormat("  <div class='left1_d1'><strong><a target='_parent' href='News.aspx?newsid={0}{2}'>{1}</a></strong></div>", dtFirstNews.Rows[0]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtFirstNews.Rows[0]["newstitle"].ToString(), 22)), ImgAlone);
-                        sbFirstNews.AppendFormat("  <div class='left1_d2'><div class='left1_d2l'><div><p><img src='{0}' width='118' height='73' /></div></p></div><div class='left1_d2r'><p>\r\n                          {1}<font color='#CCCCCC'><a target='_parent' href='news{2}{3}.html'>[详情]</a></font></p></div></div>", imgRoot + dtFirstNews.Rows[0]["newthumbnail"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtFirstNews.Rows[0]["newsynopsis"].ToString(), 70)), dtFirstNews.Rows[0]["newsid"],ImgAlone);
+                        sbFirstNews.AppendFormat("  <div class='left1_d1'><strong><a target='_parent' href='News.aspx?newsid={0}{2}'>{1}</a></strong></div>", dtFirstNews.Rows[0]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtFirstNews.Rows[0]["newstitle"].ToString(), 22)), showId);
+                        sbFirstNews.AppendFormat("  <div class='left1_d2'><div class='left1_d2l'><div><p><img src='{0}' width='118' height='73' /></div></p></div><div class='left1_d2r'><p>\r\n                          {1}<font color='#CCCCCC'><a target='_parent' href='news{2}{3}.html'>[详情]</a></font></p></div></div>", imgRoot + dtFirstNews.Rows[0]["newthumbnail"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtFirstNews.Rows[0]["newsynopsis"].ToString(), 70)), dtFirstNews.Rows[0]["newsid"],showId);
                     }
                 }
                 DataTable dtForcusNews = bllNews.GetForcusNews(newsListId, 5);
@@ -365,7 +365,7 @@ namespace Web
                         }
                         else
                         {
-                            sbFirstNews.AppendFormat(" <li><a target='_parent' href='news{0}{2}.html'>{1}</a> </li>", dtForcusNews.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtForcusNews.Rows[i]["newstitle"].ToString(), 26)), ImgAlone);
+                            sbFirstNews.AppendFormat(" <li><a target='_parent' href='news{0}{2}.html'>{1}</a> </li>", dtForcusNews.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtForcusNews.Rows[i]["newstitle"].ToString(), 26)), showId);
                         }
                     }
                 }
@@ -383,8 +383,8 @@ namespace Web
                     }
                     else
                     {
-                        sbSecNews.AppendFormat("  <div class='left1_d1'><strong><a target='_parent' href='News.aspx?newsid={0}{2}'>{1}</a></strong></div>", dtSecNews.Rows[0]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtSecNews.Rows[0]["newstitle"].ToString(), 22)), ImgAlone);
-                        sbSecNews.AppendFormat("  <div class='left1_d2'><div class='left1_d2l'><div><p><img src='{0}' width='118' height='73' /></div></p></div><div class='left1_d2r'><p>\r\n                          {1}<font color='#CCCCCC'><a target='_parent' href='news{2}{3}.html'>[详情]</a></font></p></div></div>", imgRoot + dtSecNews.Rows[0]["newthumbnail"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtSecNews.Rows[0]["newsynopsis"].ToString(), 70)), dtSecNews.Rows[0]["newsid"], ImgAlone);
+                        sbSecNews.AppendFormat("  <div class='left1_d1'><strong><a target='_parent' href='News.aspx?newsid={0}{2}'>{1}</a></strong></div>", dtSecNews.Rows[0]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtSecNews.Rows[0]["newstitle"].ToString(), 22)), showId);
+                        sbSecNews.AppendFormat("  <div class='left1_d2'><div class='left1_d2l'><div><p><img src='{0}' width='118' height='73' /></div></p></div><div class='left1_d2r'><p>\r\n                          {1}<font color='#CCCCCC'><a target='_parent' href='news{2}{3}.html'>[详情]</a></font></p></div></div>", imgRoot + dtSecNews.Rows[0]["newthumbnail"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtSecNews.Rows[0]["newsynopsis"].ToString(), 70)), dtSecNews.Rows[0]["newsid"], showId);
                     }
                 }
 
@@ -400,7 +400,7 @@ namespace Web
                         }
                         else
                         {
-                            sbSecNews.AppendFormat(" <li><a target='_parent' href='news{0}{2}.html'>{1}</a> </li>", dtNoForcusNews.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtNoForcusNews.Rows[i]["newstitle"].ToString(), 26)), ImgAlone);
+                            sbSecNews.AppendFormat(" <li><a target='_parent' href='news{0}{2}.html'>{1}</a> </li>", dtNoForcusNews.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtNoForcusNews.Rows[i]["newstitle"].ToString(), 26)), showId);
                         }
                     }
                 }
@@ -418,7 +418,7 @@ namespace Web
                StringBuilder sbPe = new StringBuilder();
                for (int i = 0; i < dtPeL.Rows.Count; i++)
                {
-                   sbPe.AppendFormat(" <li><a href='news{0}{2}.html' target='_blank'>{1}</a></li>", dtPeL.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtPeL.Rows[i]["newstitle"].ToString(), 17)), ImgAlone);
+                   sbPe.AppendFormat(" <li><a href='news{0}{2}.html' target='_blank'>{1}</a></li>", dtPeL.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtPeL.Rows[i]["newstitle"].ToString(), 17)), showId);
                }
                exReportsTxt = sbPe.ToString();
            }
@@ -451,7 +451,7 @@ namespace Web
                     StringBuilder sbTH = new StringBuilder();
                     for (int i = 0; i < dtTH.Rows.Count; i++)
                     {
-                        sbTH.AppendFormat("  <img src='images/dian.jpg'/><a href='infozp{1}{3}.html' target='_blank'>{2}</a><br />", thListId,dtTH.Rows[i]["listid"], HttpUtility.HtmlEncode(dtTH.Rows[i]["listname"].ToString()), ImgAlone);
+                        sbTH.AppendFormat("  <img src='images/dian.jpg'/><a href='infozp{1}{3}.html' target='_blank'>{2}</a><br />", thListId,dtTH.Rows[i]["listid"], HttpUtility.HtmlEncode(dtTH.Rows[i]["listname"].ToString()), showId);
                         if ((i + 1) % 8 == 0 && i != (dtTH.Rows.Count - 1))
                         {
                             sbTH.Append(" </div> <div class='left3_c4'>");
