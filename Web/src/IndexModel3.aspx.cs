@@ -675,8 +675,8 @@ namespace Web
             if (dtInfoList.Rows.Count > 0)
             {
                 // The id is taken from the infoid column of the list row, not from listid.
-                string listId = dtInfoList.Rows[0]["infoid"].ToString();
-                DataTable dtWeibo = bllInfo.GetInfoByInfoId(listId);
+                string infoId = dtInfoList.Rows[0]["infoid"].ToString();
+                DataTable dtWeibo = bllInfo.GetInfoByInfoId(infoId);
 
                 // An info id with no matching record leaves the text empty.
                 if (dtWeibo.Rows.Count > 0)

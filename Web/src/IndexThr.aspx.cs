@@ -408,12 +408,12 @@ namespace Web
                         if (!string.IsNullOrEmpty(dtNews.Rows[i]["newurl"].ToString()))
                         {
                             str.AppendFormat("   <li><a {2} title='{3}' href='{0}'>{1}</a> </li>",
-                                dtNews.Rows[i]["newurl"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), (30))), newsAlone, HttpUtility.HtmlEncode(dtNews.Rows[i]["newstitle"].ToString()));
+                                dtNews.Rows[i]["newurl"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 30)), newsAlone, HttpUtility.HtmlEncode(dtNews.Rows[i]["newstitle"].ToString()));
                         }
                         else
                         {
                             str.AppendFormat("<li><a {3} title='{4}' href='news{0}{2}.html'> {1}</a></li>",
-                                dtNews.Rows[i]["newsid"].ToString(), HttpUtility.HtmlEncode(Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), (17))), showId, newsAlone,
+                                dtNews.Rows[i]["newsid"].ToString(), HttpUtility.HtmlEncode(Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 17)), showId, newsAlone,
                                 HttpUtility.HtmlEncode(dtNews.Rows[i]["newstitle"].ToString()));
                         }
                     }
@@ -521,13 +521,13 @@ namespace Web
                             dtnoF.Rows[0]["newurl"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtnoF.Rows[0]["newstitle"].ToString(), 23)),
                             alone, naHtml);
                         strNof.AppendFormat("  <div class='left1_d2'><div class='left1_d2l'><div><p><img src='{0}' width='118' height='73' /></div></p></div><div class='left1_d2r'><p>\r\n                          {1}<font color='#CCCCCC'><a  {3} href='{2}'>[详情]</a></font></p></div></div>",
-                            imgRoot + dtnoF.Rows[0]["newthumbnail"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtnoF.Rows[0]["newsynopsis"].ToString(), (63))),
+                            imgRoot + dtnoF.Rows[0]["newthumbnail"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtnoF.Rows[0]["newsynopsis"].ToString(), 63)),
                             dtnoF.Rows[0]["newurl"], alone);
                     }
                     else
                     {
                         strNof.AppendFormat("  <div class='left1_d1'><strong><a {3} {4} href='news{0}{2}.html'>{1}</a></strong></div>",
-                            dtnoF.Rows[0]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtnoF.Rows[0]["newstitle"].ToString(), (23))), showId,
+                            dtnoF.Rows[0]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtnoF.Rows[0]["newstitle"].ToString(), 23)), showId,
                             alone, naHtml);
                         strNof.AppendFormat("  <div class='left1_d2'><div class='left1_d2l'><div><p><img src='{0}' width='118' height='73' /></div></p></div><div class='left1_d2r'><p>\r\n                          {1}<font color='#CCCCCC'><a {4} href='news{2}{3}.html'>[详情]</a></font></p></div></div>",
                             imgRoot + dtnoF.Rows[0]["newthumbnail"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtnoF.Rows[0]["newsynopsis"].ToString(), 63)),
@@ -555,13 +555,13 @@ namespace Web
                         if (!string.IsNullOrEmpty(dtn.Rows[i]["newurl"].ToString()))
                         {
                             strNof.AppendFormat("   <li><a {2} {3} href='{0}'>{1}</a> </li>",
-                                dtn.Rows[i]["newurl"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtn.Rows[i]["newstitle"].ToString(), (30))),
+                                dtn.Rows[i]["newurl"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtn.Rows[i]["newstitle"].ToString(), 30)),
                                 alone,naHtml);
                         }
                         else
                         {
                             strNof.AppendFormat(" <li><a {3} {4} href='news{0}{2}.html'>{1}</a> </li>",
-                                dtn.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtn.Rows[i]["newstitle"].ToString(), (30))),
+                                dtn.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtn.Rows[i]["newstitle"].ToString(), 30)),
                                 showId, alone, naHtml);
                         }
                     }
@@ -682,8 +682,8 @@ namespace Web
             StringBuilder strWeibo = new StringBuilder();
             if (dtWeibolist.Rows.Count > 0)
             {
-                string weibolistId = dtWeibolist.Rows[0]["infoid"].ToString();
-                DataTable dtinfoWeibo = bllinfo.GetInfoByInfoId(weibolistId);
+                string weiboInfoId = dtWeibolist.Rows[0]["infoid"].ToString();
+                DataTable dtinfoWeibo = bllinfo.GetInfoByInfoId(weiboInfoId);
                 if (dtinfoWeibo.Rows.Count > 0)
                 {
                     weiboTxt = dtinfoWeibo.Rows[0]["infocontent"].ToString();
@@ -728,7 +728,7 @@ namespace Web
                 }
                 strBook.AppendFormat("        <li id='taba{1}' {3} onmouseover=\"setTab('taba',{1},{2})\">{0}</li>",
                     HttpUtility.HtmlEncode(dtBook.Rows[i]["bmname"].ToString()), i + 1, dtBook.Rows.Count, hover);
-                strBookTxt.Append(ShowBookTxt(dtBook.Rows[i]["bmname"].ToString(), (i + 1), css));
+                strBookTxt.Append(ShowBookTxt(dtBook.Rows[i]["bmname"].ToString(), i + 1, css));
             }
 
             bookMark = strBook.ToString();
