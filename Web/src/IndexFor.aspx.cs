@@ -188,7 +188,7 @@ namespace Web
                     imgFirAlone = "target='_blank'";
                 }
                 // The first slide alone carries class 'in', which marks it as the slide shown
-                // first. The other slides, from 188 onward, use a plain <li>.
+                // first. The other slides use a plain <li>.
                 timgFir = string.Format("<li class='in'><a {2} href='{0}'><img style='width:665px;height:240px' src='{1}' alt=''/></a></li>", HttpUtility.HtmlEncode(imgFirUrl), HttpUtility.HtmlEncode(imgFir), imgFirAlone);
             }
             DataTable imgSecdt = bllOther.GetOtherBySort("7");
