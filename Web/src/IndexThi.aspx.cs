@@ -623,13 +623,13 @@ namespace Web
             DataTable dtExpert = bllList.GetListByListName(expert);
             // dtExpert is fetched but not used. The experts come from the exhibition expert query,
             // which takes 1 and 10.
-            DataTable dt12 = bllExpExh.GetExpert(1, 10);
-            if (dt12.Rows.Count > 0)
+            DataTable dtExperts = bllExpExh.GetExpert(1, 10);
+            if (dtExperts.Rows.Count > 0)
             {
                 StringBuilder sb = new StringBuilder();
-                for (int i = 0; i < dt12.Rows.Count; i++)
+                for (int i = 0; i < dtExperts.Rows.Count; i++)
                 {
-                    sb.AppendFormat(" <div class='zjfc1'>\r\n                  <div><p><img style='height:110px;width:105px' src='{0}'/></p></div><div class='zj11'><p style='float:left; width:100px; text-align:left; '>{1}&nbsp&nbsp{2}</p></div>\r\n                  </div>", imgRoot + dt12.Rows[i]["exppic"].ToString(), dt12.Rows[i]["expname"], Common.Common.GetLength(dt12.Rows[i]["exppost"].ToString(), 8));
+                    sb.AppendFormat(" <div class='zjfc1'>\r\n                  <div><p><img style='height:110px;width:105px' src='{0}'/></p></div><div class='zj11'><p style='float:left; width:100px; text-align:left; '>{1}&nbsp&nbsp{2}</p></div>\r\n                  </div>", imgRoot + dtExperts.Rows[i]["exppic"].ToString(), dtExperts.Rows[i]["expname"], Common.Common.GetLength(dtExperts.Rows[i]["exppost"].ToString(), 8));
                     // The expert table row is closed after every fifth expert. Unlike the other
                     // grids, there is no last-item check, so a multiple of five also closes after
                     // the final expert.
@@ -726,19 +726,19 @@ namespace Web
             }
 
             //展会商城：集团买家
-            DataTable dtGBExh = bllList.GetListByListName(ConfigurationManager.AppSettings["PersonServe"]);
-            DataTable dt5 = bllGBExh.GetGBExhIndex("27");
-            if (dt5.Rows.Count > 0 && dtGBExh.Rows.Count > 0)
+            DataTable dtPersonServe = bllList.GetListByListName(ConfigurationManager.AppSettings["PersonServe"]);
+            DataTable dtGBExh = bllGBExh.GetGBExhIndex("27");
+            if (dtGBExh.Rows.Count > 0 && dtPersonServe.Rows.Count > 0)
             {
                 StringBuilder sb = new StringBuilder();
-                for (int i = 0; i < dt5.Rows.Count; i++)
+                for (int i = 0; i < dtGBExh.Rows.Count; i++)
                 {
                     // The listid comes from the first row of the configured PersonServe list. It
                     // is read once per buyer; without that list no buyers are listed.
-                    sb.AppendFormat(" <li><a href='ShowGroupBuyer.aspx?gbid={0}&listId={2}{3}' target='_blank'>{1}</a></li>", dt5.Rows[i]["Gbid"].ToString(), HttpUtility.HtmlEncode(Common.Common.GetLength(dt5.Rows[i]["GbComName"].ToString(), 20)), dtGBExh.Rows[0]["listid"], showId);
+                    sb.AppendFormat(" <li><a href='ShowGroupBuyer.aspx?gbid={0}&listId={2}{3}' target='_blank'>{1}</a></li>", dtGBExh.Rows[i]["Gbid"].ToString(), HttpUtility.HtmlEncode(Common.Common.GetLength(dtGBExh.Rows[i]["GbComName"].ToString(), 20)), dtPersonServe.Rows[0]["listid"], showId);
                     // After every ninth buyer the ul is closed and a new one opened, unless that
                     // buyer is the last. For example, 18 buyers give two lists of nine.
-                    if ((i + 1) % 9 == 0 && i != dt5.Rows.Count - 1)
+                    if ((i + 1) % 9 == 0 && i != dtGBExh.Rows.Count - 1)
                     {
                         sb.Append(" </ul><ul>");
                     }
@@ -747,8 +747,8 @@ namespace Web
             }
 
             //我的收藏
-            BookMarksBLL bLL = new BookMarksBLL();
-            DataTable dtBook = bLL.GetBookMark();
+            BookMarksBLL bllBook = new BookMarksBLL();
+            DataTable dtBook = bllBook.GetBookMark();
             StringBuilder sbHeader = new StringBuilder();
             StringBuilder sbBody = new StringBuilder();
             // Bookmark tabs follow the row order of GetBookMark. Tab numbers start at 1 to match
@@ -794,11 +794,11 @@ namespace Web
         /// </summary>
         private string ShowBookTxt(string bmName, int number, string css)
         {
-            string sb = "";
+            string html = "";
             switch (bmName)
             {
                 case "主题展区":
-                    sb = string.Format(@"    <div id='con_taba_{0}' style='{2}'>
+                    html = string.Format(@"    <div id='con_taba_{0}' style='{2}'>
                     <table>
                         <tr>
                             <td>
@@ -811,7 +811,7 @@ namespace Web
                 case "明星展商":
                     // The css value comes first inside the style, so "display: none;" needs its
                     // own semicolon before text-align.
-                    sb = string.Format(@"       <div class='1mx1' style='{2} text-align: left; list-style: none; height: 260px;'
+                    html = string.Format(@"       <div class='1mx1' style='{2} text-align: left; list-style: none; height: 260px;'
                     id='con_taba_{0}'>
                     <table width='100%' border='0' cellspacing='0' cellpadding='0'>
                         <tr>
@@ -824,7 +824,7 @@ namespace Web
                 case "展品推荐":
                     // Here the css value is placed after padding-bottom, so it must keep its
                     // trailing semicolon or be empty.
-                    sb = string.Format(@"    <div class='1mx2' id='con_taba_{0}' style='text-align: left; list-style: none; min-height: 180px;
+                    html = string.Format(@"    <div class='1mx2' id='con_taba_{0}' style='text-align: left; list-style: none; min-height: 180px;
                     padding-bottom: 20px;{2}'>
                     <table>
                         <tr>
@@ -835,13 +835,13 @@ namespace Web
                 </div> ", number, starExhiTxt, css);
                     break;
                 case "论坛活动":
-                    sb = string.Format(@" <div id='con_taba_{0}' style='{2}'>
+                    html = string.Format(@" <div id='con_taba_{0}' style='{2}'>
                     <div class='left3_c3' style='line-height:26px'>{1}
                     </div>
                 </div> ", number, forumTxt, css);
                     break;
                 case "专家风采":
-                    sb = string.Format(@"         <div id='con_taba_{0}' style='{2}'>
+                    html = string.Format(@"         <div id='con_taba_{0}' style='{2}'>
                     <div class='zjfc'>
                         <table>
                             <tr>
@@ -853,7 +853,7 @@ namespace Web
                 </div>", number, expertTxt, css);
                     break;
                 case "集团买家":
-                    sb = string.Format(@"  <div id='con_taba_{0}' style='{2}'>
+                    html = string.Format(@"  <div id='con_taba_{0}' style='{2}'>
                     <div class='htnr' style='padding-left: 20px'>
                         <ul>{1}
                         </ul>
@@ -861,7 +861,7 @@ namespace Web
                 </div>", number, groupBuyer, css);
                     break;
             }
-            return sb;
+            return html;
         }
     }
 
