@@ -562,19 +562,19 @@ namespace Web
                     // separately, and ids with no match are skipped. The separator is chosen by
                     // position in the id list, not among matched forums, so a skipped last id
                     // leaves a trailing comma.
-                    string fuomid= getExpertTable.Rows[i]["forumid"].ToString();
-                    if(!string.IsNullOrEmpty(fuomid))
+                    string forumId= getExpertTable.Rows[i]["forumid"].ToString();
+                    if(!string.IsNullOrEmpty(forumId))
                     {
                         // An empty value skips the whole "论坛" paragraph.
-                        string[] fumArr = fuomid.Split(',');
+                        string[] forumIds = forumId.Split(',');
                         expertBuilder.Append("<p><b>论坛：</b>");
-                       for(int k=0;k<fumArr.Length;k++)
+                       for(int k=0;k<forumIds.Length;k++)
                         {
-                            DataTable fog = bllForum.GetForumByForumid(fumArr[k]);
-                            if (fog != null && fog.Rows.Count > 0)
+                            DataTable dtForum = bllForum.GetForumByForumid(forumIds[k]);
+                            if (dtForum != null && dtForum.Rows.Count > 0)
                             {
                                 string targetUrl = "";
-                                if (fog.Rows[0]["foralone"].ToString() == "True")
+                                if (dtForum.Rows[0]["foralone"].ToString() == "True")
                                 {
                                     targetUrl="target='_blank'";
                                 }
@@ -583,17 +583,17 @@ namespace Web
                                     targetUrl = "target='_parent'";
                                 }
                                 string splitStr=",";
-                                if(k==fumArr.Length-1)
+                                if(k==forumIds.Length-1)
                                 {
                                     splitStr="";
                                 }
-                                if (!string.IsNullOrEmpty(fog.Rows[0]["forurl"].ToString()))
+                                if (!string.IsNullOrEmpty(dtForum.Rows[0]["forurl"].ToString()))
                                 {
-                                    expertBuilder.AppendFormat("<a href='{0}' {3} >{1}</a>{2}", Enc(fog.Rows[0]["forurl"].ToString()), Enc(Common.Common.GetLength(fog.Rows[0]["forumtitle"].ToString(),12)), splitStr, targetUrl);
+                                    expertBuilder.AppendFormat("<a href='{0}' {3} >{1}</a>{2}", Enc(dtForum.Rows[0]["forurl"].ToString()), Enc(Common.Common.GetLength(dtForum.Rows[0]["forumtitle"].ToString(),12)), splitStr, targetUrl);
                                 }
                                 else
                                 {
-                                    expertBuilder.AppendFormat("<a href='ForumShow{2}{3}.html' {4} >{0}</a>{1}", Enc(Common.Common.GetLength(fog.Rows[0]["forumtitle"].ToString(),12)), splitStr, Enc(fog.Rows[0]["forumid"].ToString()),showId,targetUrl);
+                                    expertBuilder.AppendFormat("<a href='ForumShow{2}{3}.html' {4} >{0}</a>{1}", Enc(Common.Common.GetLength(dtForum.Rows[0]["forumtitle"].ToString(),12)), splitStr, Enc(dtForum.Rows[0]["forumid"].ToString()),showId,targetUrl);
                                 }
                                
                             }
