@@ -482,10 +482,10 @@ namespace Web
                if (dtWeibo.Rows.Count > 0)
                {
                    String infoid = dtWeibo.Rows[0]["infoid"].ToString();
-                   DataTable dtllInfo = bllinfo.GetInfoByInfoId(infoid);
-                   if (dtllInfo.Rows.Count > 0)
+                   DataTable dtWeiboInfo = bllinfo.GetInfoByInfoId(infoid);
+                   if (dtWeiboInfo.Rows.Count > 0)
                    {
-                       weiboTxt = dtllInfo.Rows[0]["infocontent"].ToString();
+                       weiboTxt = dtWeiboInfo.Rows[0]["infocontent"].ToString();
                    }
                }
         }
