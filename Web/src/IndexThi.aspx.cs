@@ -711,17 +711,17 @@ namespace Web
 
             //微博、微信
             InfoBLL infoBLL = new InfoBLL();
-            DataTable dt3 = bllList.GetListByListName("新浪微博");
+            DataTable dtWeiboList = bllList.GetListByListName("新浪微博");
             StringBuilder sb3 = new StringBuilder();
-            if (dt3.Rows.Count > 0)
+            if (dtWeiboList.Rows.Count > 0)
             {
                 // The infoid of the list row selects the info record, and its content is written
                 // out as-is.
-                string infoId = dt3.Rows[0]["infoid"].ToString();
-                DataTable dt4 = infoBLL.GetInfoByInfoId(infoId);
-                if (dt4.Rows.Count > 0)
+                string infoId = dtWeiboList.Rows[0]["infoid"].ToString();
+                DataTable dtWeibo = infoBLL.GetInfoByInfoId(infoId);
+                if (dtWeibo.Rows.Count > 0)
                 {
-                    weiboTxt = dt4.Rows[0]["infocontent"].ToString();
+                    weiboTxt = dtWeibo.Rows[0]["infocontent"].ToString();
                 }
             }
 
