@@ -609,15 +609,15 @@ namespace Web
 
             #region 热刷照片回顾
 
-            DataTable dtLLFF = bllLL.GetLL("1", "照片回顾");
-            if (dtLLFF.Rows.Count > 0)
+            DataTable dtPhotos = bllLL.GetLL("1", "照片回顾");
+            if (dtPhotos.Rows.Count > 0)
             {
-                shiUrl = string.Format("ShowInfo{1}{2}.html", dtLLFF.Rows[0]["listtopid"], dtLLFF.Rows[0]["listid"], showId);
+                shiUrl = string.Format("ShowInfo{1}{2}.html", dtPhotos.Rows[0]["listtopid"], dtPhotos.Rows[0]["listid"], showId);
                 StringBuilder str = new StringBuilder();
-                for (int i = 0; i < dtLLFF.Rows.Count; i++)
+                for (int i = 0; i < dtPhotos.Rows.Count; i++)
                 {
-                    str.AppendFormat("<li><img src='{0}' /></li>", imgRoot + dtLLFF.Rows[i]["imgpath"]);
-                    if ((i + 1) % 6 == 0 && i != dtLLFF.Rows.Count - 1)
+                    str.AppendFormat("<li><img src='{0}' /></li>", imgRoot + dtPhotos.Rows[i]["imgpath"]);
+                    if ((i + 1) % 6 == 0 && i != dtPhotos.Rows.Count - 1)
                     {
                         str.Append("</ul></div> </div><div class='slide'><div class='htnrr'><ul>");
                     }
