@@ -404,20 +404,20 @@ namespace Web
                     this.firstNewsTxt = firstNewsBuilder.ToString();
                 }
 
-                DataTable dtActor = bllNews.GetForcusNews(newsListId, 10);
-                if (dtActor != null && dtActor.Rows.Count > 0)
+                DataTable dtFocusNews = bllNews.GetForcusNews(newsListId, 10);
+                if (dtFocusNews != null && dtFocusNews.Rows.Count > 0)
                 {
                     StringBuilder focusNewsBuilder = new StringBuilder();
-                    for (int i = 0; i < dtActor.Rows.Count; i++)
+                    for (int i = 0; i < dtFocusNews.Rows.Count; i++)
                     {
-                        if (!string.IsNullOrEmpty(dtActor.Rows[i]["newurl"].ToString()))
+                        if (!string.IsNullOrEmpty(dtFocusNews.Rows[i]["newurl"].ToString()))
                         {
-                            focusNewsBuilder.AppendFormat("  <p>  <img src='images/dian.jpg' /><a target='_parent' href='{0}'>{1}</a></p>", Enc(dtActor.Rows[i]["newurl"]), Enc(Common.Common.GetLength(dtActor.Rows[i]["newstitle"].ToString(), 18)));
+                            focusNewsBuilder.AppendFormat("  <p>  <img src='images/dian.jpg' /><a target='_parent' href='{0}'>{1}</a></p>", Enc(dtFocusNews.Rows[i]["newurl"]), Enc(Common.Common.GetLength(dtFocusNews.Rows[i]["newstitle"].ToString(), 18)));
 
                         }
                         else
                         {
-                            focusNewsBuilder.AppendFormat("<p>  <img src='images/dian.jpg' /><a target='_parent' href='news{0}{2}.html'>{1}</a></p>", Enc(dtActor.Rows[i]["newsid"]), Enc(Common.Common.GetLength(dtActor.Rows[i]["newstitle"].ToString(), 18)), showId);
+                            focusNewsBuilder.AppendFormat("<p>  <img src='images/dian.jpg' /><a target='_parent' href='news{0}{2}.html'>{1}</a></p>", Enc(dtFocusNews.Rows[i]["newsid"]), Enc(Common.Common.GetLength(dtFocusNews.Rows[i]["newstitle"].ToString(), 18)), showId);
                         }
                         // The first five focus items (i = 0 to 4) fill the first column. Then this
                         // closes that column's div and opens "left1_c4", so up to 10 items split
@@ -562,19 +562,19 @@ namespace Web
                     // separately, and ids with no match are skipped. The separator is chosen by
                     // position in the id list, not among matched forums, so a skipped last id
                     // leaves a trailing comma.
-                    string fuomid= getExpertTable.Rows[i]["forumid"].ToString();
-                    if(!string.IsNullOrEmpty(fuomid))
+                    string forumId= getExpertTable.Rows[i]["forumid"].ToString();
+                    if(!string.IsNullOrEmpty(forumId))
                     {
                         // An empty value skips the whole "论坛" paragraph.
-                        string[] fumArr = fuomid.Split(',');
+                        string[] forumIds = forumId.Split(',');
                         expertBuilder.Append("<p><b>论坛：</b>");
-                       for(int k=0;k<fumArr.Length;k++)
+                       for(int k=0;k<forumIds.Length;k++)
                         {
-                            DataTable fog = bllForum.GetForumByForumid(fumArr[k]);
-                            if (fog != null && fog.Rows.Count > 0)
+                            DataTable dtForum = bllForum.GetForumByForumid(forumIds[k]);
+                            if (dtForum != null && dtForum.Rows.Count > 0)
                             {
                                 string targetUrl = "";
-                                if (fog.Rows[0]["foralone"].ToString() == "True")
+                                if (dtForum.Rows[0]["foralone"].ToString() == "True")
                                 {
                                     targetUrl="target='_blank'";
                                 }
@@ -583,17 +583,17 @@ namespace Web
                                     targetUrl = "target='_parent'";
                                 }
                                 string splitStr=",";
-                                if(k==fumArr.Length-1)
+                                if(k==forumIds.Length-1)
                                 {
                                     splitStr="";
                                 }
-                                if (!string.IsNullOrEmpty(fog.Rows[0]["forurl"].ToString()))
+                                if (!string.IsNullOrEmpty(dtForum.Rows[0]["forurl"].ToString()))
                                 {
-                                    expertBuilder.AppendFormat("<a href='{0}' {3} >{1}</a>{2}", Enc(fog.Rows[0]["forurl"].ToString()), Enc(Common.Common.GetLength(fog.Rows[0]["forumtitle"].ToString(),12)), splitStr, targetUrl);
+                                    expertBuilder.AppendFormat("<a href='{0}' {3} >{1}</a>{2}", Enc(dtForum.Rows[0]["forurl"].ToString()), Enc(Common.Common.GetLength(dtForum.Rows[0]["forumtitle"].ToString(),12)), splitStr, targetUrl);
                                 }
                                 else
                                 {
-                                    expertBuilder.AppendFormat("<a href='ForumShow{2}{3}.html' {4} >{0}</a>{1}", Enc(Common.Common.GetLength(fog.Rows[0]["forumtitle"].ToString(),12)), splitStr, Enc(fog.Rows[0]["forumid"].ToString()),showId,targetUrl);
+                                    expertBuilder.AppendFormat("<a href='ForumShow{2}{3}.html' {4} >{0}</a>{1}", Enc(Common.Common.GetLength(dtForum.Rows[0]["forumtitle"].ToString(),12)), splitStr, Enc(dtForum.Rows[0]["forumid"].ToString()),showId,targetUrl);
                                 }
                                
                             }
@@ -707,8 +707,7 @@ namespace Web
 
             #region 采购活动
             //实时采购信息
-            String Exhid10 = "10";
-            DataTable dtGB = bllGBExh.GetGBExhByExhid(Exhid10);
+            DataTable dtGB = bllGBExh.GetGBExhByExhid("10");
             // dtlist is the PersonServe list. Its first listid goes into every ShowGroupBuyer link
             // in this region; without that list the buyer blocks stay empty.
             DataTable dtlist = bllList.GetListByListName(ConfigurationSettings.AppSettings["PersonServe"]);
@@ -777,10 +776,9 @@ namespace Web
             }
             #endregion
 
-            String exhclafiy1 = "1";
             // GetGbExhByGbClafiy is called with "1" for the domestic top entry and "10" for the
             // overseas list. GetGBExhNotTop1 supplies the remaining domestic buyers.
-            DataTable dtg1 = bllGBExh.GetGbExhByGbClafiy(exhclafiy1, "国内买家");
+            DataTable dtg1 = bllGBExh.GetGbExhByGbClafiy("1", "国内买家");
             if (dtg1.Rows.Count > 0 && dtlist.Rows.Count > 0)
             {
                 StringBuilder g1 = new StringBuilder();
@@ -792,8 +790,7 @@ namespace Web
                 this.GuoneiTop1 = g1.ToString();
             }
 
-            String exhclafiy2 = "10";
-            DataTable dtg2 = bllGBExh.GetGBExhNotTop1(exhclafiy2, "国内买家");
+            DataTable dtg2 = bllGBExh.GetGBExhNotTop1("10", "国内买家");
             if (dtg2.Rows.Count > 0 && dtlist.Rows.Count > 0)
             {
                 StringBuilder g2 = new StringBuilder();
@@ -804,8 +801,7 @@ namespace Web
                 Guonei = g2.ToString();
             }
 
-            String exhclafiy3 = "10";
-            DataTable dtg3 = bllGBExh.GetGbExhByGbClafiy(exhclafiy3, "海外买家");
+            DataTable dtg3 = bllGBExh.GetGbExhByGbClafiy("10", "海外买家");
             if (dtg3.Rows.Count > 0 && dtlist.Rows.Count > 0)
             {
                 StringBuilder g3 = new StringBuilder();
