@@ -46,7 +46,7 @@ namespace DAL
                                 , num, Common.Common.PreventSql(listid), exhid,exh);
             }
 
-            return SqLHelper.SelectDataSet(sb.ToString());
+            return SqlHelper.SelectDataSet(sb.ToString());
         }
         /// <summary>
         /// 查询出当前参展商有的展台信息条数
@@ -64,7 +64,7 @@ namespace DAL
                           a.bthcode!=''   and a.exhid in ({1})  and ','+s.listid+',' like '%,'+'{0}'+',%'  and s.efexhid={2} 
                        and s.atrsort<1000   "
                       , Common.Common.PreventSql(listid), exhid, exh);
-            return (int)SqLHelper.ExecuteScalar(sql);
+            return (int)SqlHelper.ExecuteScalar(sql);
         }
         /// <summary>
         /// 根据AtrLogo得到路径
@@ -75,7 +75,7 @@ namespace DAL
         {
             string sql = "select * from Fileinfo  as f\r\n                            left join Catalog as c\r\n                          on FilSourceID=c.ClgID\r\n                         where FilName='会刊上传Logo图片' and FilSource='Catalog'  and c.comid =@comid  and c.exhid in (" + exhid + ")   ";
             SqlParameter sp = new SqlParameter("@comid", (object)artlogo ?? DBNull.Value);
-            return SqLHelper.SelectCommand(sql, sp);
+            return SqlHelper.SelectCommand(sql, sp);
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace DAL
             string sql = string.Format(@"select * from product as p
                          left join actor as a
                      on  p.comid=a.comid where p.id='{0}' and a.exhid in ({1}) and a.bthcode!=''  ", Common.Common.PreventSql(pid),exhid);
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace DAL
         public DataTable GetActorByAtrId(string atrId)
         {
             string sql = "select * from actor where atrid='"+Common.Common.PreventSql(atrId)+"' and exhid in ("+exhid+") and bthcode!='' ";
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
         }
         /// <summary>
         /// 根据atrId得到CompanyShow
@@ -109,7 +109,7 @@ namespace DAL
         public string GetCompanyShowByAtrId(string atrId)
         {
             string sql = string.Format("select ClgIntro from  actor a left join [catalog] c on c.exhid=a.exhid and c.comid=a.comid where a.exhid in ({0}) and  a.bthcode!='' and a.atrid='{1}'", exhid,Common.Common.PreventSql(atrId));
-            return Convert.ToString(SqLHelper.ExecuteScalar(sql));
+            return Convert.ToString(SqlHelper.ExecuteScalar(sql));
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace DAL
         public string GetTypKeyByAtrid(string atrid)
         {
             string sql = string.Format("select * from catalog as c left join actor as a on c.comid=a.comid and c.exhid=a.exhid where a.atrid ='{0}' and a.exhid in ({1})",Common.Common.PreventSql(atrid),exhid);
-            DataTable dt = SqLHelper.SelectCommand(sql);
+            DataTable dt = SqlHelper.SelectCommand(sql);
             if (dt.Rows.Count > 0)
             {
                 return dt.Rows[0]["ClgPdtKey"].ToString();
@@ -139,7 +139,7 @@ namespace DAL
         public string GetBoothInfo(string atrid)
         {
             string sql = string.Format("SELECT BthCode FROM Booth WHERE Booth.AtrID ='{0}'", Common.Common.PreventSql(atrid));
-            DataTable dt = SqLHelper.SelectCommand(sql);
+            DataTable dt = SqlHelper.SelectCommand(sql);
             if (dt.Rows.Count > 0)
             {
                 return dt.Rows[0]["BthCode"].ToString();
@@ -159,7 +159,7 @@ namespace DAL
             string sql = string.Format(@"select * from Catalog as c
                                       left join actor as a
                                      on c.comid=a.comid and c.exhid=a.exhid where atrid=@atrid and   a.exhid in ({0})", exhid);
-            return SqLHelper.SelectCommand(sql, new SqlParameter("@atrid", (object)atrid ?? DBNull.Value));
+            return SqlHelper.SelectCommand(sql, new SqlParameter("@atrid", (object)atrid ?? DBNull.Value));
         }
 
         public DataTable GetPdtShowByAtrId(string atrid,string ifEng)
@@ -177,7 +177,7 @@ namespace DAL
 			left join TypeInfo t on ','+ClgAppRange+',' like '%,'+convert(varchar(20),t.TypID)+',%'  or ';'+ClgAppRange+';' like '%;'+convert(varchar(20),t.TypID)+';%' 
 			where AtrID='{0}'", Common.Common.PreventSql(atrid));   
             }
-            return SqLHelper.SelectCommand(sb.ToString());
+            return SqlHelper.SelectCommand(sb.ToString());
         }
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace DAL
         public DataTable GetProductByAtrid(string atrid)
         {
             string sql = "select * from product as p left join   actor as a  on p.comid=a.comid and p.exhid=a.exhid where atrid='" + Common.Common.PreventSql( atrid) +"' and a.exhid in ("+exhid+")";
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace DAL
         public string GetTypNameByAtrId(string atrid)
         {
             string sql = "select * from typeinfo where typid in (select typid from product where comid in (select comid from actor where atrid='" + Common.Common.PreventSql(atrid) + "')) and exhid in (" + exhid + ")";
-            DataTable dt = SqLHelper.SelectCommand(sql);
+            DataTable dt = SqlHelper.SelectCommand(sql);
             if (dt.Rows.Count > 0)
             {
                 return dt.Rows[0]["typName"].ToString();
@@ -214,7 +214,7 @@ namespace DAL
         public DataTable GetAtrNowImg(string atrid)
         {
             string sql = string.Format("select * from fileinfo where filtype='现场图片' and ComID in (select comid from actor where atrid='{0}')  and ExhID in ({1})",Common.Common.PreventSql(atrid),exhid);
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
         }
 
         /// <summary>
@@ -285,7 +285,7 @@ namespace DAL
                 }
 
             }
-            return (int)SqLHelper.ExecuteScalar(sb.ToString(), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value), new SqlParameter("@ehcid", (object)ehcid ?? DBNull.Value));
+            return (int)SqlHelper.ExecuteScalar(sb.ToString(), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value), new SqlParameter("@ehcid", (object)ehcid ?? DBNull.Value));
         }
         /// <summary>
         /// 根据选择的条件进行筛选
@@ -354,7 +354,7 @@ namespace DAL
             }
 
             sb.AppendFormat(" ) as t where t.a between {0} and {1}  order by btharea  desc,atrname", (pageIndex - 1) * pageSize + 1, pageIndex * pageSize);
-            return SqLHelper.SelectCommand(sb.ToString(), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value), new SqlParameter("@ehcid", (object)ehcid ?? DBNull.Value));
+            return SqlHelper.SelectCommand(sb.ToString(), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value), new SqlParameter("@ehcid", (object)ehcid ?? DBNull.Value));
         }
 
         /// <summary>
@@ -366,7 +366,7 @@ namespace DAL
         {
 
             string sql = "select * from actor where comid='" + Common.Common.PreventSql(comid) + "' and exhid in (" + exhid + ")";
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
         }
 
         /// <summary>
@@ -378,7 +378,7 @@ namespace DAL
         {
             string sql = " select * from fileinfo where filsourceid=@filsourceid and FilType='展商上传技术参数'  ";
             SqlParameter sp = new SqlParameter("@filsourceid", filsourceid);
-            return SqLHelper.SelectCommand(sql, sp);
+            return SqlHelper.SelectCommand(sql, sp);
         }
 
         /// <summary>
@@ -390,7 +390,7 @@ namespace DAL
         {
             string sql = "select * from company where comid=@comid ";
             SqlParameter sp = new SqlParameter("@comid", comid);
-            return SqLHelper.SelectCommand(sql, sp);
+            return SqlHelper.SelectCommand(sql, sp);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace DAL
         public DataTable GetExhibitionCenter()
         {
             string sql = string.Format(@"select distinct SrmName,s.SrmID from  ShowRoom as s left  join Booth as b on b.SrmID=s.SrmID where b.ExhID in ({0}) ",exhid);
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
         }
     }
 }

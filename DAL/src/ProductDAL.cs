@@ -59,7 +59,7 @@ namespace DAL
                      and  ( sp.listid={1} or sp.listid is  null or sp.listid='')            and   a.bthcode!=''  and t.typtype='展品'   and ','+s.listid+',' like  '%,'+'{1}'+',%' and pdtsort>=1000 and s.efexhid={3} and sp.efexhid={3}  order by pdtcreatetime desc  ", exhid,NumberList(listid), topcount, exh);
             }
 
-            return SqLHelper.SelectDataSet(sb.ToString());
+            return SqlHelper.SelectDataSet(sb.ToString());
 
         }
 
@@ -82,7 +82,7 @@ namespace DAL
                             left join typeinfo t on t.typid=p.typid
                      where  p.exhid in ({0}) and a.exhid in ({0})   and  ','+s.listid+',' like '%,'+'{1}'+',%'   and s.efexhid={2} and sp.efexhid={2}
                      and   a.bthcode!='' and t.typtype='展品' and pdtsort<1000  ", exhid, Common.Common.PreventSql(listid), exh);
-           return (int)SqLHelper.ExecuteScalar(sql);
+           return (int)SqlHelper.ExecuteScalar(sql);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace DAL
         public DataTable  GetProductImgPath(string pdtfild)
         {
             string sql = "select * from Fileinfo where FilsourceID='" + Common.Common.PreventSql(pdtfild) + "'   and FilSource='Product' and FilType='展商上传产品图片'   ";
-            return  SqLHelper.SelectCommand(sql);
+            return  SqlHelper.SelectCommand(sql);
         }
 
         /// <summary>
@@ -136,7 +136,7 @@ namespace DAL
                     sb.AppendFormat("and typid in ( select typid from typeinfo where typparentid= {0} or  typid={0} )", NumberList(typid));
                 }
             }
-            return (int)SqLHelper.ExecuteScalar(sb.ToString(), new SqlParameter("@pdtname", (object)pdtname ?? DBNull.Value), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value));
+            return (int)SqlHelper.ExecuteScalar(sb.ToString(), new SqlParameter("@pdtname", (object)pdtname ?? DBNull.Value), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value));
 
         }
 
@@ -186,7 +186,7 @@ namespace DAL
             }
             sb.AppendFormat(" ) as t where t.a between {0} and {1}", (pageindex - 1) * pagesize + 1, pageindex * pagesize);
 
-            return SqLHelper.SelectCommand(sb.ToString(), new SqlParameter("@pdtname", (object)pdtname ?? DBNull.Value), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value));
+            return SqlHelper.SelectCommand(sb.ToString(), new SqlParameter("@pdtname", (object)pdtname ?? DBNull.Value), new SqlParameter("@atrname", (object)atrname ?? DBNull.Value), new SqlParameter("@pdtkey", (object)pdtkey ?? DBNull.Value));
         }
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace DAL
         public string GetBoothInfo(string comid)
         {
             string sql = string.Format(@"SELECT BthCode FROM Booth WHERE Booth.AtrID  in (select atrid from actor where comid='{0}' and exhid in ({1}))",Common.Common.PreventSql(comid),exhid);
-            DataTable dt = SqLHelper.SelectCommand(sql);
+            DataTable dt = SqlHelper.SelectCommand(sql);
             if (dt.Rows.Count > 0)
             {
                 return dt.Rows[0]["BthCode"].ToString();

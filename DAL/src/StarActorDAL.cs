@@ -33,7 +33,7 @@ namespace DAL
             {
                 sql.Append(" order by s.stratrsort ");
             }
-            return SqLHelper.SelectCommand(sql.ToString());
+            return SqlHelper.SelectCommand(sql.ToString());
         }
         /// <summary>
         /// 根据栏目编号取得明星参展商
@@ -57,7 +57,7 @@ namespace DAL
             {
                 sql.Append(" order by s.stratrsort ");
             }
-            return SqLHelper.SelectCommand(sql.ToString());
+            return SqlHelper.SelectCommand(sql.ToString());
         }
 
 

@@ -31,7 +31,7 @@ namespace DAL
                 sql.Append(" order by p.pdtcreatetime desc");
             }
 
-            return SqLHelper.SelectCommand(sql.ToString());
+            return SqlHelper.SelectCommand(sql.ToString());
 
         }
 
@@ -55,7 +55,7 @@ namespace DAL
             }
 
 
-            return SqLHelper.SelectCommand(sql.ToString());
+            return SqlHelper.SelectCommand(sql.ToString());
         }
 
 

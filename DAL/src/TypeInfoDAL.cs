@@ -17,7 +17,7 @@ namespace DAL
         public DataTable GetTypeByTypids(string typids)
         {
             string sql = string.Format("select * from typeinfo where typid in ({0})",Common.Common.PreventSql(typids));
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace DAL
             string sql = string.Format(@"select distinct ClgPdtType,atrid from catalog c
                                left join  actor as a
                                  on a.comid=c.comid  where atrid!='' and  c.exhid in ({0}) and a.bthcode!=''", exhid);
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
 
         }
 
@@ -42,13 +42,13 @@ namespace DAL
         public DataTable GetParentType(string typparentid)
         {
             string sql =string.Format( "select * from typeinfo where typid in ({0})  " ,Common.Common.PreventSql(typparentid));
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
         }
 
         public DataTable GetNoParentType(string typparentid)
         {
             string sql = string.Format("select * from typeinfo where typid in ({0}) and  typparentid='' ",Common.Common.PreventSql(typparentid));
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
         }
          
         /// <summary>
@@ -59,7 +59,7 @@ namespace DAL
         public DataTable GetTypeByParentId(string typid)
         {
             string sql = " select * from typeinfo where typparentid =@typid";
-            return SqLHelper.SelectCommand(sql, new SqlParameter("@typid", (object)typid ?? DBNull.Value));
+            return SqlHelper.SelectCommand(sql, new SqlParameter("@typid", (object)typid ?? DBNull.Value));
         }
 
 
@@ -75,13 +75,13 @@ namespace DAL
                               left join dbo.actor  as a
                               on a.comid=p.comid 
                               where t.exhid in ({0}) and a.bthcode!=''",exhid);
-            return SqLHelper.SelectCommand(sql);
+            return SqlHelper.SelectCommand(sql);
         }
 
         public int IfHaveParent(string typid)
         {
             string sql = "select count(*) from typeinfo where typid=@typid and typparentid=''";
-            return (int)SqLHelper.ExecuteScalar(sql, new SqlParameter("@typid", (object)typid ?? DBNull.Value));
+            return (int)SqlHelper.ExecuteScalar(sql, new SqlParameter("@typid", (object)typid ?? DBNull.Value));
 
         }
 
@@ -93,7 +93,7 @@ namespace DAL
         public string GetTypNameByTypid(string typId)
         {
             string sql = "select typname from typeinfo where typid = '" + Common.Common.PreventSql(typId) + "'";
-            return Convert.ToString(SqLHelper.ExecuteScalar(sql));
+            return Convert.ToString(SqlHelper.ExecuteScalar(sql));
         }
     }
 }

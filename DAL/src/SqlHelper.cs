@@ -8,7 +8,7 @@ namespace DAL
     /// <summary>
     /// SQL帮助类
     /// </summary>
-    public static class SqLHelper
+    public static class SqlHelper
     {
         static string connstr = ConfigurationManager.ConnectionStrings["Connection"].ConnectionString;
 
