@@ -48,8 +48,7 @@ namespace DAL
             {
                 SqlCommand cmd = new SqlCommand(sql, conn);
                 conn.Open();
-                int result = cmd.ExecuteNonQuery();
-                return result;
+                return cmd.ExecuteNonQuery();
             }
         }
         /// <summary>
@@ -65,8 +64,7 @@ namespace DAL
                 SqlCommand cmd = new SqlCommand(sql, conn);
                 cmd.Parameters.AddRange(pars);
                 conn.Open();
-                int result = cmd.ExecuteNonQuery();
-                return result;
+                return cmd.ExecuteNonQuery();
             }
         }
         /// <summary>
@@ -80,8 +78,7 @@ namespace DAL
             {
                 SqlCommand cmd = new SqlCommand(sql, conn);
                 conn.Open();
-                object obj = cmd.ExecuteScalar();
-                return obj;
+                return cmd.ExecuteScalar();
             }
         }
         /// <summary>
@@ -97,8 +94,7 @@ namespace DAL
                 SqlCommand cmd = new SqlCommand(sql, conn);
                 cmd.Parameters.AddRange(pars);
                 conn.Open();
-                object obj = cmd.ExecuteScalar();
-                return obj;
+                return cmd.ExecuteScalar();
             }
         }
         /// <summary>
