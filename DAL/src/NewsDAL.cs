@@ -25,7 +25,7 @@ namespace DAL
         public DataTable GetNewsIdByListId(string listid, int pageIndex, int pageSize)
         {
 
-            DataTable dtList = dalList.GetListByListid(listid);
+            dalList.GetListByListid(listid);
             string sql = string.Format(@"select top {0} * from ef_news as n left join ef_news_list as nl on n.newsid=nl.newsid  where   nlid not in ( select top {1}  nlid from ef_news as n left join ef_news_list as nl on n.newsid=nl.newsid where nl.listid={2} and newstitle is not null order by nl.sort,newstime desc  )
                                            and  nl.listid={2} and newstitle is not null order by nl.sort,newstime desc  ", pageSize, (pageIndex - 1) * pageSize, NumberList(listid));
             return DBHelper.SelectCommand(sql);
@@ -38,7 +38,7 @@ namespace DAL
         /// <returns></returns>
         public object GetNewsIdCountByListId(string listid)
         {
-            DataTable dtList = dalList.GetListByListid(listid);
+            dalList.GetListByListid(listid);
 
             string sql = string.Format(@"select count(*)  from ef_news as n left join ef_news_list as nl on n.newsid=nl.newsid  where nl.listid={0} and newstitle is not null ", NumberList(listid));
             return DBHelper.ExecuteScalar(sql);
@@ -50,7 +50,7 @@ namespace DAL
         /// <returns></returns>
         public DataTable GetNewsByListId(string listId)
         {
-            DataTable dtList = dalList.GetListByListid(listId);
+            dalList.GetListByListid(listId);
 
             string sql = string.Format(@"select * from ef_news as n left join ef_news_list as nl on n.newsid=nl.newsid  where nl.listid={0} and newstitle is not null order by nl.sort,newstime desc ", NumberList(listId));
             return DBHelper.SelectCommand(sql);
