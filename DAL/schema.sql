@@ -65,7 +65,7 @@ CREATE TABLE ef_other (
   otherid int PRIMARY KEY, exhid int, sort int, otherurl nvarchar(500) COLLATE NOCASE,
   otherimgpath nvarchar(500) COLLATE NOCASE, otheralone nvarchar(10) COLLATE NOCASE);
 
--- ===== Connection（SqLHelper）：其中的 exhid 是 ef_exh.crmexhid 里的 CRM 展会号 =====
+-- ===== Connection（SqlHelper）：其中的 exhid 是 ef_exh.crmexhid 里的 CRM 展会号 =====
 CREATE TABLE actor (
   atrid int PRIMARY KEY, comid int, exhid int, atrname nvarchar(200) COLLATE NOCASE,
   bthcode nvarchar(50) COLLATE NOCASE, atrlogo int, atrcreatetime datetime, atrsaledate datetime);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace System.Data.SqlClient
 {
-    // DAL 的公开方法 DBHelper/SqLHelper.SelectCommand(sql, params SqlParameter[]) 以它为参数类型，所以是 public
+    // DAL 的公开方法 DBHelper/SqlHelper.SelectCommand(sql, params SqlParameter[]) 以它为参数类型，所以是 public
     public sealed class SqlParameter
     {
         internal readonly string Name;
