@@ -90,7 +90,7 @@ namespace Web
                 {
                     liTxt = " class='li3'  id='first-menubj' ";
                 }
-                string str1 = dtT.Rows[j]["listid"].ToString();
+                string topId = dtT.Rows[j]["listid"].ToString();
                 // A listfile that already holds a query or ends in .html is used as a full
                 // address; anything else is treated as a prefix, and the list id plus ".html" are
                 // appended to it.
@@ -101,18 +101,18 @@ namespace Web
                     {
                         // Static .html targets get no suffix at all, so the empty fifth argument
                         // keeps the {4} slot blank.
-                        sbTopTxt.AppendFormat("  <li {3}><a href='{0}{4}' target='_self'>{2}</a>", dtT.Rows[j]["listfile"].ToString(), str1, dtT.Rows[j]["listname"].ToString(), liTxt,"");  
+                        sbTopTxt.AppendFormat("  <li {3}><a href='{0}{4}' target='_self'>{2}</a>", dtT.Rows[j]["listfile"].ToString(), topId, dtT.Rows[j]["listname"].ToString(), liTxt,"");  
                     }
                     else
                     {
-                        sbTopTxt.AppendFormat("  <li {3}><a href='{0}{4}' target='_self'>{2}</a>", dtT.Rows[j]["listfile"].ToString(), str1, dtT.Rows[j]["listname"].ToString(), liTxt, str);                   
+                        sbTopTxt.AppendFormat("  <li {3}><a href='{0}{4}' target='_self'>{2}</a>", dtT.Rows[j]["listfile"].ToString(), topId, dtT.Rows[j]["listname"].ToString(), liTxt, str);                   
                     }
                 }
                 else
                 {
                     // With listfile "list" and listid 5, this gives href "list5.html" plus any
                     // suffix from str placed before ".html".
-                    sbTopTxt.AppendFormat("  <li {3}><a href='{0}{1}{4}.html' target='_self'>{2}</a>", dtT.Rows[j]["listfile"].ToString(), str1, dtT.Rows[j]["listname"].ToString(), liTxt, str);
+                    sbTopTxt.AppendFormat("  <li {3}><a href='{0}{1}{4}.html' target='_self'>{2}</a>", dtT.Rows[j]["listfile"].ToString(), topId, dtT.Rows[j]["listname"].ToString(), liTxt, str);
                 }
 
                 ct = Request.QueryString["Ct"];
@@ -125,7 +125,7 @@ namespace Web
                 }
                 // Each top item triggers one more lookup for its children, so a menu of n items
                 // costs n + 1 list queries.
-                DataTable dt = bllList.ShowList(str1);
+                DataTable dt = bllList.ShowList(topId);
                 if (dt.Rows.Count > 0)
                 {
                     sbTopTxt.AppendFormat("<ul style='display: none;' id='{0}' class='second-menu'>",subMusic);
@@ -136,7 +136,7 @@ namespace Web
                         if (dt.Rows[i]["listfile"] != null && (dt.Rows[i]["listfile"].ToString().Contains(".com") || dt.Rows[i]["listfile"].ToString().Contains(".cn")))
                         {
                             sbTopTxt.AppendFormat("<li><a href='{0}' class='mobanwang' target='blank'>{3}</a><ul class='third-menu' ></ul>",
-                                dt.Rows[i]["listfile"].ToString(), str1, dt.Rows[i]["listid"].ToString(),
+                                dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listid"].ToString(),
                             dt.Rows[i]["listname"].ToString(),str);
                         }
                         else
@@ -145,7 +145,7 @@ namespace Web
                             if (dt.Rows[i]["listfile"].ToString().Split('?').Length > 1 || dt.Rows[i]["listfile"].ToString().EndsWith(".html"))
                             {
                                 sbTopTxt.AppendFormat("<li><a href='{0}{4}' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>",
-                                          dt.Rows[i]["listfile"].ToString(), str1, dt.Rows[i]["listid"].ToString(),
+                                          dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listid"].ToString(),
                                       dt.Rows[i]["listname"].ToString(),str);
                             }
                             else
@@ -154,7 +154,7 @@ namespace Web
                                 if (dt.Rows[i]["listfile"] != null && (dt.Rows[i]["listfile"].ToString().Contains(".com") || dt.Rows[i]["listfile"].ToString().Contains(".cn")))
                                 {
                                     sbTopTxt.AppendFormat("<li><a href='{0}' class='mobanwang' target='blank'>{3}</a><ul class='third-menu' ></ul>",
-                                        dt.Rows[i]["listfile"].ToString(), str1, dt.Rows[i]["listid"].ToString(),
+                                        dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listid"].ToString(),
                                     dt.Rows[i]["listname"].ToString(),str);  
                                 }
                                 else
@@ -166,13 +166,13 @@ namespace Web
                                     if (ct == "dyh")    //有带有电影会的参数时，添加后缀参数
                                     {
                                         sbTopTxt.AppendFormat("<li><a href='{0}{2}.html?Ct={4}' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>",
-                                      dt.Rows[i]["listfile"].ToString(), str1, dt.Rows[i]["listid"].ToString(),
+                                      dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listid"].ToString(),
                                    dt.Rows[i]["listname"].ToString(),ct);  
                                     }
                                     else
                                     {
                                         sbTopTxt.AppendFormat("<li><a href='{0}{2}{4}.html' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>",
-                                      dt.Rows[i]["listfile"].ToString(), str1, dt.Rows[i]["listid"].ToString(),
+                                      dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listid"].ToString(),
                                    dt.Rows[i]["listname"].ToString(),str);
                                     }   
                                 }
@@ -398,8 +398,8 @@ namespace Web
             StringBuilder sb1 = new StringBuilder();
             if (dt1.Rows.Count > 0)
             {
-                string str11 = dt1.Rows[0]["infoid"].ToString();
-                DataTable dt2 = bllInfo.GetInfoByInfoId(str11);
+                string infoId = dt1.Rows[0]["infoid"].ToString();
+                DataTable dt2 = bllInfo.GetInfoByInfoId(infoId);
                 if (dt2.Rows.Count > 0)
                 {
                     liuliangTxt = dt2.Rows[0]["infocontent"].ToString();
@@ -437,8 +437,8 @@ namespace Web
                 }
 
                 imgLeftSec = imgRoot + dtLeftSec.Rows[0]["otherimgpath"].ToString();
-                string aloneFir = dtLeftSec.Rows[0]["otheralone"].ToString();
-                if (aloneFir == "是")
+                string aloneSec = dtLeftSec.Rows[0]["otheralone"].ToString();
+                if (aloneSec == "是")
                 {
                     imgLeftSecAlone = "target='_blank'";
                 }
