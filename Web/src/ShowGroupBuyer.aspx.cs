@@ -129,31 +129,31 @@ namespace Web
             #region 引用页面
             #region imgleft
 
-            System.Data.DataTable imgLeftFir = bllOther.GetOtherBySort("2");
-            if (imgLeftFir.Rows.Count > 0)
+            System.Data.DataTable dtLeftFir = bllOther.GetOtherBySort("2");
+            if (dtLeftFir.Rows.Count > 0)
             {
-                this.imgLeftFirUrl = imgLeftFir.Rows[0]["otherurl"].ToString();
+                this.imgLeftFirUrl = dtLeftFir.Rows[0]["otherurl"].ToString();
                 if (this.imgLeftFirUrl.Contains('?'))
                 {
                     this.imgLeftFirUrl = this.imgLeftFirUrl + urlExhId;
                 }
-                this.imgLeftFir = iRoot + imgLeftFir.Rows[0]["otherimgpath"].ToString();
-                string isAlone = imgLeftFir.Rows[0]["otheralone"].ToString();
+                this.imgLeftFir = iRoot + dtLeftFir.Rows[0]["otherimgpath"].ToString();
+                string isAlone = dtLeftFir.Rows[0]["otheralone"].ToString();
                 if (isAlone == "是")
                 {
                     this.imgLeftFirAlone = "target='_blank'";
                 }
             }
-            System.Data.DataTable imgLeftSec = bllOther.GetOtherBySort("4");
-            if (imgLeftSec.Rows.Count > 0)
+            System.Data.DataTable dtLeftSec = bllOther.GetOtherBySort("4");
+            if (dtLeftSec.Rows.Count > 0)
             {
-                this.imgLeftSecUrl = imgLeftSec.Rows[0]["otherurl"].ToString();
+                this.imgLeftSecUrl = dtLeftSec.Rows[0]["otherurl"].ToString();
                 if (this.imgLeftSecUrl.Contains('?'))
                 {
                     this.imgLeftSecUrl = this.imgLeftSecUrl + urlExhId;
                 }
-                this.imgLeftSec = iRoot + imgLeftSec.Rows[0]["otherimgpath"].ToString();
-                string isAlone = imgLeftSec.Rows[0]["otheralone"].ToString();
+                this.imgLeftSec = iRoot + dtLeftSec.Rows[0]["otherimgpath"].ToString();
+                string isAlone = dtLeftSec.Rows[0]["otheralone"].ToString();
                 if (isAlone == "是")
                 {
                     this.imgLeftSecAlone = "target='_blank'";
