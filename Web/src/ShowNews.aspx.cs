@@ -92,29 +92,29 @@ namespace Web
                 source = "来源：" + newsDetail.Rows[0]["newsource"].ToString();
             }
 
-            DataTable odataTable = bllOther.GetOtherBySort("2");
-            if (odataTable.Rows.Count > 0)
+            DataTable dtLeftFir = bllOther.GetOtherBySort("2");
+            if (dtLeftFir.Rows.Count > 0)
             {
-                imgLeftFirUrl = odataTable.Rows[0]["otherurl"].ToString();
+                imgLeftFirUrl = dtLeftFir.Rows[0]["otherurl"].ToString();
                 if (imgLeftFirUrl.Contains("?"))
                 {
                     imgLeftFirUrl += showId;
                 }
-                imgLeftFir = imgRoot + odataTable.Rows[0]["otherimgpath"].ToString();
-                imgLeftFirAlone = odataTable.Rows[0]["otheralone"].ToString();
+                imgLeftFir = imgRoot + dtLeftFir.Rows[0]["otherimgpath"].ToString();
+                imgLeftFirAlone = dtLeftFir.Rows[0]["otheralone"].ToString();
                 if (imgLeftFirAlone == "是")
                     imgLeftFirAlone = "target='_blank'";
             }
-            DataTable StaAgencyData = bllOther.GetOtherBySort("4");
-            if (StaAgencyData.Rows.Count > 0)
+            DataTable dtLeftSec = bllOther.GetOtherBySort("4");
+            if (dtLeftSec.Rows.Count > 0)
             {
-                imgLeftSecUrl = StaAgencyData.Rows[0]["otherurl"].ToString();
+                imgLeftSecUrl = dtLeftSec.Rows[0]["otherurl"].ToString();
                 if (imgLeftSecUrl.Contains("?"))
                 {
                     imgLeftSecUrl += showId;
                 }
-                imgLeftSec = imgRoot + StaAgencyData.Rows[0]["otherimgpath"].ToString();
-                imgLeftSecAlone = StaAgencyData.Rows[0]["otheralone"].ToString();
+                imgLeftSec = imgRoot + dtLeftSec.Rows[0]["otherimgpath"].ToString();
+                imgLeftSecAlone = dtLeftSec.Rows[0]["otheralone"].ToString();
                 if (imgLeftSecAlone == "是")
                     imgLeftSecAlone = "target='_blank'";
             }
