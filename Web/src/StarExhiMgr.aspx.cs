@@ -54,7 +54,7 @@ namespace Web
                     Response.End();
                 }
 
-                string antidarug = HttpUtility.UrlEncode(Request["listChiId"]);
+                string listChiId = HttpUtility.UrlEncode(Request["listChiId"]);
 
                 //获取栏目的名称
                 DataTable dtChiList = bllList.ShowUList(listId);
@@ -74,18 +74,18 @@ namespace Web
                         {
                             if (i % 5 == 0 && i != 0)
                             {
-                                listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'>{1}</a>&nbsp</br> ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, antidarug, exhid);
+                                listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'>{1}</a>&nbsp</br> ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, listChiId, exhid);
                             }
                             else
                             {
                                 if (i == 0)
                                 {
-                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'><b>{1}</b></a>&nbsp&nbsp&nbsp ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, antidarug, exhid);
+                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'><b>{1}</b></a>&nbsp&nbsp&nbsp ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, listChiId, exhid);
 
                                 }
                                 else
                                 {
-                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'>{1}</a>&nbsp&nbsp&nbsp ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, antidarug, exhid);
+                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'>{1}</a>&nbsp&nbsp&nbsp ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, listChiId, exhid);
                                 }
                             }
                         }
@@ -95,22 +95,22 @@ namespace Web
                             {
                                 if (dtChiList.Rows[i]["listid"].ToString() == Request["typid"])
                                 {
-                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'><b>{1}</b></a>&nbsp</br> ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, antidarug, exhid);
+                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'><b>{1}</b></a>&nbsp</br> ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, listChiId, exhid);
                                 }
                                 else
                                 {
-                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'>{1}</a>&nbsp</br> ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, antidarug, exhid);
+                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'>{1}</a>&nbsp</br> ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, listChiId, exhid);
                                 }
                             }
                             else
                             {
                                 if (dtChiList.Rows[i]["listid"].ToString() == Request["typid"])
                                 {
-                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'><b>{1}</b></a>&nbsp&nbsp&nbsp ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, antidarug, exhid);
+                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'><b>{1}</b></a>&nbsp&nbsp&nbsp ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, listChiId, exhid);
                                 }
                                 else
                                 {
-                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'>{1}</a>&nbsp&nbsp&nbsp ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, antidarug, exhid);
+                                    listTxt.AppendFormat("<a href='StarExhiMgr.aspx?typid={0}&listId={2}&listChiId={3}{4}'>{1}</a>&nbsp&nbsp&nbsp ", dtChiList.Rows[i]["listid"], dtChiList.Rows[i]["listname"], listId, listChiId, exhid);
                                 }
                             }
                         }
@@ -124,12 +124,12 @@ namespace Web
                 Session["BussTopCount"] = "15";
                 Session["ExhiTopCount"] = "12";
 
-                string Productid = Request["typid"];
-                if (String.IsNullOrEmpty(Productid))
+                string typid = Request["typid"];
+                if (String.IsNullOrEmpty(typid))
                 {
-                    Productid = id;
+                    typid = id;
                 }
-                ShowTxt(Session["BussTopCount"].ToString(), Session["ExhiTopCount"].ToString(), Productid);
+                ShowTxt(Session["BussTopCount"].ToString(), Session["ExhiTopCount"].ToString(), typid);
             }
         }
 
@@ -190,10 +190,10 @@ namespace Web
 
 
 
-                DataTable dtChiList = bllActor.GetAtrByProductId(dtExhi.Rows[i]["id"].ToString());
-                if (dtChiList.Rows.Count > 0)
+                DataTable dtAtrId = bllActor.GetAtrByProductId(dtExhi.Rows[i]["id"].ToString());
+                if (dtAtrId.Rows.Count > 0)
                 {
-                    atrId = dtChiList.Rows[0]["atrid"].ToString();
+                    atrId = dtAtrId.Rows[0]["atrid"].ToString();
                 }
                 sbExhi.AppendFormat("  <li><div class='piaa2'><div><p><a   href='ShowBuss.aspx?atrid={2}&listId={3}{4}' target='_blank'><img onload=javascript:DrawImage(this,132,100);  src='{0}' /></a></p></div></div> <p class='pp2'>{1}</p></li>",
                 FilSPath, Common.Common.GetLength(dtExhi.Rows[i]["PdtName"].ToString(), 10), atrId, listId, exhid);
