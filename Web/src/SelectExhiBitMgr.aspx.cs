@@ -169,13 +169,13 @@ namespace Web
             Session["typ2"] = typ2;
             Session["typid"] = typeId;
             string listId = Request["listId"];
-            string loginType = "";
+            string listClass = "";
             DataTable dtParent = bllList.GetListByListid(listId);//父类
             if (dtParent != null)
             {
                 if (dtParent.Rows.Count > 0)
                 {
-                    loginType = dtParent.Rows[0]["listtopid"].ToString();
+                    listClass = dtParent.Rows[0]["listtopid"].ToString();
                     title = dtParent.Rows[0]["listtitle"].ToString() == "" ? dtParent.Rows[0]["listname"].ToString() + "|电子展|dralelor" : dtParent.Rows[0]["listtitle"].ToString();
                     keyword = dtParent.Rows[0]["listkeyword"].ToString() == "" ? dtParent.Rows[0]["listname"].ToString() + "|电子展|dralelor" : dtParent.Rows[0]["listkeyword"].ToString();
                     description = dtParent.Rows[0]["listdescription"].ToString() == "" ? dtParent.Rows[0]["listname"].ToString() + "|电子展|dralelor" : dtParent.Rows[0]["listdescription"].ToString();
@@ -212,16 +212,16 @@ namespace Web
             {
                 pageIndex = int.Parse(idex);
             }
-            var flag = "";
+            var panDuan = "";
             if (string.IsNullOrEmpty(DropDownList2.SelectedValue))
             {
-                flag = "1";
+                panDuan = "1";
             }
             else
             {
-                flag = "2";
+                panDuan = "2";
             }
-            int count = bll.GetPrductCount(exhName, atrName, wd, typeId, flag);
+            int count = bll.GetPrductCount(exhName, atrName, wd, typeId, panDuan);
             #region 分页
             if (showId == "&Ct=dyh")
             {
@@ -232,7 +232,7 @@ namespace Web
 
 
             #endregion
-            DataTable dt = bll.GetProductList(pageIndex, pageSize, exhName, atrName, wd, typeId, flag);
+            DataTable dt = bll.GetProductList(pageIndex, pageSize, exhName, atrName, wd, typeId, panDuan);
             StringBuilder str = new StringBuilder();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
@@ -255,12 +255,12 @@ namespace Web
                 string showUrl = "";
                 if (showId == "?Ct=dyh")
                 {
-                    showUrl = String.Format("ShowBuss{0}_{1}.html{2}", atrId, loginType, showId);
+                    showUrl = String.Format("ShowBuss{0}_{1}.html{2}", atrId, listClass, showId);
                 
                 }
                 else
                 {
-                    showUrl = String.Format("ShowBuss{0}_{1}{2}.html", atrId, loginType, showId);
+                    showUrl = String.Format("ShowBuss{0}_{1}{2}.html", atrId, listClass, showId);
                 }
                 
                 if (dtImg.Rows.Count < 1)
@@ -280,11 +280,11 @@ namespace Web
                 string typName = bllType.GetTypNameByTypid(dt.Rows[i]["TypId"].ToString());
                 if (showId == "?Ct=dyh")
                 {
-                    str.AppendFormat(" </td><td height='40' width='410'><a href='ShowBuss{2}_{3}.html{4}'>{0}</a></td><td class='fd'>{1}</td></tr>", Common.Common.GetLength(dt.Rows[i]["PdtName"].ToString(), 14), typName, atrId, loginType, showId);
+                    str.AppendFormat(" </td><td height='40' width='410'><a href='ShowBuss{2}_{3}.html{4}'>{0}</a></td><td class='fd'>{1}</td></tr>", Common.Common.GetLength(dt.Rows[i]["PdtName"].ToString(), 14), typName, atrId, listClass, showId);
                 }
                 else
                 {
-                    str.AppendFormat(" </td><td height='40' width='410'><a href='ShowBuss{2}_{3}{4}.html'>{0}</a></td><td class='fd'>{1}</td></tr>", Common.Common.GetLength(dt.Rows[i]["PdtName"].ToString(), 14), typName, atrId, loginType, showId);
+                    str.AppendFormat(" </td><td height='40' width='410'><a href='ShowBuss{2}_{3}{4}.html'>{0}</a></td><td class='fd'>{1}</td></tr>", Common.Common.GetLength(dt.Rows[i]["PdtName"].ToString(), 14), typName, atrId, listClass, showId);
                 }
                 str.AppendFormat(" <tr><td colspan='2' style='color:#747474;padding-right:15px'><p>特点：{0}</p><p>典型应用：{1}</p> </td></tr>",Common.Common.GetLength( dt.Rows[i]["PdtField1"].ToString(),44), Common.Common.GetLength(dt.Rows[i]["PdtField4"].ToString(),42));
                 DataTable dtAct = bllActor.GetActorByComid(dt.Rows[i]["ComId"].ToString());
@@ -297,12 +297,12 @@ namespace Web
                 }
                 if (showId == "?Ct=dyh")
                 {
-                    str.AppendFormat("  <tr><td height='40' width='410'><a href='ShowBuss{2}_{3}.html{4}'>{0}</a></td><td class='fd'>{1}</td></tr> </table>", Common.Common.GetLength(atrName1, 20), bothName, atrId, loginType, showId);
+                    str.AppendFormat("  <tr><td height='40' width='410'><a href='ShowBuss{2}_{3}.html{4}'>{0}</a></td><td class='fd'>{1}</td></tr> </table>", Common.Common.GetLength(atrName1, 20), bothName, atrId, listClass, showId);
 
                 }
                 else
                 {
-                    str.AppendFormat("  <tr><td height='40' width='410'><a href='ShowBuss{2}_{3}{4}.html'>{0}</a></td><td class='fd'>{1}</td></tr> </table>", Common.Common.GetLength(atrName1, 20), bothName, atrId, loginType, showId);
+                    str.AppendFormat("  <tr><td height='40' width='410'><a href='ShowBuss{2}_{3}{4}.html'>{0}</a></td><td class='fd'>{1}</td></tr> </table>", Common.Common.GetLength(atrName1, 20), bothName, atrId, listClass, showId);
                 }
             }
             product = str.ToString();
