@@ -223,33 +223,33 @@ namespace Web
             }
 
             BLL.ActorBLL bll = new ActorBLL();
-            string t = Request["pageIndex"];
-            string tt = Request["pageSize"];
-            if (t != null)
+            string pageIndex = Request["pageIndex"];
+            string pageSize = Request["pageSize"];
+            if (pageIndex != null)
             {
-                if (t.Contains(','))
+                if (pageIndex.Contains(','))
                 {
-                    string[] st = t.Split(',');
+                    string[] st = pageIndex.Split(',');
                     if (st[0] == st[1])
                     {
-                        t = st[0];
+                        pageIndex = st[0];
                     }
                 }
             }
-            if (tt != null)
+            if (pageSize != null)
             {
-                if (tt.Contains(','))
+                if (pageSize.Contains(','))
                 {
-                    string[] st = tt.Split(',');
+                    string[] st = pageSize.Split(',');
                     if (st[0] == st[1])
                     {
-                        tt = st[0];
+                        pageSize = st[0];
                     }
                 }
             }
 
-            int pi = (int.TryParse(t, out int pIndex) ? pIndex : 1);
-            int ps = (int.TryParse(tt, out int pSize) ? pSize : 22);
+            int pi = int.TryParse(pageIndex, out int pIndex) ? pIndex : 1;
+            int ps = int.TryParse(pageSize, out int pSize) ? pSize : 22;
             if (!string.IsNullOrEmpty(idex))
             {
                 pi = int.Parse(idex);
@@ -268,12 +268,12 @@ namespace Web
             {
                 typeid = "2";
             }
-            int num = bll.GetSelectActorCount(strActName, strPdtKey, strTypeID, typeid, ehcid);
+            int rowcount = bll.GetSelectActorCount(strActName, strPdtKey, strTypeID, typeid, ehcid);
             if (showId == "&Ct=dyh")
             {
                 showId = showId.Replace('&', '?');
             }
-            newpage = Common.Common.ShowPageNavigate("SelectBussMgr", ps, pi, num, pageListId, pageListId, showId);
+            newpage = Common.Common.ShowPageNavigate("SelectBussMgr", ps, pi, rowcount, pageListId, pageListId, showId);
             DataTable dt = bll.GetSelectedActor(pi, ps, strActName, strPdtKey, strTypeID, typeid, ehcid);
 
             StringBuilder str = new StringBuilder();
