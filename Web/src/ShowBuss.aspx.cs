@@ -136,13 +136,13 @@ namespace Web
             try
             {
                 atrName = dsActor.Rows[0]["AtrName"].ToString();//公司名称
-                string pdtkey = bllActor.GetTypKeyByAtrid(atrid).ToString();//展商关键字
+                string pdtkey = bllActor.GetTypKeyByAtrid(atrid);//展商关键字
                 if (!string.IsNullOrEmpty(pdtkey)) //有展品关键字
                 {
-                    pdtKey = "<b>展品关键字/品牌：</b>" + HttpUtility.HtmlEncode(pdtkey); ;
+                    pdtKey = "<b>展品关键字/品牌：</b>" + HttpUtility.HtmlEncode(pdtkey);
                 }
                 string atrcode = bllActor.GetBoothInfo(atrid);//展位号
-                if (!System.String.IsNullOrEmpty(atrcode))
+                if (!string.IsNullOrEmpty(atrcode))
                 {
                     atrCode = "<b>展位号：</b>" + HttpUtility.HtmlEncode(atrcode);
                 }
