@@ -63,8 +63,8 @@ namespace Web
             DataTable dt = bllFE.GetFEByExhid(pageIndex, pageSize, "论坛");
             StringBuilder sb = new StringBuilder();
             // Rewriting '&' to '?' lets the suffix start a query string when it is added after
-            // ".html" at line 91. Only this exact value is rewritten, which the test at line 90
-            // relies on.
+            // ".html" in the forum links below. Only this exact value is rewritten, which the
+            // "?Ct=dyh" test below relies on.
             if (exhid == "&Ct=dyh")
             {
                 exhid = exhid.Replace('&', '?');
