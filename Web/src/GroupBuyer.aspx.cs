@@ -61,7 +61,7 @@ namespace Web
 
             BLL.InfoBLL bllInfo = new BLL.InfoBLL();
             DataTable dt = blllist.GetListByListid(listid);
-            string topid = dt.Rows.Count > 0 ? dt.Rows[0]["infoid"].ToString() : "";
+            string infoid = dt.Rows.Count > 0 ? dt.Rows[0]["infoid"].ToString() : "";
 
 
             string pageIndex = Request["pageIndex"];    //页码
