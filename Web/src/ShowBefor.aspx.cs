@@ -39,13 +39,13 @@ namespace Web
             int showNum = int.TryParse(Request["pageSize"], out int size) ? size : 15;
             string listtopid = "0";
             string listid = Request["listid"];
-            DataTable listlistid= blllist.GetListByListid(listid);
-            if (listlistid != null && listlistid.Rows.Count>0)
+            DataTable dtList = blllist.GetListByListid(listid);
+            if (dtList != null && dtList.Rows.Count>0)
             {
-                listtopid = listlistid.Rows[0]["listtopid"].ToString();
-                title = listlistid.Rows[0]["listtitle"].ToString() == "" ? listlistid.Rows[0]["listname"].ToString() : listlistid.Rows[0]["listtitle"].ToString();
-                keyword = listlistid.Rows[0]["listkeyword"].ToString() == "" ? listlistid.Rows[0]["listname"].ToString() : listlistid.Rows[0]["listkeyword"].ToString();
-                description = listlistid.Rows[0]["listdescription"].ToString() == "" ? listlistid.Rows[0]["listname"].ToString() : listlistid.Rows[0]["listdescription"].ToString();
+                listtopid = dtList.Rows[0]["listtopid"].ToString();
+                title = dtList.Rows[0]["listtitle"].ToString() == "" ? dtList.Rows[0]["listname"].ToString() : dtList.Rows[0]["listtitle"].ToString();
+                keyword = dtList.Rows[0]["listkeyword"].ToString() == "" ? dtList.Rows[0]["listname"].ToString() : dtList.Rows[0]["listkeyword"].ToString();
+                description = dtList.Rows[0]["listdescription"].ToString() == "" ? dtList.Rows[0]["listname"].ToString() : dtList.Rows[0]["listdescription"].ToString();
             }
 
             DataTable dtEP = bllList.GetPathExhi(pageIndex, showNum); //展会的altid
