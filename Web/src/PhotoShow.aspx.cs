@@ -56,7 +56,7 @@ namespace Web
                     {
                         strTarget = " target='_blank' ";
                     }
-                    sb.AppendFormat(@"<li><a   class='fancybox' data-fancybox-group='gallery'  rel='example_group' href='{0}' title=''{3}><img alt=''  src='{0}' /></a><p>{1}</p></li>", imgRoot + dt.Rows[i]["imgpath"].ToString(), Common.Common.GetLength(dt.Rows[i]["imgtitle"].ToString(), 16), (dt.Rows[i]["imgcontent"]), strTarget);
+                    sb.AppendFormat(@"<li><a   class='fancybox' data-fancybox-group='gallery'  rel='example_group' href='{0}' title=''{3}><img alt=''  src='{0}' /></a><p>{1}</p></li>", imgRoot + dt.Rows[i]["imgpath"].ToString(), Common.Common.GetLength(dt.Rows[i]["imgtitle"].ToString(), 16), dt.Rows[i]["imgcontent"], strTarget);
                 }
                 imgTxt = sb.ToString();
             }
