@@ -54,7 +54,7 @@ namespace Web
             SeForCommon ser = new SeForCommon();
             string exhid = ser.ShowUrlExhid();
             DataTable dt = bllList.ShowList("0");
-            StringBuilder a = new StringBuilder();
+            StringBuilder sbTop = new StringBuilder();
             int j = 0;
             String classname;
             for (int i = 0; i < dt.Rows.Count; i++)
@@ -75,11 +75,11 @@ namespace Web
                 string id = dt.Rows[i]["listid"].ToString();
                 if (dt.Rows[i]["listfile"].ToString().Split('?').Length > 1 || dt.Rows[i]["listfile"].ToString().EndsWith(".html"))
                 {
-                    a.AppendFormat("  <li {3}><a href='{0}{4}' target='_self'>{2}</a>", dt.Rows[i]["listfile"].ToString(), id, dt.Rows[i]["listname"].ToString(), classname, exhid);
+                    sbTop.AppendFormat("  <li {3}><a href='{0}{4}' target='_self'>{2}</a>", dt.Rows[i]["listfile"].ToString(), id, dt.Rows[i]["listname"].ToString(), classname, exhid);
                 }
                 else
                 {
-                    a.AppendFormat("  <li {3}><a href='{0}{1}{4}.html' target='_self'>{2}</a>", dt.Rows[i]["listfile"].ToString(), id, dt.Rows[i]["listname"].ToString(), classname, exhid);
+                    sbTop.AppendFormat("  <li {3}><a href='{0}{1}{4}.html' target='_self'>{2}</a>", dt.Rows[i]["listfile"].ToString(), id, dt.Rows[i]["listname"].ToString(), classname, exhid);
                 }
 
                 string idstr = "subMusic";
@@ -91,26 +91,26 @@ namespace Web
                 DataTable dtList = bllList.ShowList(id);//根据每个一级栏目id获取二级栏目信息
                 if (dtList.Rows.Count > 0)
                 {
-                    a.AppendFormat("<ul style='display: none;' id='{0}' class='second-menu'>", idstr);
+                    sbTop.AppendFormat("<ul style='display: none;' id='{0}' class='second-menu'>", idstr);
                     for (j = 0; j < dtList.Rows.Count; j++)
                     {
                         if (dtList.Rows[j]["listfile"].ToString().Split('?').Length > 1 || dtList.Rows[j]["listfile"].ToString().EndsWith(".html"))
                         {
-                            a.AppendFormat("<li><a href='{0}{4}' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>", dtList.Rows[j]["listfile"].ToString(), id, dtList.Rows[j]["listid"].ToString(),
+                            sbTop.AppendFormat("<li><a href='{0}{4}' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>", dtList.Rows[j]["listfile"].ToString(), id, dtList.Rows[j]["listid"].ToString(),
                             dtList.Rows[j]["listname"].ToString(), exhid);
                         }
                         else
                         {
-                            a.AppendFormat("<li><a href='{0}{2}{4}.html' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>", dtList.Rows[j]["listfile"].ToString(), id, dtList.Rows[j]["listid"].ToString(),
+                            sbTop.AppendFormat("<li><a href='{0}{2}{4}.html' class='mobanwang' target='_self'>{3}</a><ul class='third-menu' ></ul></li>", dtList.Rows[j]["listfile"].ToString(), id, dtList.Rows[j]["listid"].ToString(),
                             dtList.Rows[j]["listname"].ToString(), exhid);
                         }
                     }
-                    a.Append(" </ul>");
+                    sbTop.Append(" </ul>");
                 }
 
-                a.Append(" </li>");
+                sbTop.Append(" </li>");
             }
-            this.txt = a.ToString();
+            this.txt = sbTop.ToString();
 
 
             //获取底部栏目导航 2012-1-18
