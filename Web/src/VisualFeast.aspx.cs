@@ -115,8 +115,8 @@ namespace Web
         /// <returns></returns>
         public string ShowType2List(string listId)
         {
-            NewsBLL blll = new NewsBLL();
-            DataTable dt = blll.GetNewsByListId(listId);
+            NewsBLL bll = new NewsBLL();
+            DataTable dt = bll.GetNewsByListId(listId);
             // Returns an empty string when the query returns null or no rows.
             if (dt != null&&dt.Rows.Count>0)
             {
@@ -160,8 +160,8 @@ namespace Web
         /// <returns></returns>
         public string ShowType3Upload(string ListId)
         {
-            FileBLL blll = new FileBLL();
-            DataTable dt = blll.GetFileByListId(ListId);
+            FileBLL bll = new FileBLL();
+            DataTable dt = bll.GetFileByListId(ListId);
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
@@ -174,10 +174,10 @@ namespace Web
         }
         private string ShowType4Img(string listId)
         {
-            LinkBLL blll = new LinkBLL();
+            LinkBLL bll = new LinkBLL();
             // At most 21 images; titles are cut to 15 characters, and the full image is also the
             // link target for the grouped viewer.
-            DataTable dt = blll.GetTopLinkByListId(21, listId);
+            DataTable dt = bll.GetTopLinkByListId(21, listId);
             if (dt.Rows.Count > 0)
             {
                 StringBuilder sb = new StringBuilder();
@@ -196,8 +196,8 @@ namespace Web
         }
         public string ShowType5Upload(string ListId)
         {
-            FileBLL blll = new FileBLL();
-            DataTable dt = blll.GetFileByListId(ListId);
+            FileBLL bll = new FileBLL();
+            DataTable dt = bll.GetFileByListId(ListId);
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
