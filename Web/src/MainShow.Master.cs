@@ -191,25 +191,25 @@ namespace Web
             //********************顶部菜单结束***********************
 
             //******************二级菜单**************************
-            string subName = "";
+            string parentId = "";
             string listIdnow = Request["listId"];
             // The current list's row gives its parent id (listtopid); the side menu then lists
             // that parent's children, and the breadcrumb reads "parent > current".
             DataTable dtCurTop = bllList.GetListByListid(listIdnow); //当前二级标题的顶级id
             if (dtCurTop != null && dtCurTop.Rows.Count > 0)
             {
-                subName = dtCurTop.Rows[0]["listtopid"].ToString();
+                parentId = dtCurTop.Rows[0]["listtopid"].ToString();
 
-                DataTable dtTitle = bllList.GetListByListid(subName); //当前标题名称
+                DataTable dtTitle = bllList.GetListByListid(parentId); //当前标题名称
                 if (dtTitle != null && dtTitle.Rows.Count > 0)
                 {
                     listName = dtTitle.Rows[0]["listname"].ToString();
                     listName = listName + "&nbsp;>&nbsp;" + dtCurTop.Rows[0]["listname"].ToString();
                 }
             }
-            // When listId is missing or unknown, subName stays "", and that empty id is what gets
+            // When listId is missing or unknown, parentId stays "", and that empty id is what gets
             // passed to ShowList.
-            DataTable dtSec = bllList.ShowList(subName);
+            DataTable dtSec = bllList.ShowList(parentId);
             if (dtSec.Rows.Count > 0)
             {
                 StringBuilder sbtxt = new StringBuilder();
@@ -219,7 +219,7 @@ namespace Web
                     if (dtSec.Rows[j]["listfile"] != null && (dtSec.Rows[j]["listfile"].ToString().Contains(".com") || dtSec.Rows[j]["listfile"].ToString().Contains(".cn")))
                     {
                         sbtxt.AppendFormat("<li><a href ='{0}'>{3}</a></li>",
-                     dtSec.Rows[j]["listfile"].ToString(), subName, dtSec.Rows[j]["listid"].ToString(),
+                     dtSec.Rows[j]["listfile"].ToString(), parentId, dtSec.Rows[j]["listid"].ToString(),
                      dtSec.Rows[j]["listname"].ToString(),str);
                     }
                     else
@@ -228,7 +228,7 @@ namespace Web
                         if (dtSec.Rows[j]["listfile"].ToString().Split('?').Length > 1 || dtSec.Rows[j]["listfile"].ToString().EndsWith(".html"))
                         {
                             sbtxt.AppendFormat("<li><a href ='{0}{4}'>{3}</a></li>",
-                         dtSec.Rows[j]["listfile"].ToString(), subName, dtSec.Rows[j]["listid"].ToString(),
+                         dtSec.Rows[j]["listfile"].ToString(), parentId, dtSec.Rows[j]["listid"].ToString(),
                          dtSec.Rows[j]["listname"].ToString(), str);
                         }
                         else
@@ -243,7 +243,7 @@ namespace Web
                                 if (dtSec.Rows[j]["listfile"] != null && (dtSec.Rows[j]["listfile"].ToString().Contains(".com") || dtSec.Rows[j]["listfile"].ToString().Contains(".cn")))
                                 {
                                    
-                                        sbtxt.AppendFormat("<li><a href ='{0}'>{3}</a></li>", dtSec.Rows[j]["listfile"].ToString(), subName, dtSec.Rows[j]["listid"].ToString(), dtSec.Rows[j]["listname"].ToString(), str);
+                                        sbtxt.AppendFormat("<li><a href ='{0}'>{3}</a></li>", dtSec.Rows[j]["listfile"].ToString(), parentId, dtSec.Rows[j]["listid"].ToString(), dtSec.Rows[j]["listname"].ToString(), str);
                                 }
                                 else
                                 {
@@ -252,13 +252,13 @@ namespace Web
                                         // In the dyh branch the suffix str is written after "?"
                                         // following ".html", not the Ct value itself.
                                         sbtxt.AppendFormat("<li class='current'><a  href ='{0}{2}.html?{4}'>{3}</a></li>",
-                                    dtSec.Rows[j]["listfile"].ToString(), subName, dtSec.Rows[j]["listid"].ToString(),
+                                    dtSec.Rows[j]["listfile"].ToString(), parentId, dtSec.Rows[j]["listid"].ToString(),
                                     dtSec.Rows[j]["listname"].ToString(), str); 
                                     }
                                     else
                                     {
                                         sbtxt.AppendFormat("<li class='current'><a  href ='{0}{2}{4}.html'>{3}</a></li>", 
-                                    dtSec.Rows[j]["listfile"].ToString(), subName, dtSec.Rows[j]["listid"].ToString(), 
+                                    dtSec.Rows[j]["listfile"].ToString(), parentId, dtSec.Rows[j]["listid"].ToString(), 
                                     dtSec.Rows[j]["listname"].ToString(),str);
                                     }
                                 }
@@ -269,14 +269,14 @@ namespace Web
                                 if (ct == "dyh")    //有带有电影会的参数时，添加后缀参数
                                 {
                                     sbtxt.AppendFormat("<li><a href ='{0}{2}.html?{4}'>{3}</a></li>",
-                            dtSec.Rows[j]["listfile"].ToString(), subName, dtSec.Rows[j]["listid"].ToString(),
+                            dtSec.Rows[j]["listfile"].ToString(), parentId, dtSec.Rows[j]["listid"].ToString(),
                             dtSec.Rows[j]["listname"].ToString(),str);
                                 }
                                 else
                                 {
                             sbtxt.AppendFormat("<li><a href ='{0}{2}{4}.html'>{3}</a></li>", 
                             dtSec.Rows[j]["listfile"].ToString(), 
-                            subName, dtSec.Rows[j]["listid"].ToString(),
+                            parentId, dtSec.Rows[j]["listid"].ToString(),
                             dtSec.Rows[j]["listname"].ToString(),str);
                                 }
                             }
