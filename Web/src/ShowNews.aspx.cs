@@ -203,7 +203,7 @@ namespace Web
             string forReport = ConfigurationSettings.AppSettings["ForumReport"];
             dtFP = bllList.GetListByListName(forReport);
 
-            StringBuilder sbListid = new StringBuilder();
+            StringBuilder sbinfor = new StringBuilder();
             DataTable dtrt = bllList.GetListByListName(ePet);
             if (dtrt.Rows.Count > 0)
             {
@@ -215,9 +215,9 @@ namespace Web
 
                         for (int i = 0; i < dtNews.Rows.Count; i++)
                         {
-                            sbListid.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, HttpUtility.HtmlAttributeEncode(dtNews.Rows[i]["newstitle"].ToString()));
+                            sbinfor.AppendFormat("<li><a title='{3}' href='news{0}{2}.html'> {1}</a></li>", dtNews.Rows[i]["newsid"].ToString(), Common.Common.GetLength(dtNews.Rows[i]["newstitle"].ToString(), 19), showId, HttpUtility.HtmlAttributeEncode(dtNews.Rows[i]["newstitle"].ToString()));
                         }
-                        inforReportTxt = sbListid.ToString();
+                        inforReportTxt = sbinfor.ToString();
                     }
                 }
             }
