@@ -29,9 +29,9 @@ namespace BLL
         /// 获得展商总数。
         /// </summary>
         /// <returns></returns>
-        public int GetEhxiCount()
+        public int GetExhiCount()
         {
-            return dalExhi.GetEhxiCount();
+            return dalExhi.GetExhiCount();
         }
         /// <summary>
         /// 根据exhid查询exhi表。

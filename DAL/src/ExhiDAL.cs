@@ -29,7 +29,7 @@ namespace DAL
         /// 过程表总条数
         /// </summary>
         /// <returns></returns>
-        public int GetEhxiCount()
+        public int GetExhiCount()
         {
             string sql = string.Format("select count(*) from dbo.ef_exh where exhid!={0} and exhendtime<'{1}' and exhclass='{2}' and ifeng=0 ", exhId, DateTime.Now, exhClass);
             return (int)DBHelper.ExecuteScalar(sql);

@@ -79,7 +79,7 @@ namespace Web
 
             txt = sb.ToString();
 
-            int countpage = bllList.GetEhxiCount();
+            int countpage = bllList.GetExhiCount();
             page = Common.Common.ShowPageNavigate("ShowBefor", showNum, pageIndex, countpage, listid, listid,showid);
         }
     }

@@ -56,7 +56,7 @@ namespace Web.Tests
             Assert.Contains("3001", ids);
             Assert.DoesNotContain("3002", ids);
             Assert.DoesNotContain("1", ids);
-            Assert.True(bll.GetEhxiCount() >= 1);
+            Assert.True(bll.GetExhiCount() >= 1);
         }
 
         [Fact]
