@@ -15,7 +15,7 @@ namespace BLL
        /// <param name="pageIndex"></param>
        /// <param name="pageSize"></param>
        /// <returns></returns>
-        public DataTable GetPathExhi(int pageIndex, int pageSize)
+        public DataTable GetPastExhi(int pageIndex, int pageSize)
         {
             // First row is 1-based, e.g. page 3 of size 10 gives 21; page 0 or below gives a start
             // at or under 1.
@@ -23,7 +23,7 @@ namespace BLL
             // Last row is inclusive, e.g. page 3 of size 10 gives 30, so each page covers exactly
             // pageSize rows.
             int pageEnd = pageIndex * pageSize;
-            return dalExhi.GetPathExhi(pageStart,pageEnd);
+            return dalExhi.GetPastExhi(pageStart,pageEnd);
         }
         /// <summary>
         /// 获得展商总数。

@@ -17,7 +17,7 @@ namespace DAL
         /// <param name="start"></param>
         /// <param name="end"></param>
         /// <returns></returns>
-        public DataTable GetPathExhi(int start, int end)
+        public DataTable GetPastExhi(int start, int end)
         {
             string sql = @"select * from (select *,row_number() over(order by  exhbgtime desc) as e from dbo.ef_exh where exhid!={2} and exhclass='{4}'  and exhendtime<'{3}' and ifeng=0 ) as a
                                    where a.e between {0} and {1}  order by  exhbgtime desc ";

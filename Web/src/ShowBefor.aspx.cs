@@ -48,7 +48,7 @@ namespace Web
                 description = dtList.Rows[0]["listdescription"].ToString() == "" ? dtList.Rows[0]["listname"].ToString() : dtList.Rows[0]["listdescription"].ToString();
             }
 
-            DataTable dtEP = bllList.GetPathExhi(pageIndex, showNum); //展会的altid
+            DataTable dtEP = bllList.GetPastExhi(pageIndex, showNum); //展会的altid
 
 
             StringBuilder sb = new StringBuilder();

@@ -52,7 +52,7 @@ namespace Web.Tests
         public void PastExhibitionsEndBeforeNow()
         {
             ExhiBLL bll = new ExhiBLL();
-            string[] ids = Col(bll.GetPathExhi(1, 1000), "exhid");
+            string[] ids = Col(bll.GetPastExhi(1, 1000), "exhid");
             Assert.Contains("3001", ids);
             Assert.DoesNotContain("3002", ids);
             Assert.DoesNotContain("1", ids);
