@@ -37,11 +37,11 @@ namespace BLL
         /// <param name="typid"></param>
         /// <param name="panDuan"></param>
         /// <returns></returns>
-        public int GetPrductCount(string pdtname, string atrname, string pdtkey, string typid, string panDuan)
+        public int GetProductCount(string pdtname, string atrname, string pdtkey, string typid, string panDuan)
         {
             // Pass the same filters as GetProductList so the page count agrees with the rows
             // shown.
-            return dalProduct.GetPrductCount(pdtname, atrname, pdtkey, typid, panDuan);
+            return dalProduct.GetProductCount(pdtname, atrname, pdtkey, typid, panDuan);
             
 
         }

@@ -104,7 +104,7 @@ namespace DAL
         /// <param name="typid">类别</param>
         /// <param name="panDuan">判断种类：1根据大类ID来查询，2根据ID查询,3表示只根据三个参数来查询</param>
         /// <returns></returns>
-        public int GetPrductCount(string pdtname, string atrname, string pdtkey, string typid, string panDuan)
+        public int GetProductCount(string pdtname, string atrname, string pdtkey, string typid, string panDuan)
         {
             //定义一个变量
             StringBuilder sb = new StringBuilder();

@@ -221,7 +221,7 @@ namespace Web
             {
                 panDuan = "2";
             }
-            int count = bll.GetPrductCount(exhName, atrName, wd, typeId, panDuan);
+            int count = bll.GetProductCount(exhName, atrName, wd, typeId, panDuan);
             #region 分页
             if (showId == "&Ct=dyh")
             {
