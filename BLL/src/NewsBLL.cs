@@ -122,7 +122,7 @@ namespace BLL
            string newsId = dt.Rows[0]["newsid"].ToString();
            if (!string.IsNullOrEmpty(newsId))
            {
-               return dalNews.GetFristNews(newsId, listid);
+               return dalNews.GetFirstNews(newsId, listid);
            }
            else {
                // A blank newsid returns null rather than an empty table.

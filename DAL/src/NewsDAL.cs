@@ -110,7 +110,7 @@ namespace DAL
         /// </summary>
         /// <param name="newsIds"></param>
         /// <returns></returns>
-        public DataTable GetFristNews(string newsIds,string listid)
+        public DataTable GetFirstNews(string newsIds,string listid)
         {
             string sql =string.Format( @" select top 1 * from ef_news as n left join ef_news_list as nl on n.newsid=nl.newsid  where nl.listid={0} and iftop=1 order by nl.sort,newstime desc ",NumberList(listid));
             return DBHelper.SelectCommand(sql);
