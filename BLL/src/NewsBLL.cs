@@ -157,14 +157,14 @@ namespace BLL
        /// 根据list表中的newsid来获取相关图片新闻。
        /// </summary>
        /// <returns></returns>
-       public DataTable GetForcusNews(string listid, int count) { 
+       public DataTable GetFocusNews(string listid, int count) { 
            // The list row must exist, because Rows[0] is read without a check.
            DataTable dt=dalList.GetListByListid(listid);
            string newsid=dt.Rows[0]["newsid"].ToString();
            if (!string.IsNullOrEmpty(newsid))
            {
                // Returns up to count picture news related to newsid.
-               return dalNews.GetForcusNews(newsid, count,listid);
+               return dalNews.GetFocusNews(newsid, count,listid);
            }
            else {
                return null;
@@ -175,14 +175,14 @@ namespace BLL
        /// 根据list表中的newsid来获取相关非图片新闻。
        /// </summary>
        /// <returns></returns>
-       public DataTable GetNoForcusNews(string listid, int topCount, int notTopCount)
+       public DataTable GetNoFocusNews(string listid, int topCount, int notTopCount)
        {
            DataTable dt = dalList.GetListByListid(listid);
            string newsid = dt.Rows[0]["newsid"].ToString();
            if (!string.IsNullOrEmpty(newsid))
            {
                // topCount and notTopCount are forwarded unchanged to the data layer.
-               return dalNews.GetNoForcusNews(newsid, topCount, notTopCount, listid);
+               return dalNews.GetNoFocusNews(newsid, topCount, notTopCount, listid);
            }
            else
            {

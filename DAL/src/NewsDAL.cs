@@ -132,7 +132,7 @@ namespace DAL
         /// <summary>
         /// 只有多条
         /// </summary>
-        public DataTable GetForcusNews(string newsIds, int count, string listid)
+        public DataTable GetFocusNews(string newsIds, int count, string listid)
         {
             string sql = string.Format(@" select top {1} * from ef_news as n left join ef_news_list as nl on n.newsid=nl.newsid where nl.listid={0} and ifindex=1 and iftop=0  order by nl.sort,newstime desc", NumberList(listid), count);
             return DBHelper.SelectCommand(sql);
@@ -142,7 +142,7 @@ namespace DAL
         /// <summary>
         /// 不取第一条
         /// </summary>
-        public DataTable GetNoForcusNews(string newsids, int topCount, int notTopCount, string listid)
+        public DataTable GetNoFocusNews(string newsids, int topCount, int notTopCount, string listid)
         {
             string sql = string.Format(@"  select top {0} * from ef_news_list as nl left join  ef_news n on n.newsid=nl.newsid where nl.listid={1} and ifindex=1 and iftop=0 and nlid not in (
                                   select top {2} nlid from ef_news_list as nl left join  ef_news n on n.newsid=nl.newsid where nl.listid={1} and ifindex=1 and iftop=0 order by nl.sort,newstime desc ) order by nl.sort,newstime desc  ",topCount,NumberList(listid),notTopCount);

@@ -467,7 +467,7 @@ namespace Web
                     }
                     
                 }
-                DataTable topNews = bllNews.GetForcusNews(newsListId, 5);
+                DataTable topNews = bllNews.GetFocusNews(newsListId, 5);
                 // The <ul> wrapper is always written, even when no focus news is returned, so the
                 // block markup stays balanced.
                 fnewsSb.Append("   <div class='left1_d3'><ul>");
@@ -531,7 +531,7 @@ namespace Web
                 // The arguments are passed as (list, 5, 5), while the focus query above takes
                 // (list, 5). The second 5 has no name in this file, so keep it in step with the
                 // BLL method rather than guess its meaning.
-                DataTable noTopNews = bllNews.GetNoForcusNews(newsListId, 5, 5);
+                DataTable noTopNews = bllNews.GetNoFocusNews(newsListId, 5, 5);
                 snewsSb.Append("   <div class='left1_d3'><ul>");
                 if (noTopNews != null && noTopNews.Rows.Count > 0)
                 {

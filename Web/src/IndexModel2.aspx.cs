@@ -404,7 +404,7 @@ namespace Web
                     this.firstNewsTxt = firstNewsBuilder.ToString();
                 }
 
-                DataTable dtFocusNews = bllNews.GetForcusNews(newsListId, 10);
+                DataTable dtFocusNews = bllNews.GetFocusNews(newsListId, 10);
                 if (dtFocusNews != null && dtFocusNews.Rows.Count > 0)
                 {
                     StringBuilder focusNewsBuilder = new StringBuilder();

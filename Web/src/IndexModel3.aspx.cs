@@ -486,7 +486,7 @@ namespace Web
                             dtFirNews.Rows[0]["newsid"],showId);
                         }
                     }
-                    DataTable dtForcusNews = bllNews.GetForcusNews(listId, 5);
+                    DataTable dtForcusNews = bllNews.GetFocusNews(listId, 5);
                     // The focus-news list wrapper is always written, even when there is no
                     // headline or focus news, so the block is never empty.
                     sbFirNews.Append(@"   <div class='left1_d3'><ul>");
@@ -546,7 +546,7 @@ namespace Web
                     }
                     // The arguments (5, 5) fetch the non-focus headlines for the second column;
                     // only the rows returned are rendered.
-                    DataTable dtSecNews = bllNews.GetNoForcusNews(listId, 5, 5);
+                    DataTable dtSecNews = bllNews.GetNoFocusNews(listId, 5, 5);
                     sbSecNews.Append(@"   <div class='left1_d3'><ul>");
                     if (dtSecNews != null && dtSecNews.Rows.Count > 0)
                     {

@@ -353,7 +353,7 @@ namespace Web
                         sbFirstNews.AppendFormat("  <div class='left1_d2'><div class='left1_d2l'><div><p><img src='{0}' width='118' height='73' /></div></p></div><div class='left1_d2r'><p>\r\n                          {1}<font color='#CCCCCC'><a target='_parent' href='news{2}{3}.html'>[详情]</a></font></p></div></div>", imgRoot + dtFirstNews.Rows[0]["newthumbnail"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtFirstNews.Rows[0]["newsynopsis"].ToString(), 70)), dtFirstNews.Rows[0]["newsid"],showId);
                     }
                 }
-                DataTable dtForcusNews = bllNews.GetForcusNews(newsListId, 5);
+                DataTable dtForcusNews = bllNews.GetFocusNews(newsListId, 5);
                 sbFirstNews.Append("   <div class='left1_d3'><ul>");
                 if (dtForcusNews != null && dtForcusNews.Rows.Count > 0)
                 {
@@ -388,7 +388,7 @@ namespace Web
                     }
                 }
 
-                DataTable dtNoForcusNews = bllNews.GetNoForcusNews(newsListId, 5, 5);
+                DataTable dtNoForcusNews = bllNews.GetNoFocusNews(newsListId, 5, 5);
                 sbSecNews.Append("   <div class='left1_d3'><ul>");
                 if (dtNoForcusNews != null && dtNoForcusNews.Rows.Count > 0)
                 {

@@ -423,7 +423,7 @@ namespace Web
                     }
                     firstNewsTxt = copyr.ToString();
                 }
-                DataTable forcusNews = bllNews.GetForcusNews(newsListId, 10);
+                DataTable forcusNews = bllNews.GetFocusNews(newsListId, 10);
                 if (forcusNews!=null&&forcusNews.Rows.Count>0)
                 {
                     StringBuilder copyr = new StringBuilder();

@@ -516,7 +516,7 @@ namespace Web
                            Common.Common.GetLength(dt1.Rows[0]["newsynopsis"].ToString(), 63), dt1.Rows[0]["newsid"], showId, alone);
                     }
                 }
-                DataTable dt2 = bllNews.GetForcusNews(newsListId, 5);
+                DataTable dt2 = bllNews.GetFocusNews(newsListId, 5);
                 // The ul wrapper is written unconditionally, so an empty result still yields an
                 // empty list element.
                 sb.Append("   <div class='left1_d3'><ul>");
@@ -586,7 +586,7 @@ namespace Web
                     }
                 }
                 // Arguments 5 and 5 are passed through as given. The first query here passes 1.
-                DataTable dt2 = bllNews.GetNoForcusNews(newsListId, 5, 5);
+                DataTable dt2 = bllNews.GetNoFocusNews(newsListId, 5, 5);
                 sb.Append("   <div class='left1_d3'><ul>");
                 if (dt2 != null && dt2.Rows.Count > 0)
                 {

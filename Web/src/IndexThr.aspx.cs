@@ -464,7 +464,7 @@ namespace Web
                             dt.Rows[0]["newsid"], showId, alone);
                     }
                 }
-                DataTable dt1 = bllNews.GetForcusNews(listId, 5);
+                DataTable dt1 = bllNews.GetFocusNews(listId, 5);
                 str.Append("   <div class='left1_d3'><ul>");
                 if (dt1 != null && dt1.Rows.Count > 0)
                 {
@@ -534,7 +534,7 @@ namespace Web
                             dtnoF.Rows[0]["newsid"], showId, alone);
                     }
                 }
-                DataTable dtn = bllNews.GetNoForcusNews(listId, 5, 5);
+                DataTable dtn = bllNews.GetNoFocusNews(listId, 5, 5);
                 strNof.Append("   <div class='left1_d3'><ul>");
                 if (dtn != null && dtn.Rows.Count > 0)
                 {
