@@ -79,18 +79,18 @@ namespace Web
                 // Class by position: the first item gets none, the second "li1", the last "li3",
                 // all others "li2". The last-item test comes after the others, so with two rows
                 // the second item gets "li3", and with one row that single item gets "li3".
-                string calssString = "class='li2'";
+                string classString = "class='li2'";
                 if (i == 0)
                 {
-                    calssString = "";
+                    classString = "";
                 }
                 if (i == 1)
                 {
-                    calssString = "class='li1' id='first-menubj' ";
+                    classString = "class='li1' id='first-menubj' ";
                 }
                 if (i == dt.Rows.Count - 1)
                 {
-                    calssString = " class='li3' id='first-menubj' ";
+                    classString = " class='li3' id='first-menubj' ";
                 }
                 string topId = dt.Rows[i]["listid"].ToString();
 
@@ -103,16 +103,16 @@ namespace Web
                     // gets the suffix appended to it.
                     if (dt.Rows[i]["listfile"].ToString().EndsWith(".html"))
                     {
-                        sb.AppendFormat("  <li {3}><a href='{0}{4}' target='_self'>{2}</a>", dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listname"].ToString(), calssString, "");
+                        sb.AppendFormat("  <li {3}><a href='{0}{4}' target='_self'>{2}</a>", dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listname"].ToString(), classString, "");
                     }
                     else
                     {
-                        sb.AppendFormat("  <li {3}><a href='{0}{4}' target='_self'>{2}</a>", dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listname"].ToString(), calssString, exhid);
+                        sb.AppendFormat("  <li {3}><a href='{0}{4}' target='_self'>{2}</a>", dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listname"].ToString(), classString, exhid);
                     }
                 }
                 else
                 {
-                    sb.AppendFormat("  <li {3}><a href='{0}{1}{4}.html' target='_self'>{2}</a>", dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listname"].ToString(), calssString, exhid);
+                    sb.AppendFormat("  <li {3}><a href='{0}{1}{4}.html' target='_self'>{2}</a>", dt.Rows[i]["listfile"].ToString(), topId, dt.Rows[i]["listname"].ToString(), classString, exhid);
                 }
                 // Only the last top item's submenu gets a distinct id, so script and styles can
                 // place it differently.
