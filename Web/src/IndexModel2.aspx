@@ -29,7 +29,7 @@
 <table><tr><td><%=starExhiTxt%></td></tr></table></div>
 <div><a href="ShowInfo<%=newsParentListid%><%=showId%>.html" target='_parent'>新闻资讯</a> <a href="ShowInfo<%=newsListId%><%=showId%>.html" target='_parent'>更多</a>
 <div><%=firstNewsTxt%></div>
-<div class='left1_c3'><%=forcusNewsTxt%></div>
+<div class='left1_c3'><%=focusNewsTxt%></div>
 <ul><%=snewsTxt%></ul>
 </div>
 <div><a href="<%=forumUrlTxt%>" target='_parent'>更多</a>

@@ -41,7 +41,7 @@ namespace Web
         protected string forumTxt;
         protected string expertTxt;
         protected string firstNewsTxt;
-        protected string forcusNewsTxt;
+        protected string focusNewsTxt;
         protected string personTitleTxt;
         protected string snewsTxt;
         protected string newsListId;
@@ -427,7 +427,7 @@ namespace Web
                             focusNewsBuilder.Append("</div><div class='left1_c4'>");
                         }
                     }
-                    forcusNewsTxt = focusNewsBuilder.ToString();
+                    focusNewsTxt = focusNewsBuilder.ToString();
                 }
 
                 DataTable sNewsdt = bllNews.GetSNews(newsListId, 10);

@@ -486,24 +486,24 @@ namespace Web
                             dtFirNews.Rows[0]["newsid"],showId);
                         }
                     }
-                    DataTable dtForcusNews = bllNews.GetFocusNews(listId, 5);
+                    DataTable dtFocusNews = bllNews.GetFocusNews(listId, 5);
                     // The focus-news list wrapper is always written, even when there is no
                     // headline or focus news, so the block is never empty.
                     sbFirNews.Append(@"   <div class='left1_d3'><ul>");
-                    if (dtForcusNews != null && dtForcusNews.Rows.Count > 0)
+                    if (dtFocusNews != null && dtFocusNews.Rows.Count > 0)
                     {
-                        for (int i = 0; i < dtForcusNews.Rows.Count; i++)
+                        for (int i = 0; i < dtFocusNews.Rows.Count; i++)
                         {
-                            if (!string.IsNullOrEmpty(dtForcusNews.Rows[i]["newurl"].ToString()))
+                            if (!string.IsNullOrEmpty(dtFocusNews.Rows[i]["newurl"].ToString()))
                             {
                                 sbFirNews.AppendFormat(@"   <li><a target='_parent' href='{0}'>{1}</a> </li>",
-                                    dtForcusNews.Rows[i]["newurl"],
-                                    HttpUtility.HtmlEncode(Common.Common.GetLength(dtForcusNews.Rows[i]["newstitle"].ToString(), 30)));
+                                    dtFocusNews.Rows[i]["newurl"],
+                                    HttpUtility.HtmlEncode(Common.Common.GetLength(dtFocusNews.Rows[i]["newstitle"].ToString(), 30)));
                             }
                             else
                             {
-                                sbFirNews.AppendFormat(@" <li><a target='_parent' href='news{0}{2}.html'>{1}</a> </li>", dtForcusNews.Rows[i]["newsid"],
-                                  HttpUtility.HtmlEncode(Common.Common.GetLength(dtForcusNews.Rows[i]["newstitle"].ToString(), 30)),showId);
+                                sbFirNews.AppendFormat(@" <li><a target='_parent' href='news{0}{2}.html'>{1}</a> </li>", dtFocusNews.Rows[i]["newsid"],
+                                  HttpUtility.HtmlEncode(Common.Common.GetLength(dtFocusNews.Rows[i]["newstitle"].ToString(), 30)),showId);
                             }
                         }
                     }

@@ -353,19 +353,19 @@ namespace Web
                         sbFirstNews.AppendFormat("  <div class='left1_d2'><div class='left1_d2l'><div><p><img src='{0}' width='118' height='73' /></div></p></div><div class='left1_d2r'><p>\r\n                          {1}<font color='#CCCCCC'><a target='_parent' href='news{2}{3}.html'>[详情]</a></font></p></div></div>", imgRoot + dtFirstNews.Rows[0]["newthumbnail"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtFirstNews.Rows[0]["newsynopsis"].ToString(), 70)), dtFirstNews.Rows[0]["newsid"],showId);
                     }
                 }
-                DataTable dtForcusNews = bllNews.GetFocusNews(newsListId, 5);
+                DataTable dtFocusNews = bllNews.GetFocusNews(newsListId, 5);
                 sbFirstNews.Append("   <div class='left1_d3'><ul>");
-                if (dtForcusNews != null && dtForcusNews.Rows.Count > 0)
+                if (dtFocusNews != null && dtFocusNews.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtForcusNews.Rows.Count; i++)
+                    for (int i = 0; i < dtFocusNews.Rows.Count; i++)
                     {
-                        if (!string.IsNullOrEmpty(dtForcusNews.Rows[i]["newurl"].ToString()))
+                        if (!string.IsNullOrEmpty(dtFocusNews.Rows[i]["newurl"].ToString()))
                         {
-                            sbFirstNews.AppendFormat("   <li><a target='_parent' href='{0}'>{1}</a> </li>", dtForcusNews.Rows[i]["newurl"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtForcusNews.Rows[i]["newstitle"].ToString(), 26)));
+                            sbFirstNews.AppendFormat("   <li><a target='_parent' href='{0}'>{1}</a> </li>", dtFocusNews.Rows[i]["newurl"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtFocusNews.Rows[i]["newstitle"].ToString(), 26)));
                         }
                         else
                         {
-                            sbFirstNews.AppendFormat(" <li><a target='_parent' href='news{0}{2}.html'>{1}</a> </li>", dtForcusNews.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtForcusNews.Rows[i]["newstitle"].ToString(), 26)), showId);
+                            sbFirstNews.AppendFormat(" <li><a target='_parent' href='news{0}{2}.html'>{1}</a> </li>", dtFocusNews.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtFocusNews.Rows[i]["newstitle"].ToString(), 26)), showId);
                         }
                     }
                 }
@@ -388,19 +388,19 @@ namespace Web
                     }
                 }
 
-                DataTable dtNoForcusNews = bllNews.GetNoFocusNews(newsListId, 5, 5);
+                DataTable dtNoFocusNews = bllNews.GetNoFocusNews(newsListId, 5, 5);
                 sbSecNews.Append("   <div class='left1_d3'><ul>");
-                if (dtNoForcusNews != null && dtNoForcusNews.Rows.Count > 0)
+                if (dtNoFocusNews != null && dtNoFocusNews.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dtNoForcusNews.Rows.Count; i++)
+                    for (int i = 0; i < dtNoFocusNews.Rows.Count; i++)
                     {
-                        if (!string.IsNullOrEmpty(dtNoForcusNews.Rows[i]["newurl"].ToString()))
+                        if (!string.IsNullOrEmpty(dtNoFocusNews.Rows[i]["newurl"].ToString()))
                         {
-                            sbSecNews.AppendFormat("   <li><a target='_parent' href='{0}'>{1}</a> </li>", dtNoForcusNews.Rows[i]["newurl"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtNoForcusNews.Rows[i]["newstitle"].ToString(), 26)));
+                            sbSecNews.AppendFormat("   <li><a target='_parent' href='{0}'>{1}</a> </li>", dtNoFocusNews.Rows[i]["newurl"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtNoFocusNews.Rows[i]["newstitle"].ToString(), 26)));
                         }
                         else
                         {
-                            sbSecNews.AppendFormat(" <li><a target='_parent' href='news{0}{2}.html'>{1}</a> </li>", dtNoForcusNews.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtNoForcusNews.Rows[i]["newstitle"].ToString(), 26)), showId);
+                            sbSecNews.AppendFormat(" <li><a target='_parent' href='news{0}{2}.html'>{1}</a> </li>", dtNoFocusNews.Rows[i]["newsid"], HttpUtility.HtmlEncode(Common.Common.GetLength(dtNoFocusNews.Rows[i]["newstitle"].ToString(), 26)), showId);
                         }
                     }
                 }

@@ -22,7 +22,7 @@
 <table><tr><td><%=starExhiTxt%></td></tr></table></div>
 <div><a href="ShowInfo<%=newsParentListid%><%=showId%>.html">新闻资讯</a> <a href="ShowInfo<%=newsListId%><%=showId%>.html">更多</a>
 <div><%=firstNewsTxt%></div>
-<div class='left1_c3'><%=forcusNewsTxt%></div>
+<div class='left1_c3'><%=focusNewsTxt%></div>
 <ul><%=snewsTxt%></ul>
 </div>
 <div><a href="<%=forumUrlTxt%>">更多</a>

@@ -38,7 +38,7 @@ namespace Web
         protected string forumTxt;
         protected string expertTxt;
         protected string firstNewsTxt;
-        protected string forcusNewsTxt;
+        protected string focusNewsTxt;
         protected string personTitleTxt;
         protected string snewsTxt;
         protected string newsListId;
@@ -423,16 +423,16 @@ namespace Web
                     }
                     firstNewsTxt = copyr.ToString();
                 }
-                DataTable forcusNews = bllNews.GetFocusNews(newsListId, 10);
-                if (forcusNews!=null&&forcusNews.Rows.Count>0)
+                DataTable focusNews = bllNews.GetFocusNews(newsListId, 10);
+                if (focusNews!=null&&focusNews.Rows.Count>0)
                 {
                     StringBuilder copyr = new StringBuilder();
-                    for (int i = 0; i < forcusNews.Rows.Count; i++)
+                    for (int i = 0; i < focusNews.Rows.Count; i++)
                     {
                         string stra = "";
-                        string alone = forcusNews.Rows[i]["newalone"].ToString();
+                        string alone = focusNews.Rows[i]["newalone"].ToString();
                         string colorr = "";
-                        string color = forcusNews.Rows[i]["ifcolor"].ToString();
+                        string color = focusNews.Rows[i]["ifcolor"].ToString();
                         if (alone == "True")
                         {
                             stra = "  target='_blank' ";
@@ -441,19 +441,19 @@ namespace Web
                         {
                             colorr = " style='color:red;' ";
                         }
-                        if (!string.IsNullOrEmpty(forcusNews.Rows[i]["newurl"].ToString()))
+                        if (!string.IsNullOrEmpty(focusNews.Rows[i]["newurl"].ToString()))
                         {
                             // The title attribute keeps the full headline, while the visible text
                             // is cut to 18 units.
                             copyr.AppendFormat("  <p>  <img src='images/dian.jpg' /><a title='{4}' href='{0}' {2} {3} >{1}</a></p>",
-                            forcusNews.Rows[i]["newurl"], Common.Common.GetLength(forcusNews.Rows[i]["newstitle"].ToString(), 18),
-                             stra, colorr, forcusNews.Rows[i]["newstitle"].ToString());
+                            focusNews.Rows[i]["newurl"], Common.Common.GetLength(focusNews.Rows[i]["newstitle"].ToString(), 18),
+                             stra, colorr, focusNews.Rows[i]["newstitle"].ToString());
                         }
                         else
                         {
                             copyr.AppendFormat("<p>  <img src='images/dian.jpg' /><a title='{5}' href='news{0}{2}.html' {3} {4} >{1}</a></p>",
-                         forcusNews.Rows[i]["newsid"], Common.Common.GetLength(forcusNews.Rows[i]["newstitle"].ToString(), 18),
-                         showId, stra, colorr, forcusNews.Rows[i]["newstitle"].ToString());
+                         focusNews.Rows[i]["newsid"], Common.Common.GetLength(focusNews.Rows[i]["newstitle"].ToString(), 18),
+                         showId, stra, colorr, focusNews.Rows[i]["newstitle"].ToString());
                         }
                         // After the fifth focus item (index 4), the first column div is closed and
                         // the second is opened. Up to 10 rows come back, so this gives two columns
@@ -464,7 +464,7 @@ namespace Web
                             copyr.Append("</div><div class='left1_c4'>");
                         }
                     }
-                    forcusNewsTxt = copyr.ToString();
+                    focusNewsTxt = copyr.ToString();
                 }
                 DataTable snewsDt = bllNews.GetSNews(newsListId, 10);
                 if (snewsDt!=null&&snewsDt.Rows.Count>0)
